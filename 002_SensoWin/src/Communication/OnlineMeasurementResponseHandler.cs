@@ -1,0 +1,7 @@
+namespace SensoWin.Communication 
+{
+	/// <summary>
+	/// Notified with each online measurement event.
+	/// </summary>
+	public delegate void OnlineMeasurementResponseHandler(OnlineMeasurementResponse response);
+}

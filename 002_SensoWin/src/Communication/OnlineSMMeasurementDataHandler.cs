@@ -1,0 +1,7 @@
+namespace SensoWin.Communication
+{
+	/// <summary>
+	/// Receives the path of a data file for interpretation.
+	/// </summary>
+	public delegate DataInterpretationResult OnlineSMMeasurementDataHandler(string file);
+}

@@ -1,0 +1,7 @@
+namespace SensoWin.Communication
+{
+	/// <summary>
+	/// Receives a status text to display.
+	/// </summary>
+	public delegate void OnlineStatusMessageHandler(string status);
+}

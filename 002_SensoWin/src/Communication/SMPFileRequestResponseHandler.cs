@@ -1,0 +1,17 @@
+namespace SensoWin.Communication
+{
+	/// <summary>
+	/// Accepts every reply, whatever the message byte and data.
+	/// </summary>
+	public abstract class SMPFileRequestResponseHandler : SMPResponseHandler
+	{
+		public SMPFileRequestResponseHandler()
+		{
+		}
+
+		public override ConnectionStatus HandleResponse(byte msg, byte[] data)
+		{
+			return ConnectionStatus.OK;
+		}
+	}
+}

@@ -1,0 +1,67 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace SensoWin.ViewClasses
+{
+    partial class CtrlBarGraphView
+    {
+        /// <summary> 
+        /// Erforderliche Designervariable.
+        /// </summary>
+        private IContainer components = null;
+
+        /// <summary> 
+        /// Verwendete Ressourcen bereinigen.
+        /// </summary>
+        /// <param name="disposing">True, wenn verwaltete Ressourcen gelöscht werden sollen; andernfalls False.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Vom Komponenten-Designer generierter Code
+
+        /// <summary> 
+        /// Erforderliche Methode für die Designerunterstützung. 
+        /// Der Inhalt der Methode darf nicht mit dem Code-Editor geändert werden.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.tableLayoutPanelBarGraph = new System.Windows.Forms.TableLayoutPanel();
+            this.SuspendLayout();
+            // 
+            // tableLayoutPanelBarGraph
+            // 
+            this.tableLayoutPanelBarGraph.AutoScroll = true;
+            this.tableLayoutPanelBarGraph.ColumnCount = 1;
+            this.tableLayoutPanelBarGraph.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.tableLayoutPanelBarGraph.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanelBarGraph.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.tableLayoutPanelBarGraph.Location = new System.Drawing.Point(0, 0);
+            this.tableLayoutPanelBarGraph.Name = "tableLayoutPanelBarGraph";
+            this.tableLayoutPanelBarGraph.RowCount = 2;
+            this.tableLayoutPanelBarGraph.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.tableLayoutPanelBarGraph.RowStyles.Add(new System.Windows.Forms.RowStyle());
+            this.tableLayoutPanelBarGraph.Size = new System.Drawing.Size(613, 304);
+            this.tableLayoutPanelBarGraph.TabIndex = 0;
+            // 
+            // CtrlBarGraphView
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.tableLayoutPanelBarGraph);
+            this.Name = "CtrlBarGraphView";
+            this.Size = new System.Drawing.Size(613, 304);
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+
+        private TableLayoutPanel tableLayoutPanelBarGraph;
+
+    }
+}
