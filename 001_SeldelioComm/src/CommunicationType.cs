@@ -20,6 +20,9 @@ namespace Seldelio.Comm
 		/// <summary>*
 		/// Library should search for USB compatible types of devices
 		/// </summary>
-		USB 
+		USB,
+		/// <summary>Names the program uses: None searches everything, IP the address given</summary>
+		None = All,
+		IP = Ethernet
 	}
 }

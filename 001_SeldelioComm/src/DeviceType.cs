@@ -17,7 +17,8 @@ namespace Seldelio.Comm
         SMP,
         SMC,
         DUMMYDEVICE = 1234,
-        SMCOMPACT = 4
+        SMCOMPACT = 4,
+        SMCompact = SMCOMPACT
 	}
 
 

@@ -33,7 +33,30 @@ namespace Seldelio.Comm
 		SENSOR_LOST = 1 << 8,
 
 
+		/// <summary>Set until the first packet of an online measurement arrived (device not yet initialised)</summary>
+		UNITIALIZED = 1 << 9,
+		NO_MEASUREMENT_DATA_POSSIBLE = UNITIALIZED,
+		DATA_OUT_OF_SEQUENCE = UNITIALIZED,
+
+		/// <summary>The maximum measuring time of the device was reached</summary>
+		MaxMeasureTimeReached = 1 << 10,
+		/// <summary>The device stopped after its inactivity timeout</summary>
+		OME_INACTIVE_TIMEOUT_ELAPSED = 1 << 11,
+		OME_BUSY = 1 << 12,
+		OME_MAXIMUM_SAVETIME_EXPIRED = 1 << 13,
+		OME_MEMORY_OVERFLOWED = 1 << 14,
+		OME_INTERVAL_TOO_SMALL = 1 << 15,
+		OME_LANGUAGE_FILE_ERROR = 1 << 16,
+
+		/// <summary>Names the program uses for bits above</summary>
+		OUT_BUFFER_OVERFLOW_ERROR = BUFFER_OVERFLOW,
+		CommunicationError = DEVICE_DISCONNECTED,
+		OME_TERMINATED = ONLINE_MODE_EXITED,
+
 		/// <summary>No error reported by the device</summary>
-		NO_PROBLEM = 0
+		NO_PROBLEM = 0,
+		OME_NO_ERROR = NO_PROBLEM,
+		NoError = NO_PROBLEM,
+		EMPTY_ERROR = NO_PROBLEM
 	}
 }

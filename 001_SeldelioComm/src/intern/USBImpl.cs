@@ -182,7 +182,7 @@ namespace Seldelio.Comm.intern
                     {
                         receivedBytes = 0;
                         SimpleLogger.log.WriteLine("############ Read Byte Error #############");
-                        return;
+                        throw new TimeoutException();
                     }
                     data[offset] = (byte)receivedBytes;
                     return;
@@ -198,8 +198,10 @@ namespace Seldelio.Comm.intern
                     catch (System.Exception)
                     {
                         SimpleLogger.log.WriteLine(System.DateTime.Now.ToString("dd.MM.yyyy-HH:mm:ss.ffff") + "Read timeout");
-                        return;
+                        throw new TimeoutException();
                     }
+                    if (receivedBytes == 0)
+                        throw new Exception.DeviceDisconnectedException();
 
                     numOfReadBytes = numOfReadBytes + receivedBytes;
                 }

@@ -35,7 +35,7 @@ namespace Seldelio.Comm.intern.Http
 
                 inputProcessor.Start();
             }
-            catch (Exception throwable)
+            catch (System.Exception throwable)
             {
                 OnThrowable(this, tcpClient, throwable);
 
@@ -91,7 +91,7 @@ namespace Seldelio.Comm.intern.Http
                 m_client.OnConnectionTimeout(m_client, m_tcpClient);
             }
 
-            public override void OnThrowable(Exception throwable)
+            public override void OnThrowable(System.Exception throwable)
             {
                 m_client.OnThrowable(m_client, m_tcpClient, throwable);
             }

@@ -167,7 +167,7 @@ namespace Seldelio.Comm.intern.Http
 
                 OnConnectionEstablished(this, tcpClient);
             }
-            catch (Exception throwable)
+            catch (System.Exception throwable)
             {
                 OnThrowable(this, tcpClient, throwable);
             }
@@ -249,7 +249,7 @@ namespace Seldelio.Comm.intern.Http
                 m_server.OnConnectionTimeout(m_server, m_tcpClient);
             }
 
-            public override void OnThrowable(Exception throwable)
+            public override void OnThrowable(System.Exception throwable)
             {
                 m_server.OnThrowable(m_server, m_tcpClient, throwable);
             }

@@ -68,7 +68,7 @@ namespace Seldelio.Comm.intern.Http
         /// <param name="spot">der AbstractHTTPSpot, einer der Kommunikationspartner</param>
         /// <param name="tcpClient">der TcpClient, der die Exception auslöst</param>
         /// <param name="throwable">die Exception, die ausgelöst wird</param>
-        public abstract void OnThrowable(AbstractHTTPSpot spot, TcpClient tcpClient, Exception throwable);
+        public abstract void OnThrowable(AbstractHTTPSpot spot, TcpClient tcpClient, System.Exception throwable);
 
         /// <summary>
         /// Setzt die Verbindungszeit (die Zeit bis die Daten nicht mehr geschickt werden).

@@ -55,7 +55,7 @@ namespace Seldelio.Comm.intern.Http
 
         public abstract void OnConnectionTimeout();
 
-        public abstract void OnThrowable(Exception throwable);
+        public abstract void OnThrowable(System.Exception throwable);
 
         public abstract void OnConnectionClosed();
 
@@ -181,13 +181,13 @@ namespace Seldelio.Comm.intern.Http
                     {
                         m_reader.EndProcessingBytes();
                     }
-                    catch (Exception)
+                    catch (System.Exception)
                     {
                         /* ignore exception */
                     }
                 }
             }
-            catch (Exception throwable)
+            catch (System.Exception throwable)
             {
                 if (m_reader != null)
                 {
@@ -195,7 +195,7 @@ namespace Seldelio.Comm.intern.Http
                     {
                         m_reader.EndProcessingBytes();
                     }
-                    catch (Exception)
+                    catch (System.Exception)
                     {
                         /* ignore exception */
                     }

@@ -141,7 +141,7 @@ namespace Seldelio.Comm.intern.ServiceMasterCompact
                     }
                 }
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 throw e; // exception is expected on thread abort
             }
@@ -212,7 +212,7 @@ namespace Seldelio.Comm.intern.ServiceMasterCompact
                     {
                         data = SMCompactChannelUtils.readOnlineData(m_CommandChannel);
                     }
-                    catch (Exception e)
+                    catch (System.Exception e)
                     {
                         throw e; // exception is expected on thread abort
                     }
@@ -258,7 +258,7 @@ namespace Seldelio.Comm.intern.ServiceMasterCompact
                                         channelDataLength = BitConverter.ToUInt16(data, dataPosition + 4);
 
                                     }
-                                    catch (Exception e)
+                                    catch (System.Exception e)
                                     {
                                         throw e; // exception is expected on thread abort
                                     }
@@ -320,10 +320,10 @@ namespace Seldelio.Comm.intern.ServiceMasterCompact
                                                     }
                                                 }
 
-                                                maxCycleCounter[channelNumber] = thisCounter;
                                             }
+                                            maxCycleCounter[channelNumber] = thisCounter;
                                         }
-                                        catch (Exception e)
+                                        catch (System.Exception e)
                                         {
                                             throw e; // exception is expected on thread abort
                                         }
@@ -363,7 +363,7 @@ namespace Seldelio.Comm.intern.ServiceMasterCompact
                                                 }
                                             }
                                         }
-                                        catch (Exception e)
+                                        catch (System.Exception e)
                                         {
                                             throw e; // exception is expected on thread abort
                                         }
@@ -393,7 +393,7 @@ namespace Seldelio.Comm.intern.ServiceMasterCompact
                                             seldelioCommError = OnlineModeErrorCodeBitmask.SENSOR_LOST;
 
                                         }
-                                        catch (Exception e)
+                                        catch (System.Exception e)
                                         {
                                             throw e; // exception is expected on thread abort
                                         }
@@ -406,7 +406,7 @@ namespace Seldelio.Comm.intern.ServiceMasterCompact
                             {
                                 // Combines the device error bits from the packet head with the
                                 // local SENSOR_LOST flag.
-                                onlineModeErrorCode = (OnlineModeErrorCodeBitmask)(BitConverter.ToUInt32(data, 0) | (int)seldelioCommError);
+                                onlineModeErrorCode = (OnlineModeErrorCodeBitmask)(BitConverter.ToUInt32(data, 0) | (uint)seldelioCommError);
                                 // On the first packet the per-channel timers restart and
                                 // DATA_OUT_OF_SEQUENCE is cleared from the reported code.
                                 if (first == false)
@@ -422,7 +422,7 @@ namespace Seldelio.Comm.intern.ServiceMasterCompact
                                     onlineModeErrorCode &= ~OnlineModeErrorCodeBitmask.DATA_OUT_OF_SEQUENCE;
                                 }
                             }
-                            catch (Exception e)
+                            catch (System.Exception e)
                             {
                                 throw e; // exception is expected on thread abort
                             }
@@ -475,7 +475,7 @@ namespace Seldelio.Comm.intern.ServiceMasterCompact
                                     }
                                     continue;
                                 }
-                                catch (Exception e)
+                                catch (System.Exception e)
                                 {
                                     throw e; // exception is expected on thread abort
                                 }
@@ -498,14 +498,14 @@ namespace Seldelio.Comm.intern.ServiceMasterCompact
                                     SimpleLogger.log.WriteLine(DateTime.Now.ToString("dd.MM.yyyy-HH:mm:ss.ffff") + " Stopped onlineMode, no data");
                                     onlineModeActive = false;
                                 }
-                                catch (Exception e)
+                                catch (System.Exception e)
                                 {
                                     throw e; // exception is expected on thread abort
                                 }
                             
                             }
                         }
-                        catch(Exception e)
+                        catch(System.Exception e)
                         {
                             SimpleLogger.log.WriteLine(DateTime.Now.ToString("dd.MM.yyyy-HH:mm:ss.ffff") +
                                                         " Exception in onlineModeThread: " + e);
@@ -669,9 +669,9 @@ namespace Seldelio.Comm.intern.ServiceMasterCompact
             {
                 m_CommandChannel.writeInt((int)Command.STOPMEAS, 0);
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
-                SimpleLogger.log.WriteLine("Error while sending stop measurement message", e);
+                SimpleLogger.log.WriteLine("Error while sending stop measurement message: " + e);
             }
         }
     }

@@ -93,7 +93,7 @@ namespace Seldelio.Comm.intern.ServiceMasterCompact
             CultureInfo enCulture = new CultureInfo("de-DE");
 
             // Save all entries in FileList<FileEntry>
-            List<ListEntry> fileList = new List<ListEntry>();
+            List<ParameterFileMetaData> fileList = new List<ParameterFileMetaData>();
             foreach (string entry in split_data)
             {
                 try
@@ -103,17 +103,17 @@ namespace Seldelio.Comm.intern.ServiceMasterCompact
                     // newline, are skipped.
                     if (split.Length == 4)
                     {
-                        ListEntry l = new ListEntry();
+                        ParameterFileMetaData l = new ParameterFileMetaData();
                         l.name = split[0];
                         l.size = Convert.ToUInt32(split[1]);
                         l.dateTime = System.DateTime.Parse(split[2], enCulture);
                         // Any type other than "FILE" is treated as a directory.
-                        l.type = (split[3] == "FILE") ? FileType.FILE : FileType.DIRECTORY;
+                        l.type = (split[3] == "FILE") ? FileType.File : FileType.Directory;
                         fileList.Add(l);
                     }
                     
                 }
-                catch (Exception e)
+                catch (System.Exception e)
                 {
                     SimpleLogger.log.WriteLine(e.ToString());
                     SimpleLogger.log.WriteLine(entry);

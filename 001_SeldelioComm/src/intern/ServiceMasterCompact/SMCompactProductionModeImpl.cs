@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Tmds.MDns;
 using Seldelio.Comm;
 using Seldelio.Comm.intern;
 using Seldelio.Comm.intern.Http;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using Tmds.MDns;
+using CommandList = Seldelio.Comm.intern.Command;
 
 namespace Seldelio.Comm.intern.ServiceMasterConnect
 {
@@ -135,7 +135,7 @@ namespace Seldelio.Comm.intern.ServiceMasterConnect
                     }
                 }
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
                 throw e;
             }
@@ -212,7 +212,7 @@ namespace Seldelio.Comm.intern.ServiceMasterConnect
                     {
                         readOnlineData = SMCCmdChannelUtils.readOnlineData(m_CommandChannel);
                     }
-                    catch(Exception e)
+                    catch(System.Exception e)
                     {
                         throw e;
                     }
@@ -259,7 +259,7 @@ namespace Seldelio.Comm.intern.ServiceMasterConnect
                                         dataFormat =        BitConverter.ToUInt16(readOnlineData, dataPosition + CHANNEL_HEADER_CHANNELDATAFORMAT_OFFSET);
                                         dataLength_i =      BitConverter.ToUInt16(readOnlineData, dataPosition + CHANNEL_HEADER_LENGTH_OFFSET);
                                     }
-                                    catch (Exception e)
+                                    catch (System.Exception e)
                                     {
                                         throw e;
                                     }
@@ -333,10 +333,10 @@ namespace Seldelio.Comm.intern.ServiceMasterConnect
                                                         SimpleLogger.log.WriteLine("Length: " + dataLength_i.ToString());
                                                     }
                                                 }
-                                                lastDataPackageTimeCodes[channelNumber] = lastTimestamp;
                                             }
+                                            lastDataPackageTimeCodes[channelNumber] = lastTimestamp;
                                         }
-                                        catch (Exception e)
+                                        catch (System.Exception e)
                                         {
                                             throw e;
                                         }
@@ -379,7 +379,7 @@ namespace Seldelio.Comm.intern.ServiceMasterConnect
                                                 }
                                             }
                                         }
-                                        catch (Exception e)
+                                        catch (System.Exception e)
                                         {
                                             throw e;
                                         }
@@ -404,7 +404,7 @@ namespace Seldelio.Comm.intern.ServiceMasterConnect
 
                                             seldelioCommError = OnlineModeErrorCodeBitmask.SENSOR_LOST;                                           
                                         }
-                                        catch (Exception e)
+                                        catch (System.Exception e)
                                         {
                                             throw e;
                                         }
@@ -437,7 +437,7 @@ namespace Seldelio.Comm.intern.ServiceMasterConnect
                                     channelsStatus &= ~(OnlineModeErrorCodeBitmask.NO_MEASUREMENT_DATA_POSSIBLE); //After this time the not connected error has to disappear
                                 }
                             }
-                            catch (Exception e)
+                            catch (System.Exception e)
                             {
                                 throw e;
                             }
@@ -493,7 +493,7 @@ namespace Seldelio.Comm.intern.ServiceMasterConnect
                                         debugInformation.maxInterval = MAX_INTERVAL;
                                     }
                                 }
-                                catch (Exception e)
+                                catch (System.Exception e)
                                 {
                                     throw e;
                                 }
@@ -512,7 +512,7 @@ namespace Seldelio.Comm.intern.ServiceMasterConnect
                                     SimpleLogger.log.WriteLine(DateTime.Now.ToString("dd.MM.yyyy-HH:mm:ss.ffff") + " Stopped onlineMode, no data");
                                     onlineModeActive = false;
                                 }
-                                catch (Exception e)
+                                catch (System.Exception e)
                                 {
                                     throw e;
                                 }
@@ -520,7 +520,7 @@ namespace Seldelio.Comm.intern.ServiceMasterConnect
 
 
                         }
-                        catch (Exception e)
+                        catch (System.Exception e)
                         {
                             SimpleLogger.log.WriteLine(DateTime.Now.ToString("dd.MM.yyyy-HH:mm:ss.ffff") + " Exception in onlineModeThread: " + e);
                             throw e;
@@ -648,9 +648,9 @@ namespace Seldelio.Comm.intern.ServiceMasterConnect
             {
                 m_CommandChannel.writeInt((int)CommandList.STOP_MEASUREMENT, (UInt32)0);
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
-                SimpleLogger.log.WriteLine("Error while sending stop measurement message", e);
+                SimpleLogger.log.WriteLine("Error while sending stop measurement message: " + e);
             }
         }
     }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
+using CommandList = Seldelio.Comm.intern.Command;
 
 namespace Seldelio.Comm.intern.ServiceMasterConnect
 {
@@ -77,7 +78,7 @@ namespace Seldelio.Comm.intern.ServiceMasterConnect
             String[] rows = Regex.Split(directoryListString, @"\n");
             System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo("de-DE");
 
-            List<ListEntry> completeList = new List<ListEntry>();
+            List<ParameterFileMetaData> completeList = new List<ParameterFileMetaData>();
             foreach (string row in rows)
             {
                 try
@@ -89,7 +90,7 @@ namespace Seldelio.Comm.intern.ServiceMasterConnect
                     if (columnInfo.Length == 4)
                     {
 
-                        ListEntry rowListEntry = new ListEntry();
+                        ParameterFileMetaData rowListEntry = new ParameterFileMetaData();
                         rowListEntry.name = columnInfo[0];
                         rowListEntry.size = Convert.ToUInt32(columnInfo[1]);
                         rowListEntry.dateTime = DateTime.Parse(columnInfo[2], culture);
@@ -98,7 +99,7 @@ namespace Seldelio.Comm.intern.ServiceMasterConnect
                         completeList.Add(rowListEntry);
                     }
                 }
-                catch(Exception e)
+                catch(System.Exception e)
                 {
                     SimpleLogger.log.WriteLine(e.ToString());
                     SimpleLogger.log.WriteLine(row);
@@ -176,6 +177,24 @@ namespace Seldelio.Comm.intern.ServiceMasterConnect
             }
 
             
+        }
+
+        public void SendDateTime()
+        {
+            if (m_disposed)
+            {
+                throw new System.InvalidOperationException("parameter mode not active");
+            }
+
+            // Local time as yyyy-MM-dd HH:mm:ss; a missing or failed acknowledgement is ignored.
+            m_CommandChannel.writeString((int)CommandList.DATETIME, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+            try
+            {
+                m_CommandChannel.readAck();
+            }
+            catch
+            {
+            }
         }
 
         public void restart()

@@ -409,7 +409,7 @@ namespace Seldelio.Comm.intern.ServiceMasterPlus
                                 }
                             }
                         }
-                        catch (Exception e)
+                        catch (System.Exception e)
                         {
                             SimpleLogger.log.WriteLine(DateTime.Now.ToString("dd.MM.yyyy-HH:mm:ss.ffff") + " Exception in onlineModeThread: " + e);
                             throw e;
@@ -598,9 +598,9 @@ namespace Seldelio.Comm.intern.ServiceMasterPlus
             {
                 m_CommandChannel.writeInt(37, 0);
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
-                SimpleLogger.log.WriteLine("Error while sending stop measurement message", e);
+                SimpleLogger.log.WriteLine("Error while sending stop measurement message: " + e);
             }
         }
 

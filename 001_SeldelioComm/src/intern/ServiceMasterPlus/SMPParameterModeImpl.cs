@@ -86,7 +86,7 @@ namespace Seldelio.Comm.intern.ServiceMasterPlus
             string[] fileListEntries = System.Text.RegularExpressions.Regex.Split(smpFileList, "\n");
             // Dates from the device are parsed in German format, whatever the local culture.
             System.Globalization.CultureInfo cultureProvider = new System.Globalization.CultureInfo("de-DE");
-            List<ListEntry> list = new List<ListEntry>();
+            List<ParameterFileMetaData> list = new List<ParameterFileMetaData>();
             foreach (string file in fileListEntries)
             {
                 try
@@ -95,7 +95,7 @@ namespace Seldelio.Comm.intern.ServiceMasterPlus
 
                     if (singleEntry.Length == 4)
                     {
-                        ListEntry ent = new ListEntry();
+                        ParameterFileMetaData ent = new ParameterFileMetaData();
                         ent.name = singleEntry[0];
                         ent.size = Convert.ToUInt32(singleEntry[1]);
                         ent.dateTime = DateTime.Parse(singleEntry[2], cultureProvider);
@@ -104,7 +104,7 @@ namespace Seldelio.Comm.intern.ServiceMasterPlus
                         list.Add(ent);
                     }
                 }
-                catch (Exception ex)
+                catch (System.Exception ex)
                 {
                     SimpleLogger.log.WriteLine(ex.ToString());
                     SimpleLogger.log.WriteLine(file);

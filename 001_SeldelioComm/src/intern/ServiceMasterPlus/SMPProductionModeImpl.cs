@@ -48,9 +48,8 @@ namespace Seldelio.Comm.intern.ServiceMasterPlus
                 throw new InvalidOperationException("production mode not active");
             }            
             // Goes through the general setter, so the reset uses the same switch and acknowledge
-            // path; the parameter name must match a case there or ParameterUnknownException is
-            // thrown.
-            setDeviceParameter("Reset", "");
+            // path.
+            setDeviceParameter("factoryReset", "");
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace Seldelio.Comm.intern.Ssdp
 
         private const String THREAD_NAME = "UPnP-Server";
 
-        private static byte[] NEW_LINE = { 0x0A, 0x0D };
+        private static byte[] NEW_LINE = { 0x0D, 0x0A };
 
         private class HTTPDocumentReceiver : IHTTPDocumentReceiver
         {
