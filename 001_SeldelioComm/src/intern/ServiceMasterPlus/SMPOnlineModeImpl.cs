@@ -312,9 +312,12 @@ namespace Seldelio.Comm.intern.ServiceMasterPlus
                                             countDataPackets += tempChannelLength / 6u;
                                             // Remembers the act bytes of the last record in this
                                             // block. They are used to fill a gap in the next
-                                            // block.
-                                            lastActLow[tempChannelNumber] = resultArray[nOffset + tempChannelLength - 6];
-                                            lastActHigh[tempChannelNumber] = resultArray[nOffset + tempChannelLength - 5];
+                                            // block; a block without records keeps the old ones.
+                                            if (tempChannelLength > 0)
+                                            {
+                                                lastActLow[tempChannelNumber] = resultArray[nOffset + tempChannelLength - 6];
+                                                lastActHigh[tempChannelNumber] = resultArray[nOffset + tempChannelLength - 5];
+                                            }
                                             numberOfChannelWithData++;
                                         }
                                     }
