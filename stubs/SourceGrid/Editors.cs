@@ -105,7 +105,9 @@ namespace SourceGrid.Cells.Editors
             {
                 ((ICell)m_Context.Cell).Value = value;
             }
+            // Detached, so that closing the form does not validate a control no longer editing.
             m_Control.Visible = false;
+            m_Control.Parent = null;
             grid.Invalidate();
         }
 
