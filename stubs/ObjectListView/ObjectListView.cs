@@ -142,16 +142,30 @@ namespace BrightIdeasSoftware
 
         #region Selection
 
+        // Selection is read from the items: Mono's SelectedIndices stays empty until the handle exists.
+        private List<OLVListItem> SelectedRows()
+        {
+            List<OLVListItem> rows = new List<OLVListItem>();
+            foreach (OLVListItem item in Items)
+                if (item.Selected)
+                    rows.Add(item);
+            return rows;
+        }
+
         /// <summary>The single selected row, or -1; setting selects only that row (-1 clears).</summary>
         public int SelectedIndex
         {
-            get { return SelectedIndices.Count == 1 ? SelectedIndices[0] : -1; }
+            get
+            {
+                List<OLVListItem> rows = SelectedRows();
+                return rows.Count == 1 ? rows[0].Index : -1;
+            }
             set
             {
-                SelectedIndices.Clear();
+                foreach (OLVListItem item in Items)
+                    item.Selected = item.Index == value;
                 if (value >= 0 && value < Items.Count)
                 {
-                    Items[value].Selected = true;
                     Items[value].Focused = true;
                     Items[value].EnsureVisible();
                 }
@@ -161,7 +175,7 @@ namespace BrightIdeasSoftware
         /// <summary>The model of the single selected row, or null.</summary>
         public object SelectedObject
         {
-            get { return SelectedIndices.Count == 1 ? GetModelObject(SelectedIndices[0]) : null; }
+            get { return GetModelObject(SelectedIndex); }
         }
 
         /// <summary>The models of all selected rows (an ArrayList).</summary>
@@ -170,8 +184,8 @@ namespace BrightIdeasSoftware
             get
             {
                 ArrayList models = new ArrayList();
-                foreach (int index in SelectedIndices)
-                    models.Add(GetModelObject(index));
+                foreach (OLVListItem item in SelectedRows())
+                    models.Add(item.RowObject);
                 return models;
             }
         }
@@ -309,7 +323,7 @@ namespace BrightIdeasSoftware
         protected override void OnItemDrag(ItemDragEventArgs e)
         {
             base.OnItemDrag(e);
-            if (IsSimpleDragSource && MouseButtons != MouseButtons.None && SelectedIndices.Count > 0)
+            if (IsSimpleDragSource && MouseButtons != MouseButtons.None && SelectedRows().Count > 0)
                 DoDragDrop(new OLVDataObject(SelectedObjects), DragDropEffects.Copy | DragDropEffects.Move);
         }
 
