@@ -331,13 +331,13 @@ namespace BrightIdeasSoftware
         {
             base.OnDragEnter(e);
             if (DropSink != null)
-                OnDragOverSink(e, false);
+                SinkDrag(e, false);
         }
 
         protected override void OnDragOver(DragEventArgs e)
         {
             if (DropSink != null)
-                OnDragOverSink(e, false);
+                SinkDrag(e, false);
             base.OnDragOver(e);
         }
 
@@ -345,14 +345,14 @@ namespace BrightIdeasSoftware
         {
             base.OnDragDrop(e);
             if (DropSink != null)
-                OnDragOverSink(e, true);
+                SinkDrag(e, true);
         }
 
         /// <summary>
         /// Finds the row under the pointer and asks the handlers: ModelCanDrop/ModelDropped for
         /// models dragged from an ObjectListView, then CanDrop/Dropped unless those handled it.
         /// </summary>
-        private void OnDragOverSink(DragEventArgs e, bool drop)
+        private void SinkDrag(DragEventArgs e, bool drop)
         {
             OlvListViewHitTestInfo hit = OlvHitTest(PointToClient(new Point(e.X, e.Y)));
             DropSink.DropTargetItem = hit.Item;
