@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using SensoWin.Utilities;
-using ExceptionReporting;
 using System.Threading;
 
 namespace SensoWin.Communication

@@ -3,11 +3,9 @@ using Seldelio.Comm;
 using System.Windows.Forms;
 using SensoWin.Utilities;
 using System.Threading;
-using Khendys.Controls;
 using System.IO;
 using Seldelio.Comm.Exception;
 using SensoWin.UIElements;
-using ZedGraph;
 
 namespace SensoWin.Communication
 {

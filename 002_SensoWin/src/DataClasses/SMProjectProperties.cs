@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using ZedGraph;
 using SensoWin.Utilities;
 using System.Collections.Generic;
 

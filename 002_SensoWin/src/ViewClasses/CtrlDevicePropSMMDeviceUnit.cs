@@ -6,9 +6,7 @@ using System.Windows.Forms;
 
 using SensoWin.DataClasses;
 using SensoWin.Utilities;
-using SourceGrid.Cells.Editors;
 
-using ZedGraph;
 using Khendys.Controls;
 
 namespace SensoWin.ViewClasses

@@ -6,7 +6,6 @@ using SensoWin.Seldelio;
 
 using System.IO;
 
-using BrightIdeasSoftware;
 using System.Collections.Specialized;
 using System.Text.RegularExpressions;
 

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Khendys.Controls;
 using System.IO;
 using System.Threading;
 using SensoWin.Communication;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 
-using BrightIdeasSoftware;
 
 using SensoWin.DataClasses;
 using SensoWin.Interfaces;
@@ -12,10 +11,7 @@ using System.Collections.Concurrent;
 using System.Drawing;
 using SensoWin.Utilities;
 using System.Threading;
-using SevenZip;
 using Seldelio.Comm;
-using Khendys.Controls;
-using IWshRuntimeLibrary;
 using File = System.IO.File;
 using Directory = System.IO.Directory;
 

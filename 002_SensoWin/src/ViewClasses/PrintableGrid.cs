@@ -3,7 +3,6 @@ using System.Drawing.Printing;
 using SensoWin.DataClasses;
 using System.Windows.Forms;
 using SensoWin.Utilities;
-using Dahomey.Cbor.Attributes;
 
 namespace SensoWin.ViewClasses
 {
