@@ -6,7 +6,7 @@
  * taken from the environment variable FTDI_STANDIN_PORT (default 50510). With no stand-in
  * running the device list is empty and every open fails.
  *
- * Built as libFTD2XX.dll.so, the first file name Mono probes for the DllImport name
+ * Built as libFTD2XX.dll.so, a file name Mono probes for the DllImport name
  * "FTD2XX.dll" next to the calling assembly.
  */
 #include <errno.h>
