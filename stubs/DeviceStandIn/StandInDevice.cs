@@ -1,0 +1,371 @@
+// Stands in for the ServiceMaster Connect (SMC), ServiceMaster Compact and ServiceMaster Plus (SMP)
+// instruments, which this machine lacks: one instrument of the kind chosen at start, answering the
+// CommandChannel protocol on 127.0.0.1 (over TCP, and over the WinUsbNet stand-in's loopback pipes).
+// It keeps its files in a folder of its own, its parameters and clock in memory, and computes its
+// online values from time.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Seldelio.Comm;
+using Seldelio.Comm.intern;
+
+namespace DeviceStandIn
+{
+    /// <summary>
+    /// The instrument: identity, files, parameters, clock and its last long-running operation,
+    /// shared by all connections; each connection is served by a StandInSession.
+    /// </summary>
+    public class StandInDevice
+    {
+        /// <summary>Space for files; a file that does not fit is refused with LIMIT_EXCEEDED.</summary>
+        public const long CAPACITY_IN_BYTES = 64L * 1024 * 1024;
+        /// <summary>Duration of a delete, during which the status queries answer busy.</summary>
+        public const int OPERATION_TIME_IN_MILLISECONDS = 1000;
+        /// <summary>Channels streamed in online mode and answered as display values (IN1..IN4).</summary>
+        public const int CHANNELS = 4;
+
+        private readonly DeviceType m_kind;
+        private readonly string m_directory;
+        private readonly string m_serial;
+        private readonly string m_firmware;
+        private readonly object m_lock = new object();
+        private readonly Dictionary<uint, string> m_parameters = new Dictionary<uint, string>();
+        private readonly List<StandInSession> m_sessions = new List<StandInSession>();
+        private readonly DateTime m_powerOn = DateTime.Now;
+        private TimeSpan m_clockOffset = TimeSpan.Zero;
+        private DateTime m_operationStart = DateTime.MinValue;
+        private TcpListener m_listener;
+
+        public StandInDevice(DeviceType kind, string directory, string serial, string firmware)
+        {
+            m_kind = kind;
+            m_directory = directory;
+            m_serial = serial;
+            m_firmware = firmware;
+            Directory.CreateDirectory(directory);
+            factoryReset();
+        }
+
+        public DeviceType Kind
+        {
+            get { return m_kind; }
+        }
+
+        /// <summary>
+        /// Listens on 127.0.0.1 at port (0: a free one) and returns the port.
+        /// </summary>
+        public int Start(int port)
+        {
+            m_listener = new TcpListener(IPAddress.Loopback, port);
+            m_listener.Start();
+            Thread accept = new Thread(acceptConnections);
+            accept.IsBackground = true;
+            accept.Start();
+            return ((IPEndPoint)m_listener.LocalEndpoint).Port;
+        }
+
+        public void Stop()
+        {
+            m_listener.Stop();
+            DropConnections();
+        }
+
+        /// <summary>
+        /// Closes every connection, as a pulled cable does.
+        /// </summary>
+        public void DropConnections()
+        {
+            foreach (StandInSession session in sessions())
+            {
+                session.close();
+            }
+        }
+
+        internal StandInSession[] sessions()
+        {
+            lock (m_sessions)
+            {
+                return m_sessions.ToArray();
+            }
+        }
+
+        private void acceptConnections()
+        {
+            try
+            {
+                while (true)
+                {
+                    StandInSession session = new StandInSession(this, m_listener.AcceptTcpClient());
+                    lock (m_sessions)
+                    {
+                        m_sessions.Add(session);
+                    }
+                    Thread thread = new Thread(session.run);
+                    thread.IsBackground = true;
+                    thread.Start();
+                }
+            }
+            catch (SocketException)
+            {
+                // the listener was stopped
+            }
+            catch (ObjectDisposedException)
+            {
+            }
+        }
+
+        internal void remove(StandInSession session)
+        {
+            lock (m_sessions)
+            {
+                m_sessions.Remove(session);
+            }
+        }
+
+        /// <summary>
+        /// True while another connection streams online data.
+        /// </summary>
+        internal bool recordingElsewhere(StandInSession asking)
+        {
+            lock (m_sessions)
+            {
+                return m_sessions.Exists(s => s != asking && s.Streaming);
+            }
+        }
+
+        #region parameters and clock
+
+        /// <summary>
+        /// Parameters by the sub-code of the get command (22); the set command (21) writes under its
+        /// own sub-codes. 6 (date and time) and 7 (display value) are computed.
+        /// </summary>
+        private void factoryReset()
+        {
+            m_parameters.Clear();
+            m_parameters[1] = m_serial;
+            m_parameters[17] = m_firmware;
+            m_parameters[35] = m_kind == DeviceType.SMCOMPACT ? "SMCompact" : m_kind.ToString();
+            m_parameters[3] = "4.10";
+            m_parameters[4] = "0";
+            m_parameters[8] = "IN1 IN2";
+            m_parameters[9] = "IN3 IN4";
+            m_parameters[16] = "100";
+            m_parameters[24] = "0";
+            m_parameters[25] = "0";
+            m_clockOffset = TimeSpan.Zero;
+        }
+
+        internal string getParameter(uint subCode, uint channel)
+        {
+            lock (m_lock)
+            {
+                string value;
+                if (subCode == 6)
+                {
+                    return (DateTime.Now + m_clockOffset).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                }
+                if (subCode == 7)
+                {
+                    if (channel >= CHANNELS)
+                    {
+                        throw new NackException(CommandChannel.NACK_NOT_FOUND, "no channel " + channel);
+                    }
+                    return reading(channel, (long)(DateTime.Now - m_powerOn).TotalMilliseconds).ToString(CultureInfo.InvariantCulture);
+                }
+                if (!m_parameters.TryGetValue(subCode, out value))
+                {
+                    throw new NackException(CommandChannel.NACK_PARAMETER_UNKNOWN, "parameter " + subCode);
+                }
+                return value;
+            }
+        }
+
+        internal void setParameter(uint subCode, string value)
+        {
+            lock (m_lock)
+            {
+                switch (subCode)
+                {
+                    case 6:
+                        setClock(value);
+                        break;
+                    case 32:
+                        factoryReset();
+                        break;
+                    case 5:
+                    case 18:
+                    case 19:
+                    case 20:
+                    case 33:
+                    case 34:
+                        m_parameters[subCode] = value;
+                        break;
+                    default:
+                        throw new NackException(CommandChannel.NACK_PARAMETER_UNKNOWN, "parameter " + subCode);
+                }
+            }
+        }
+
+        internal void setClock(string dateTime)
+        {
+            DateTime time;
+            if (!DateTime.TryParse(dateTime, CultureInfo.InvariantCulture, DateTimeStyles.None, out time))
+            {
+                throw new NackException(CommandChannel.NACK_OPERATION_FAILED, "no date: " + dateTime);
+            }
+            lock (m_lock)
+            {
+                m_clockOffset = time - DateTime.Now;
+            }
+        }
+
+        /// <summary>
+        /// The reading of a channel at a time in ms: a sine of 10 s period on even channels, a
+        /// ramp of 20 s on odd ones, each 100 higher per channel.
+        /// </summary>
+        internal static short reading(uint channel, long milliseconds)
+        {
+            double level = channel % 2 == 0
+                ? 1000 * Math.Sin(2 * Math.PI * milliseconds / 10000.0)
+                : milliseconds / 10 % 2000;
+            return (short)(level + 100 * channel);
+        }
+
+        #endregion
+
+        #region files
+
+        /// <summary>
+        /// The local path of a device path: its parts between '/', '\' and ':' below the folder.
+        /// </summary>
+        private string localPath(string devicePath)
+        {
+            string path = m_directory;
+            foreach (string part in devicePath.Split(new char[] { '/', '\\', ':' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                if (part != "." && part != "..")
+                {
+                    path = Path.Combine(path, part);
+                }
+            }
+            return path;
+        }
+
+        internal byte[] readFile(string devicePath)
+        {
+            string path = localPath(devicePath);
+            if (!File.Exists(path))
+            {
+                throw new NackException(CommandChannel.NACK_NOT_FOUND, devicePath);
+            }
+            return File.ReadAllBytes(path);
+        }
+
+        /// <summary>
+        /// One line per entry: name, size, date (dd.MM.yyyy HH:mm:ss) and DIR or FILE, tab separated.
+        /// </summary>
+        internal byte[] listDirectory(string devicePath)
+        {
+            string path = localPath(devicePath);
+            if (!Directory.Exists(path))
+            {
+                throw new NackException(CommandChannel.NACK_NOT_FOUND, devicePath);
+            }
+            StringBuilder list = new StringBuilder();
+            foreach (string directory in Directory.GetDirectories(path))
+            {
+                list.Append(Path.GetFileName(directory) + "\t0\t" + date(Directory.GetLastWriteTime(directory)) + "\tDIR\n");
+            }
+            foreach (string file in Directory.GetFiles(path))
+            {
+                list.Append(Path.GetFileName(file) + "\t" + new FileInfo(file).Length + "\t" + date(File.GetLastWriteTime(file)) + "\tFILE\n");
+            }
+            return Encoding.UTF8.GetBytes(list.ToString());
+        }
+
+        private static string date(DateTime time)
+        {
+            return time.ToString("dd.MM.yyyy HH:mm:ss", CultureInfo.InvariantCulture);
+        }
+
+        internal void checkSpace(uint length)
+        {
+            long used = 0;
+            foreach (string file in Directory.GetFiles(m_directory, "*", SearchOption.AllDirectories))
+            {
+                used += new FileInfo(file).Length;
+            }
+            if (used + length > CAPACITY_IN_BYTES)
+            {
+                throw new NackException(CommandChannel.NACK_LIMIT_EXCEEDED, "no space for " + length + " bytes");
+            }
+        }
+
+        internal void writeFile(string devicePath, byte[] data)
+        {
+            string path = localPath(devicePath);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllBytes(path, data);
+        }
+
+        /// <summary>
+        /// Deletes a file or folder; the delete then counts as running for a while.
+        /// </summary>
+        internal void delete(string devicePath)
+        {
+            string path = localPath(devicePath);
+            if (File.Exists(path))
+            {
+                File.Delete(path);
+            }
+            else if (Directory.Exists(path) && path != m_directory)
+            {
+                Directory.Delete(path, true);
+            }
+            else
+            {
+                throw new NackException(CommandChannel.NACK_NOT_FOUND, devicePath);
+            }
+            lock (m_lock)
+            {
+                m_operationStart = DateTime.Now;
+            }
+        }
+
+        /// <summary>
+        /// Throws BUSY with the progress in percent while the last operation runs.
+        /// </summary>
+        internal void checkOperation()
+        {
+            int percent;
+            lock (m_lock)
+            {
+                percent = (int)((DateTime.Now - m_operationStart).TotalMilliseconds * 100 / OPERATION_TIME_IN_MILLISECONDS);
+            }
+            if (percent < 100)
+            {
+                throw new NackException(CommandChannel.NACK_BUSY, percent.ToString(CultureInfo.InvariantCulture));
+            }
+        }
+
+        #endregion
+    }
+
+    /// <summary>
+    /// A negative acknowledgement to send instead of the reply.
+    /// </summary>
+    internal class NackException : System.Exception
+    {
+        public NackException(ushort code, string message) : base(message)
+        {
+            Code = code;
+        }
+
+        public ushort Code { get; private set; }
+    }
+}
