@@ -18,10 +18,15 @@ namespace DeviceStandIn
             string directory = Path.Combine(Path.GetTempPath(), "DeviceStandIn");
             string serial = "000001";
             string firmware = "1.0.0";
-            for (int i = 0; i < args.Length; i += 2)
+            // options come in pairs; a bad one makes the port invalid, which prints the usage
+            if (args.Length % 2 != 0)
             {
-                string value = i + 1 < args.Length ? args[i + 1] : null;
-                switch (value == null ? null : args[i])
+                port = -1;
+            }
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                string value = args[i + 1];
+                switch (args[i])
                 {
                     case "--kind":
                         kind = "SMC".Equals(value, StringComparison.OrdinalIgnoreCase) ? DeviceType.SMC
