@@ -1,0 +1,436 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing.Printing;
+using System.IO;
+using System.Windows.Forms;
+using SensoWin.Communication;
+using SensoWin.DataClasses;
+using SensoWin.Utilities;
+using SensoWin.ViewClasses;
+
+namespace SensoWin {
+    /// <summary>
+    /// The main window: an MDI container whose children are the measurement windows (MDIChild).
+    /// Its menu opens, saves, prints and closes measurement files and switches the views of the
+    /// active measurement window.
+    /// </summary>
+    public class MDIParent : Form {
+
+        // the device chosen last; DetermineSelectedDevice hands it out again while it fits
+        private static DeviceInfo m_selectedDevice;
+
+        // the handler of the running online measurement; set where an online measurement is started
+        private OnlineMeasurementHandler m_onlineMeasurementHandler;
+
+        private MenuStrip menuStrip = new MenuStrip();
+        private StatusStrip statusStrip = new StatusStrip();
+        private ToolStripStatusLabel statusLabel = new ToolStripStatusLabel();
+        private ToolStripMenuItem fileMenu;
+        private ToolStripSeparator recentFileSeparator = new ToolStripSeparator();
+        private List<ToolStripItem> recentFileItems = new List<ToolStripItem>();
+        // items that need an active measurement window
+        private List<ToolStripMenuItem> childItems = new List<ToolStripMenuItem>();
+        private Dictionary<MDIChild.ViewType, ToolStripMenuItem> viewItems = new Dictionary<MDIChild.ViewType, ToolStripMenuItem>();
+        private ToolStripMenuItem cursorItem;
+        private int m_printRow;
+
+        public MDIParent(string[] args) {
+            StringLoader sl = StringLoader.getInstance();
+            IsMdiContainer = true;
+            Text = sl.LoadString("KEY_APPLICATION_TITLE");
+            Size = new System.Drawing.Size(1024, 768);
+
+            fileMenu = AddMenu(menuStrip.Items, "KEY_MENU_FILE");
+            ToolStripMenuItem openItem = AddMenu(fileMenu.DropDownItems, "KEY_MENU_FILE_OPEN");
+            openItem.Click += delegate { OpenFile(); };
+            openItem.ShortcutKeys = Keys.Control | Keys.O;
+            AddChildItem(fileMenu, "KEY_MENU_FILE_SAVE", delegate { saveChildWindow(ActiveChild, false); }).ShortcutKeys = Keys.Control | Keys.S;
+            AddChildItem(fileMenu, "KEY_MENU_FILE_SAVE_AS", delegate { saveChildWindow(ActiveChild, true); });
+            AddChildItem(fileMenu, "KEY_MENU_FILE_CLOSE", delegate { ActiveChild.Close(); });
+            fileMenu.DropDownItems.Add(new ToolStripSeparator());
+            AddChildItem(fileMenu, "KEY_MENU_FILE_PRINT", delegate { Print(false); }).ShortcutKeys = Keys.Control | Keys.P;
+            AddChildItem(fileMenu, "KEY_MENU_FILE_PREVIEW", delegate { Print(true); });
+            AddChildItem(fileMenu, "KEY_MENU_FILE_EXPORT_GRAPHIC", delegate { ActiveChild.CopyGraphToClipboard(); });
+            fileMenu.DropDownItems.Add(recentFileSeparator);
+            fileMenu.DropDownItems.Add(new ToolStripSeparator());
+            AddMenu(fileMenu.DropDownItems, "KEY_MENU_FILE_EXIT").Click += delegate { Close(); };
+
+            ToolStripMenuItem editMenu = AddMenu(menuStrip.Items, "KEY_MENU_EDIT");
+            ToolStripMenuItem graphViewMenu = AddMenu(editMenu.DropDownItems, "KEY_MENU_EDIT_GRAPHVIEW");
+            cursorItem = AddChildItem(graphViewMenu, "KEY_MENU_EDIT_GRAPHVIEW_INSERT_CURSOR", delegate { ToggleCursor(); });
+
+            ToolStripMenuItem viewMenu = AddMenu(menuStrip.Items, "KEY_MENU_VIEW");
+            AddViewItem(viewMenu, "KEY_MENU_VIEW_GRAPH", MDIChild.ViewType.eGraph);
+            AddViewItem(viewMenu, "KEY_MENU_VIEW_SCOPE", MDIChild.ViewType.eScope);
+            AddViewItem(viewMenu, "KEY_MENU_VIEW_NUMBER", MDIChild.ViewType.eValue);
+            AddViewItem(viewMenu, "KEY_MENU_VIEW_GAUGE", MDIChild.ViewType.eGauge);
+            AddViewItem(viewMenu, "KEY_MENU_VIEW_BAR_GRAPH", MDIChild.ViewType.eBarGraph);
+            viewMenu.DropDownItems.Add(new ToolStripSeparator());
+            AddChildItem(viewMenu, "KEY_MENU_VIEW_LEGEND", delegate {
+                DlgLegendView dlg = new DlgLegendView();
+                dlg.measurementList = ActiveChild.measurementList;
+                dlg.ShowDialog(this);
+            });
+
+            ToolStripMenuItem windowMenu = AddMenu(menuStrip.Items, "KEY_MENU_WINDOW");
+            AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_OVERLAP").Click += delegate { LayoutMdi(MdiLayout.Cascade); };
+            AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_HORIZ").Click += delegate { LayoutMdi(MdiLayout.TileHorizontal); };
+            AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_VERT").Click += delegate { LayoutMdi(MdiLayout.TileVertical); };
+            menuStrip.MdiWindowListItem = windowMenu;
+
+            statusStrip.Items.Add(statusLabel);
+            Controls.Add(statusStrip);
+            Controls.Add(menuStrip);
+            MainMenuStrip = menuStrip;
+
+            Connection.OnOnlineStatusMessage += OnOnlineStatusMessage;
+            MdiChildActivate += delegate { updateActionItems(true); };
+            FormClosed += MDIParent_FormClosed;
+
+            UpdateRecentFileList();
+            updateActionItems(true);
+            // element 0 is the executable
+            for (int i = 1; i < args.Length; i++) {
+                HandleFile(args[i]);
+            }
+        }
+
+        #region menu
+
+        private ToolStripMenuItem AddMenu(ToolStripItemCollection items, string key) {
+            ToolStripMenuItem item = new ToolStripMenuItem(StringLoader.getInstance().LoadString(key));
+            items.Add(item);
+            return item;
+        }
+
+        private ToolStripMenuItem AddChildItem(ToolStripMenuItem menu, string key, EventHandler click) {
+            ToolStripMenuItem item = AddMenu(menu.DropDownItems, key);
+            item.Click += click;
+            childItems.Add(item);
+            return item;
+        }
+
+        private void AddViewItem(ToolStripMenuItem menu, string key, MDIChild.ViewType type) {
+            viewItems[type] = AddChildItem(menu, key, delegate {
+                ActiveChild.changeView(type);
+                updateActionItems(true);
+            });
+        }
+
+        private MDIChild ActiveChild {
+            get {
+                return ActiveMdiChild as MDIChild;
+            }
+        }
+
+        /// <summary>
+        /// Enables the items that work on a measurement window only while one is active and not
+        /// recording, and checks the view it shows.
+        /// </summary>
+        public void updateActionItems(bool force) {
+            MDIChild child = ActiveChild;
+            bool enable = child != null && !child.isOnlineMode;
+            foreach (ToolStripMenuItem item in childItems) {
+                item.Enabled = enable;
+            }
+            foreach (KeyValuePair<MDIChild.ViewType, ToolStripMenuItem> view in viewItems) {
+                // the views can also be switched while recording
+                view.Value.Enabled = child != null;
+                view.Value.Checked = child != null && child.GetCurrentViewType() == view.Key;
+            }
+            cursorItem.Checked = BasicSettings.getInstance().cursorVisible;
+        }
+
+        /// <summary>
+        /// Lists BasicSettings.lastFilesList (newest first) in the file menu above the exit item.
+        /// </summary>
+        public void UpdateRecentFileList() {
+            foreach (ToolStripItem item in recentFileItems) {
+                fileMenu.DropDownItems.Remove(item);
+            }
+            recentFileItems.Clear();
+            List<string> files = BasicSettings.getInstance().lastFilesList;
+            for (int i = 0; i < files.Count; i++) {
+                string file = files[i];
+                ToolStripMenuItem item = new ToolStripMenuItem((i + 1) + " " + file, null, delegate { HandleFile(file); });
+                fileMenu.DropDownItems.Insert(fileMenu.DropDownItems.IndexOf(recentFileSeparator) + 1 + i, item);
+                recentFileItems.Add(item);
+            }
+        }
+
+        public void UpdateStatusStripText(string text) {
+            statusLabel.Text = text;
+        }
+
+        private void OnOnlineStatusMessage(string status, uint counter) {
+            // connections report from their own threads
+            if (IsHandleCreated && !IsDisposed) {
+                BeginInvoke(new MethodInvoker(delegate { UpdateStatusStripText(status); }));
+            }
+        }
+
+        private void ToggleCursor() {
+            BasicSettings.getInstance().cursorVisible = !BasicSettings.getInstance().cursorVisible;
+            foreach (Form child in MdiChildren) {
+                if (child is MDIChild) {
+                    ((MDIChild)child).updateView();
+                }
+            }
+            updateActionItems(true);
+        }
+
+        private void MDIParent_FormClosed(object sender, FormClosedEventArgs e) {
+            Connection.OnOnlineStatusMessage -= OnOnlineStatusMessage;
+            BasicSettings.SerializeObject(BasicSettings.getInstance());
+        }
+
+        #endregion
+
+        #region files
+
+        private void OpenFile() {
+            StringLoader sl = StringLoader.getInstance();
+            OpenFileDialog dlg = new OpenFileDialog();
+            dlg.Filter = sl.LoadString("KEY_FILE_FILTER_ALL_MEASURE") + "|" + sl.LoadString("KEY_FILE_FILTER_SCEM") + "|"
+                + sl.LoadString("KEY_FILE_FILTER_SCPM") + "|" + sl.LoadString("KEY_FILE_FILTER_SCCM") + "|"
+                + sl.LoadString("KEY_FILE_FILTER_SCCO") + "|" + sl.LoadString("KEY_FILE_FILTER_SCMM");
+            dlg.InitialDirectory = BasicSettings.getInstance().measureDir;
+            if (dlg.ShowDialog(this) == DialogResult.OK) {
+                OpenLocalMeasurementFile(dlg.FileName);
+            }
+        }
+
+        /// <summary>
+        /// Opens a file named on the command line, by a second start of the program or in the
+        /// recent-file list.
+        /// </summary>
+        public void HandleFile(string path) {
+            Activate();
+            OpenLocalMeasurementFile(path);
+        }
+
+        /// <summary>
+        /// Loads a measurement file into a new measurement window: .scco as CBOR, every other
+        /// type as XML. XML files stay open for saving; a file that cannot be written is opened
+        /// read-only and saved under another name.
+        /// </summary>
+        public void OpenLocalMeasurementFile(string path) {
+            StringLoader sl = StringLoader.getInstance();
+            MeasurementList measurementList = null;
+            try {
+                if (Path.GetExtension(path).ToLower() == ".scco") {
+                    measurementList = new CborHelper().loadMeasurementDataFromFile(path, true, false);
+                    if (measurementList != null) {
+                        // as for files opened from the device (DlgFileManager)
+                        bool useDefaultForYAxisProperties = measurementList.viewingOptions.yAxisProperties.Count <= 0;
+                        foreach (Measurement measurement in measurementList.measurements) {
+                            measurement.SyncChannelsWithInputDesc();
+                            if (useDefaultForYAxisProperties) {
+                                measurementList.viewingOptions.createYAxis(measurement);
+                            }
+                        }
+                    }
+                } else {
+                    measurementList = (MeasurementList)SerializationHelper.DeserializeObject(typeof(MeasurementList), path, true, false, true);
+                }
+            } catch (Exception) {
+                measurementList = null;
+            }
+            if (measurementList == null) {
+                MessageBox.Show(string.Format(sl.LoadString("KEY_ERROR_LOAD_MEASUREMENT"), path), sl.LoadString("KEY_APPLICATION_TITLE"));
+                BasicSettings.getInstance().removeLastRecentFile(path);
+                UpdateRecentFileList();
+                return;
+            }
+            MDIChild child = new MDIChild();
+            child.measurementList = measurementList;
+            child.filename = path;
+            // taken before the window is shown, so loading does not count as a change
+            child.CreateChangeDetectionCopy();
+            child.MdiParent = this;
+            child.Show();
+
+            BasicSettings.getInstance().addLastRecentFile(path);
+            UpdateRecentFileList();
+            updateActionItems(true);
+        }
+
+        /// <summary>
+        /// Saves the measurement of a window to its file, or asks for a file name when saveAs is
+        /// set, the window has no file yet or its file cannot be written. .scco is written as
+        /// CBOR, every other type as XML. Returns false if cancelled or failed.
+        /// </summary>
+        public bool saveChildWindow(MDIChild child, bool saveAs) {
+            StringLoader sl = StringLoader.getInstance();
+            string file = child.filename;
+            if (saveAs || file.Length == 0 || !SerializationHelper.IsWriteAble(file)) {
+                SaveFileDialog dlg = new SaveFileDialog();
+                dlg.Filter = SaveFilter(child.measurementList);
+                dlg.InitialDirectory = BasicSettings.getInstance().measureDir;
+                dlg.FileName = Path.GetFileNameWithoutExtension(file);
+                if (dlg.ShowDialog(this) != DialogResult.OK) {
+                    return false;
+                }
+                file = dlg.FileName;
+            }
+            try {
+                if (Path.GetExtension(file).ToLower() == ".scco") {
+                    if (!new CborHelper().saveMeasurementToFile(child.measurementList, file, false, true)) {
+                        throw new IOException(file);
+                    }
+                } else {
+                    // the file stays open for the next save, like an opened file
+                    SerializationHelper.SerializeObject(child.measurementList, file, false, false);
+                }
+            } catch (Exception) {
+                MessageBox.Show(string.Format(sl.LoadString("KEY_ERROR_FILE_WRITE"), file), sl.LoadString("KEY_APPLICATION_TITLE"));
+                return false;
+            }
+            if (file != child.filename) {
+                SerializationHelper.CloseFile(child.filename);
+                child.filename = file;
+            }
+            child.CreateChangeDetectionCopy();
+            child.originalFileNotSaved = false;
+            child.setTitelText();
+            BasicSettings.getInstance().addLastRecentFile(file);
+            UpdateRecentFileList();
+            return true;
+        }
+
+        /// <summary>
+        /// The file types a measurement can be saved as: the XML type of its device, and CBOR for
+        /// SMC devices.
+        /// </summary>
+        private static string SaveFilter(MeasurementList measurementList) {
+            StringLoader sl = StringLoader.getInstance();
+            Measurement.ServiceMasterType type = measurementList.measurements.Count > 0 ? measurementList.measurements[0].SMType : Measurement.ServiceMasterType.SME;
+            switch (type) {
+                case Measurement.ServiceMasterType.SMP:
+                    return sl.LoadString("KEY_FILE_FILTER_SCPM");
+                case Measurement.ServiceMasterType.SM:
+                    return sl.LoadString("KEY_FILE_FILTER_SCMM");
+                case Measurement.ServiceMasterType.SMC:
+                case Measurement.ServiceMasterType.SMCompact:
+                    return sl.LoadString("KEY_FILE_FILTER_SCCM") + "|" + sl.LoadString("KEY_FILE_FILTER_SCCO");
+                default:
+                    return sl.LoadString("KEY_FILE_FILTER_SCEM");
+            }
+        }
+
+        /// <summary>
+        /// A closing measurement window releases the file it held open for saving.
+        /// </summary>
+        public void OnChildWindowClose(MDIChild child) {
+            SerializationHelper.CloseFile(child.filename);
+        }
+
+        /// <summary>
+        /// Prints the active window through MDIChild.PrintView, page after page until it returns
+        /// no further row.
+        /// </summary>
+        private void Print(bool preview) {
+            MDIChild child = ActiveChild;
+            PrintDocument doc = new PrintDocument();
+            doc.DocumentName = child.Text;
+            doc.DefaultPageSettings.Landscape = BasicSettings.getInstance().PrintLandscape;
+            doc.DefaultPageSettings.Color = BasicSettings.getInstance().PrintColor;
+            doc.BeginPrint += delegate { m_printRow = 0; };
+            doc.PrintPage += delegate (object sender, PrintPageEventArgs e) {
+                m_printRow = child.PrintView(e, m_printRow);
+                e.HasMorePages = m_printRow > 0;
+            };
+            if (preview) {
+                PrintPreviewDialog dlg = new PrintPreviewDialog();
+                dlg.Document = doc;
+                dlg.ShowDialog(this);
+            } else {
+                PrintDialog dlg = new PrintDialog();
+                dlg.Document = doc;
+                if (dlg.ShowDialog(this) == DialogResult.OK) {
+                    doc.Print();
+                }
+            }
+        }
+
+        #endregion
+
+        #region devices
+
+        /// <summary>
+        /// Returns the device chosen last if it is of the wanted type (unkown: any; SMC includes
+        /// SMCompact, as in Devices.Enumerate) and not of the excluded one; otherwise lets the user
+        /// choose one. Null on cancel or if the chosen device does not fit.
+        /// </summary>
+        public static DeviceInfo DetermineSelectedDevice(DeviceInfo.DeviceType wanted, DeviceInfo.DeviceType excluded) {
+            if (!DeviceFits(m_selectedDevice, wanted, excluded)) {
+                DlgDeviceSelection dlg = new DlgDeviceSelection();
+                if (dlg.ShowDialog() != DialogResult.OK) {
+                    return null;
+                }
+                m_selectedDevice = dlg.GetSelectedDevice();
+            }
+            return DeviceFits(m_selectedDevice, wanted, excluded) ? m_selectedDevice : null;
+        }
+
+        private static bool DeviceFits(DeviceInfo device, DeviceInfo.DeviceType wanted, DeviceInfo.DeviceType excluded) {
+            if (device == null || device.Device == excluded) {
+                return false;
+            }
+            return wanted == DeviceInfo.DeviceType.unkown || device.Device == wanted
+                || (wanted == DeviceInfo.DeviceType.SMC && device.Device == DeviceInfo.DeviceType.SMCompact);
+        }
+
+        /// <summary>
+        /// Lets the user choose a device, reads its directory and shows it in a new file manager.
+        /// </summary>
+        public void SelectDeviceStartConnection() {
+            DlgDeviceSelection dlg = new DlgDeviceSelection();
+            if (dlg.ShowDialog(this) != DialogResult.OK || dlg.GetSelectedDevice() == null) {
+                return;
+            }
+            m_selectedDevice = dlg.GetSelectedDevice();
+            SMCConnection connection = new SMCConnection();
+            string[] content;
+            if (connection.Open(m_selectedDevice) != ConnectionStatus.OK) {
+                MessageBox.Show(StringLoader.getInstance().LoadString("KEY_ERROR_OPEN_CONNECTION"), StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));
+                return;
+            }
+            connection.ReceiveFileList("MEM:Projects/SD", out content);
+            connection.Close();
+            foreach (Form form in MdiChildren) {
+                if (form is DlgFileManager) {
+                    form.Close();
+                }
+            }
+            DlgFileManager fileManager = new DlgFileManager(content[0], DlgDeviceSelection.getIPfromDeviceInfo(m_selectedDevice), connection, m_selectedDevice, this);
+            fileManager.MdiParent = this;
+            fileManager.Show();
+        }
+
+        /// <summary>
+        /// Called by the online measurement on its device thread; the answer is handled on the
+        /// window's thread. An update that takes longer than the transmission interval marks the
+        /// update performance as bad, so the measurement window skips the graph on the next one.
+        /// </summary>
+        public void HandleOnlineMeasurementResponse(OnlineMeasurementResponse response) {
+            if (InvokeRequired) {
+                Invoke(new OnlineMeasurementResponseHandler(HandleOnlineMeasurementResponse), response);
+                return;
+            }
+            if (m_onlineMeasurementHandler != null) {
+                Stopwatch watch = Stopwatch.StartNew();
+                m_onlineMeasurementHandler.HandleResponse(response);
+                if (response == OnlineMeasurementResponse.OMR_UPDATE) {
+                    IsOnlineUpdatePerformanceBad = watch.ElapsedMilliseconds > BasicSettings.getInstance().transmissionRate;
+                }
+            }
+            updateActionItems(true);
+        }
+
+        public bool IsOnlineUpdatePerformanceBad { get; private set; }
+
+        #endregion
+    }
+}
