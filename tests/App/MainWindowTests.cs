@@ -18,6 +18,8 @@ namespace Tests.App
     {
         private readonly string m_dir = Path.Combine(Path.GetTempPath(), "mainwin-" + Guid.NewGuid().ToString("N"));
         private readonly MDIParent m_parent = new MDIParent(new string[] { "SensoWin.exe" });
+        // answers every message box with Cancel, so that none can stop a test
+        private readonly MessageBoxAnswer m_answer = new MessageBoxAnswer(DialogResult.Cancel);
 
         public MainWindowTests()
         {
@@ -28,6 +30,7 @@ namespace Tests.App
         {
             // Dispose, not Close: closing would write the user's settings file.
             m_parent.Dispose();
+            m_answer.Dispose();
         }
 
         /// <summary>
@@ -54,6 +57,7 @@ namespace Tests.App
             child.measurementList = list;
             child.filename = Path.Combine(m_dir, name);
             Assert.True(m_parent.saveChildWindow(child, false));
+            Assert.Equal(0, m_answer.Count);
             child.Dispose();
             return Path.Combine(m_dir, name);
         }
@@ -96,11 +100,9 @@ namespace Tests.App
             string file = Path.Combine(m_dir, "notes.scem");
             File.WriteAllText(file, "no measurement");
 
-            using (MessageBoxAnswer answer = new MessageBoxAnswer(DialogResult.OK))
-            {
-                m_parent.OpenLocalMeasurementFile(file);
-                Assert.Equal(1, answer.Count);
-            }
+            m_parent.OpenLocalMeasurementFile(file);
+
+            Assert.Equal(1, m_answer.Count);
             Assert.Empty(Children(m_parent));
         }
 
@@ -111,11 +113,9 @@ namespace Tests.App
             MDIChild child = Assert.Single(Children(m_parent));
             child.measurementList.measurements[0].channels[0].Name = "renamed";
 
-            using (MessageBoxAnswer answer = new MessageBoxAnswer(DialogResult.Cancel))
-            {
-                child.Close();
-                Assert.Equal(1, answer.Count);
-            }
+            child.Close();
+
+            Assert.Equal(1, m_answer.Count);
             Assert.False(child.IsDisposed);
             Assert.Single(Children(m_parent));
         }
