@@ -24,6 +24,7 @@ namespace Tests.App
         public MainWindowTests()
         {
             Directory.CreateDirectory(m_dir);
+            m_parent.Show();
         }
 
         public void Dispose()
@@ -38,6 +39,12 @@ namespace Tests.App
         /// </summary>
         private string SaveMeasurement(string name)
         {
+            MeasurementList saved;
+            return SaveMeasurement(name, out saved);
+        }
+
+        private string SaveMeasurement(string name, out MeasurementList list)
+        {
             Measurement measurement = new Measurement();
             measurement.name = "test";
             foreach (string channelName in new[] { "pressure", "flow" })
@@ -49,7 +56,7 @@ namespace Tests.App
                 channel.actValues = new List<double> { 1.5, 2.5, 3.5 };
                 measurement.channels.Add(channel);
             }
-            MeasurementList list = new MeasurementList();
+            list = new MeasurementList();
             list.measurements.Add(measurement);
             list.viewingOptions.createYAxis(measurement);
 
@@ -83,14 +90,13 @@ namespace Tests.App
         [Fact]
         public void SavedFileReopensEqual()
         {
-            string file = SaveMeasurement("saved.scem");
-            MDIChild first = new MDIChild();
-            first.measurementList = (MeasurementList)SerializationHelper.DeserializeObject(typeof(MeasurementList), file, false, true, true);
+            MeasurementList saved;
+            string file = SaveMeasurement("saved.scem", out saved);
 
             m_parent.OpenLocalMeasurementFile(file);
 
             MDIChild reopened = Assert.Single(Children(m_parent));
-            Assert.Equal(SerializationHelper.SerializeObject(first.measurementList), SerializationHelper.SerializeObject(reopened.measurementList));
+            Assert.Equal(SerializationHelper.SerializeObject(saved), SerializationHelper.SerializeObject(reopened.measurementList));
             Assert.Equal(new[] { 1.5, 2.5, 3.5 }, reopened.measurementList.measurements[0].channels[1].actValues);
         }
 
