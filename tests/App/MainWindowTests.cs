@@ -35,7 +35,7 @@ namespace Tests.App
         }
 
         /// <summary>
-        /// Saves a measurement of two channels through MDIParent.saveChildWindow.
+        /// Saves an SMP measurement of two channels through MDIParent.saveChildWindow.
         /// </summary>
         private string SaveMeasurement(string name)
         {
@@ -47,13 +47,15 @@ namespace Tests.App
         {
             Measurement measurement = new Measurement();
             measurement.name = "test";
+            measurement.SMType = Measurement.ServiceMasterType.SMP;
             foreach (string channelName in new[] { "pressure", "flow" })
             {
                 Channel channel = new Channel();
+                channel.SMType = Measurement.ServiceMasterType.SMP;
                 channel.Name = channelName;
                 channel.Unit = "bar";
                 channel.interval = 10;
-                channel.actValues = new List<double> { 1.5, 2.5, 3.5 };
+                channel.actValues = new List<double> { 10, 20, 30 };
                 measurement.channels.Add(channel);
             }
             list = new MeasurementList();
@@ -77,7 +79,7 @@ namespace Tests.App
         [Fact]
         public void StartOpensTheFileOfTheCommandLineWithItsChannels()
         {
-            string file = SaveMeasurement("start.scem");
+            string file = SaveMeasurement("start.scpm");
 
             using (MDIParent parent = new MDIParent(new string[] { "SensoWin.exe", file }))
             {
@@ -91,19 +93,19 @@ namespace Tests.App
         public void SavedFileReopensEqual()
         {
             MeasurementList saved;
-            string file = SaveMeasurement("saved.scem", out saved);
+            string file = SaveMeasurement("saved.scpm", out saved);
 
             m_parent.OpenLocalMeasurementFile(file);
 
             MDIChild reopened = Assert.Single(Children(m_parent));
             Assert.Equal(SerializationHelper.SerializeObject(saved), SerializationHelper.SerializeObject(reopened.measurementList));
-            Assert.Equal(new[] { 1.5, 2.5, 3.5 }, reopened.measurementList.measurements[0].channels[1].actValues);
+            Assert.Equal(new double[] { 10, 20, 30 }, reopened.measurementList.measurements[0].channels[1].actValues);
         }
 
         [Fact]
         public void FileThatIsNoMeasurementGivesAMessageAndNoWindow()
         {
-            string file = Path.Combine(m_dir, "notes.scem");
+            string file = Path.Combine(m_dir, "notes.scpm");
             File.WriteAllText(file, "no measurement");
 
             m_parent.OpenLocalMeasurementFile(file);
@@ -115,7 +117,7 @@ namespace Tests.App
         [Fact]
         public void ClosingAChangedWindowAsksAndCancelKeepsIt()
         {
-            m_parent.OpenLocalMeasurementFile(SaveMeasurement("changed.scem"));
+            m_parent.OpenLocalMeasurementFile(SaveMeasurement("changed.scpm"));
             MDIChild child = Assert.Single(Children(m_parent));
             child.measurementList.measurements[0].channels[0].Name = "renamed";
 
