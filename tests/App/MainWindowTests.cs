@@ -103,6 +103,40 @@ namespace Tests.App
         }
 
         [Fact]
+        public void SccoFileIsSavedAndReopenedAsCbor()
+        {
+            Measurement measurement = new Measurement();
+            measurement.SMType = Measurement.ServiceMasterType.SMC;
+            measurement.SMCProjectProperties = new SMCProjectProperties();
+            measurement.SMCProjectProperties.RecProject = SMCProjectProperties.RecProjectType.DataLogger;
+            foreach (ulong chandle in new ulong[] { 3, 4 })
+            {
+                SMCInputDescription description = new SMCInputDescription();
+                description.Chandle = chandle;
+                description.inputType = "IN" + chandle;
+                measurement.SMCProjectProperties.InputDescriptions.Add(description);
+                ChannelSMC channel = new ChannelSMC();
+                channel.Chandle = chandle;
+                channel.inputType = "IN" + chandle;
+                channel.FormatData = ChannelSMC.FormatDataType.ACT;
+                channel.interval = 0.5;
+                channel.rawActValuesSMC.AddRange(new byte[] { 1, 0, 2, 0, 3, 0 });
+                measurement.channels.Add(channel);
+            }
+            MDIChild saved = new MDIChild();
+            saved.measurementList = new MeasurementList();
+            saved.measurementList.measurements.Add(measurement);
+            saved.filename = Path.Combine(m_dir, "cbor.scco");
+            Assert.True(m_parent.saveChildWindow(saved, false));
+
+            m_parent.OpenLocalMeasurementFile(saved.filename);
+
+            MDIChild reopened = Assert.Single(Children(m_parent));
+            Assert.Equal(new ulong[] { 3, 4 }, reopened.measurementList.measurements[0].channels.Cast<ChannelSMC>().Select(c => c.Chandle));
+            Assert.Equal(0, m_answer.Count);
+        }
+
+        [Fact]
         public void FileThatIsNoMeasurementGivesAMessageAndNoWindow()
         {
             string file = Path.Combine(m_dir, "notes.scpm");
