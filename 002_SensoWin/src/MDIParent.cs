@@ -201,13 +201,18 @@ namespace SensoWin {
             }
         }
 
+        private static readonly string[] MeasurementExtensions = { ".scem", ".scpm", ".sccm", ".scmm", ".sceo", ".scpo", ".scmo", ".scco" };
+
         /// <summary>
-        /// Opens a file named on the command line, by a second start of the program or in the
-        /// recent-file list.
+        /// Opens a measurement file named on the command line, by a second start of the program
+        /// or in the recent-file list. Other arguments, such as the program itself, which a
+        /// second start hands over first, are passed over.
         /// </summary>
         public void HandleFile(string path) {
             Activate();
-            OpenLocalMeasurementFile(path);
+            if (Array.IndexOf(MeasurementExtensions, Path.GetExtension(path).ToLower()) >= 0) {
+                OpenLocalMeasurementFile(path);
+            }
         }
 
         /// <summary>
