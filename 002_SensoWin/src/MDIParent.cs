@@ -135,8 +135,9 @@ namespace SensoWin {
                 item.Enabled = enable;
             }
             foreach (KeyValuePair<MDIChild.ViewType, ToolStripMenuItem> view in viewItems) {
-                // the views can also be switched while recording
-                view.Value.Enabled = child != null;
+                // the views can also be switched while recording; a window that is not recording
+                // shows the graph or the scope only (MDIChild.updateView)
+                view.Value.Enabled = child != null && (child.isOnlineMode || view.Key == MDIChild.ViewType.eGraph || view.Key == MDIChild.ViewType.eScope);
                 view.Value.Checked = child != null && child.GetCurrentViewType() == view.Key;
             }
             cursorItem.Checked = BasicSettings.getInstance().cursorVisible;
