@@ -152,6 +152,7 @@ namespace SensoWin {
             }
             recentFileItems.Clear();
             List<string> files = BasicSettings.getInstance().lastFilesList;
+            recentFileSeparator.Visible = files.Count > 0;
             for (int i = 0; i < files.Count; i++) {
                 string file = files[i];
                 ToolStripMenuItem item = new ToolStripMenuItem((i + 1) + " " + file, null, delegate { HandleFile(file); });
