@@ -32,6 +32,8 @@ namespace Tests.App
             // Dispose, not Close: closing would write the user's settings file.
             m_parent.Dispose();
             m_answer.Dispose();
+            // the opened files went into the recent-file list of the settings
+            BasicSettings.getInstance().lastFilesList.RemoveAll(file => file.StartsWith(m_dir));
         }
 
         /// <summary>
