@@ -9,7 +9,7 @@ using AGaugeApp;
 
 namespace SensoWin.ViewClasses
 {
-    public partial class CtrlChannelGaugeView : UserControl
+    public partial class CtrlChannelGaugeView : UserControl, IChannelView
     {
 
         private bool m_digitalCh;

@@ -567,6 +567,26 @@ namespace SensoWin.ViewClasses
             }
         }
 
+        private void visibleCheckBox_Click(object sender, EventArgs e)
+        {
+            // The visible check box sits five columns to the right of the channel button.
+            string channelName = grid[((CellContext)sender).Position.Row, ((CellContext)sender).Position.Column - 5].Value.ToString();
+            Channel channel = GetChannelByName(channelName);
+            if (channel != null)
+            {
+                channel.viewingOptions.visible = !channel.viewingOptions.visible;
+                mdiChild.updateView();
+            }
+        }
+
+        /// <summary>
+        /// The channel button opens the detail legend with the properties of all channels.
+        /// </summary>
+        private void ChannelCellButton_Click(object sender, EventArgs e)
+        {
+            LegendCellButton_Click(sender, e);
+        }
+
         private void Control_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (((DevAge.Windows.Forms.DevAgeComboBox)sender).SelectedItem != null)
