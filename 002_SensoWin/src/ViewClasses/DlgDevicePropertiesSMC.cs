@@ -14,10 +14,10 @@ namespace SensoWin.ViewClasses
     public class DlgDevicePropertiesSMC : DlgDevicePropertiesBase
     {
         #region init
-        private CtrlDevicePropSMCProject m_CtrlDevicePropSMCProject;
+        private CtrlDevicePropSMCompactProject m_CtrlDevicePropSMCProject;
         private CtrlDevicePropSMCUnitDisplay m_CtrlDevicePropSMCUnitDisplay;
         private CtrlDevicePropSMCRecord m_CtrlDevicePropSMCRecord;
-        private CtrlDevicePropSMCMemory m_CtrlDevicePropSMCMemory;
+        private CtrlDevicePropSMCompactMemory m_CtrlDevicePropSMCMemory;
         private CtrlDevicePropSMCAuxSensor m_CtrlDevicePropSMCAuxSensor;
         /// <summary>
         /// Current settings that every tab reads from and writes to. Each load replaces it with a
@@ -40,10 +40,10 @@ namespace SensoWin.ViewClasses
             helpProvider.SetHelpKeyword(this, "MESSGERAET_GERAETEEINSTELLUNGEN_VERWALTEN_HM3.htm");
             StringLoader sl = StringLoader.getInstance();
 
-            m_CtrlDevicePropSMCProject = new CtrlDevicePropSMCProject();
+            m_CtrlDevicePropSMCProject = new CtrlDevicePropSMCompactProject();
             m_CtrlDevicePropSMCUnitDisplay = new CtrlDevicePropSMCUnitDisplay();
             m_CtrlDevicePropSMCRecord = new CtrlDevicePropSMCRecord();
-            m_CtrlDevicePropSMCMemory = new CtrlDevicePropSMCMemory();
+            m_CtrlDevicePropSMCMemory = new CtrlDevicePropSMCompactMemory();
             m_CtrlDevicePropSMCAuxSensor = new CtrlDevicePropSMCAuxSensor();
 
             // add type names to menus
