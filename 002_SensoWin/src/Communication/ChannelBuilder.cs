@@ -50,7 +50,7 @@ namespace SensoWin.Communication
             // short name...
             measurement.channels[measurement.channels.Count - 1].short_name = measurement.short_name + String.Format("{0}", pChannelCount + 1);
             // unit...
-            if ((measurement.projectProperties.inputDescriptions[inputIndex].activeChannels & InputDescription.ActiveChannels.AUX_VAL) == 0)
+            if ((measurement.projectProperties.inputDescriptions[inputIndex].activeChannels & InputDescription.ActiveChannel.AUX_SENSOR) == 0)
             {
                 // ordinary p channel
                 measurement.channels[measurement.channels.Count - 1].Unit = measurement.projectProperties.inputDescriptions[inputIndex].pUnit;

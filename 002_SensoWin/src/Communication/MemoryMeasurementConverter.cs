@@ -194,7 +194,7 @@ namespace SensoWin.Communication
 				m_measurement.interval = m_measurement.interval / 4.0;
 			}
 
-			if (m_measurement.projectProperties.recDataFormat == ProjectProperties.RecDataFormat.EVERY_SECOND
+			if (m_measurement.projectProperties.recDataFormat == ProjectProperties.RecDataFormat.ACT
 				|| m_measurement.projectProperties.recDataFormat == ProjectProperties.RecDataFormat.FAST
 			   )
 			{
@@ -247,7 +247,7 @@ namespace SensoWin.Communication
 
 		private void FillInValue(ref int address, Channel channel, SensorParameterData sensorParameterData)
 		{
-			if (m_measurement.projectProperties.recDataFormat == ProjectProperties.RecDataFormat.EVERY_SECOND)
+			if (m_measurement.projectProperties.recDataFormat == ProjectProperties.RecDataFormat.ACT)
 			{
 				channel.actValues.Add(ConversionHelper.ConvertRawValueToDouble(m_stream, address, sensorParameterData));
 				address = address + ConversionHelper.rawValueLength;

@@ -179,7 +179,7 @@ namespace SensoWin.Communication
 
             int mpSp = CalculateMpSp(index);
 
-            if (ProjectProperties.RecDataFormat.POINT == m_properties.recDataFormat || ProjectProperties.RecDataFormat.MIN_MAX == m_properties.recDataFormat)
+            if (ProjectProperties.RecDataFormat.ACT == m_properties.recDataFormat || ProjectProperties.RecDataFormat.MIN_MAX == m_properties.recDataFormat)
                 address = mpSp * m_memoryParameters.mPktPSize + (int)Math.Ceiling((double)mpSp / (m_memoryParameters.mPktTGap + 1)) * m_memoryParameters.mPktTSize;
             else if (ProjectProperties.RecDataFormat.FAST == m_properties.recDataFormat)
                 address = mpSp * 2;
@@ -198,7 +198,7 @@ namespace SensoWin.Communication
         {
             int mpSp;
 
-            if (ProjectProperties.RecDataFormat.POINT == m_properties.recDataFormat || ProjectProperties.RecDataFormat.MIN_MAX == m_properties.recDataFormat)
+            if (ProjectProperties.RecDataFormat.ACT == m_properties.recDataFormat || ProjectProperties.RecDataFormat.MIN_MAX == m_properties.recDataFormat)
             {
                 mpSp = index + m_memoryParameters.mPktPTrg - m_memoryParameters.mssRAMPreAnz;
                 // Example with mPktPAnz 100, trigger 10, pre-count 30: index 0 gives -20, which

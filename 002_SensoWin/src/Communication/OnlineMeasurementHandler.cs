@@ -6,7 +6,6 @@ using System.IO;
 using System.Windows.Forms;
 
 using System.Xml.Serialization;
-using SensoWin.Dialogs;
 using SensoWin.Utilities;
 
 namespace SensoWin.Communication

@@ -8,11 +8,6 @@ using SensoWin.Utilities;
 namespace SensoWin.Communication
 {
     /// <summary>
-    /// Delegate to retrieve online measurement data.
-    /// </summary>
-    public delegate void OnlineSMCMeasurementDataHandler(OnlineData onlineData);    
-
-    /// <summary>
     /// Class realizes communication with Sensomaster Controller (SMC)
     /// </summary>
     public class SMCConnection : ServiceMasterAbstractConnection

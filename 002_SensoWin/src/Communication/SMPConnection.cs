@@ -6,7 +6,6 @@ using System.Threading;
 using Khendys.Controls;
 using System.IO;
 using Seldelio.Comm.Exception;
-using SensoWin.UIElements;
 using ZedGraph;
 
 namespace SensoWin.Communication

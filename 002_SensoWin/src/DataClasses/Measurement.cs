@@ -12,7 +12,7 @@ namespace SensoWin.DataClasses
 	[Serializable]
 	public class Measurement : BasicDataClass
     {
-        public enum ServiceMasterType { SME,SMP,SMC,SM,SMCompact };
+        public enum ServiceMasterType { SME,SMP,SMC,SM,SMCompact,SMH };
 		private ServiceMasterType m_SMType;
         public ServiceMasterType SMType { get { return m_SMType; } set { m_SMType = value; } }
 		private string m_name = "Measurement";
@@ -650,13 +650,13 @@ namespace SensoWin.DataClasses
                             int maxIndex = newSMCChan.maxRawPointIndexInRange(localLastIndex, localActIndex);
                             int minIndex = newSMCChan.minRawPointIndexInRange(localLastIndex, localActIndex);
 
-                            for (int sample = 0; sample < newChan.SampleSize; sample++)
+                            for (int sample = 0; sample < newSMCChan.SampleSize; sample++)
                             {
                                 // Raw values hold SampleSize entries per sample. Example:
                                 // SampleSize 3 at index 4 reads entries 12 to 14.
-                                pointChan.rawActValuesSMC.Add(newSMCChan.rawActValuesSMC[(localActIndex * newChan.SampleSize) + sample]);
-                                pointChan.rawMinValuesSMC.Add(newSMCChan.rawActValuesSMC[(minIndex * newChan.SampleSize) + sample]);
-                                pointChan.rawMaxValuesSMC.Add(newSMCChan.rawActValuesSMC[(maxIndex * newChan.SampleSize) + sample]);
+                                pointChan.rawActValuesSMC.Add(newSMCChan.rawActValuesSMC[(localActIndex * newSMCChan.SampleSize) + sample]);
+                                pointChan.rawMinValuesSMC.Add(newSMCChan.rawActValuesSMC[(minIndex * newSMCChan.SampleSize) + sample]);
+                                pointChan.rawMaxValuesSMC.Add(newSMCChan.rawActValuesSMC[(maxIndex * newSMCChan.SampleSize) + sample]);
                             }
 
 						    pointChan.timestamps.Add(actIndex*interval);

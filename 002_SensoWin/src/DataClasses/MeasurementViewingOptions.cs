@@ -265,7 +265,7 @@ namespace SensoWin.DataClasses
             {
                 // A shared fixed axis only widens to cover this sensor's range and never narrows.
                 // Example: an axis from 0 to 10 plus a sensor from -5 to 5 becomes -5 to 10.
-                if (eYSkalMode == Utilities.BasicSettings.YSkalMode.eFixed && !yAxisProperties[channel.viewingOptions.yAxis].autoSkal)
+                if (eYSkalMode == Utilities.BasicSettings.YSkalMode.eZeroToMax && !yAxisProperties[channel.viewingOptions.yAxis].autoSkal)
                 {
                     if (yAxisProperties[channel.viewingOptions.yAxis].from > measurement.GetSensorStartVal(channel.inputType, getViewingUnit(channel)))
                     {

@@ -1,12 +1,8 @@
 using System;
 using System.Windows.Forms;
 
-using SensoWin.BasicSupportClasses;
-using SensoWin.Framework;
 using SensoWin.Utilities;
-using SensoWin.Fdx;
 
-using SensoWin.Configuration;
 
 namespace SensoWin.DataClasses
 {
@@ -123,7 +119,8 @@ namespace SensoWin.DataClasses
             TI_IN3       = 6,
             TI_IN3T      = 7,
             TI_IN4       = 8,
-            TI_IN4T      = 9
+            TI_IN4T      = 9,
+            TI_SMP       = 10
         }
 
         public RecTriggerInput recTriggerInput

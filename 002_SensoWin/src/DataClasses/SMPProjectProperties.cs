@@ -484,7 +484,7 @@ namespace SensoWin.DataClasses
         /// The condition is comma-separated as channel, (ignored), reference value,
         /// eRising/eFalling. Fewer than 4 parts, or a bad value or edge, yields MinValue.
         /// </summary>
-        DateTime parseLevelCondition(string condition, Measurement measurement, int start_index)
+        internal static DateTime parseLevelCondition(string condition, Measurement measurement, int start_index)
         {
             DateTime result = DateTime.MinValue;
 
@@ -559,7 +559,7 @@ namespace SensoWin.DataClasses
         /// The condition is channel, (ignored), upper, lower. It fires on the first sample strictly
         /// outside [lower, upper].
         /// </summary>
-        DateTime parseWindowCondition(string condition, Measurement measurement, int start_index)
+        internal static DateTime parseWindowCondition(string condition, Measurement measurement, int start_index)
         {
             DateTime result = DateTime.MinValue;
 

@@ -649,6 +649,10 @@ namespace SensoWin.Utilities
                             break;
                     }
                 }
+                if (newchecksum != m_checksum)
+                {
+                    throw new InvalidDataException("Checksum of the data file does not match.");
+                }
             }
             catch (Exception
 #if DEBUG
@@ -1161,6 +1165,10 @@ namespace SensoWin.Utilities
                             break;
                     }
                 }
+                if (newchecksum != m_checksum)
+                {
+                    throw new InvalidDataException("Checksum of the data file does not match.");
+                }
             }
             catch (Exception
 #if DEBUG
@@ -1398,9 +1406,9 @@ namespace SensoWin.Utilities
             channelObject.Add("unitType", (int)channelDescription.UnitType);
             channelObject.Add("samplingPeriod", (double)channel.interval * 1000.0);
 
-            if (ChannelSMC.ChannelFormatType.Analog == channel.channelType)
+            if (ChannelSMC.ChannelFormatType.Seldelio == channel.channelType)
             {
-                channelObject.Add("type", (int)ChannelSMC.ChannelFormatType.Analog);
+                channelObject.Add("type", (int)ChannelSMC.ChannelFormatType.Seldelio);
             }
             else if (ChannelSMC.ChannelFormatType.Generic == channel.channelType)
             {
@@ -1474,9 +1482,9 @@ namespace SensoWin.Utilities
             channelObject.Add("unitType", (int)channelDescription.UnitType);
             channelObject.Add("samplingPeriod", (double)channel.interval * 1000.0);
 
-            if (ChannelSMC.ChannelFormatType.Analog == channel.channelType)
+            if (ChannelSMC.ChannelFormatType.Seldelio == channel.channelType)
             {
-                channelObject.Add("type", (int)ChannelSMC.ChannelFormatType.Analog);
+                channelObject.Add("type", (int)ChannelSMC.ChannelFormatType.Seldelio);
             }
             else if (ChannelSMC.ChannelFormatType.Generic == channel.channelType)
             {
@@ -2070,6 +2078,8 @@ namespace SensoWin.Utilities
                 removeRecord();
                 return false;
             }
+            // The reader leaves the header out of the checksum, so the sum starts after it.
+            m_checksum = 0;
 
             foreach (ChannelSMC channel in measurement.channels) //Write inputs/channels
             {

@@ -158,7 +158,7 @@ namespace SensoWin.ViewClasses
             int row=3;
             // Rows are built in the same order and with the same visibility test as updateViewData
             // uses, so the row built here for function i is the row that method fills.
-            for(int i=0; i<(int)Analyse.Type.count; i++)
+            for(int i=0; i<(int)Analyse.Type.eMaxFuncCount; i++)
             {
                 if(visible[i]==true)
                 {
@@ -260,23 +260,23 @@ namespace SensoWin.ViewClasses
             {
                 string xAxisName = m_mdiChild.graph.Graph.GraphPane.XAxis.Title.Text;
             }
-            for(int i=0; i<(int)Analyse.Type.count; i++)
+            for(int i=0; i<(int)Analyse.Type.eMaxFuncCount; i++)
             {
                 if(visible[i]==true)
                 {
                     String unit = "";
                     String cursorValueStr="";
                     double cursorValue;
-                    if(i==(int)Analyse.Type.frq)
+                    if(i==(int)Analyse.Type.eCursorFrq)
                     {                        
                         cursorValue = frq;
                         unit =  StringLoader.getInstance().LoadString("KEY_UNIT_FRQ_HZ");
                     }
-                    else if(i==(int)Analyse.Type.dutyFactor)
+                    else if(i==(int)Analyse.Type.eCursorDutyFactor)
                     {                
                         cursorValue = dutyFactor;
                     }
-                    else if(i==(int)Analyse.Type.impulse)
+                    else if(i==(int)Analyse.Type.eCursorPulse)
                     {                
                         cursorValue = impulse;
                     }

@@ -11,14 +11,9 @@ using System.ComponentModel.Design;
 
 using Khendys.Controls;
 
-using SensoWin.Logger;
 using SensoWin.DataClasses;
-using SensoWin.Export;
 using SensoWin.Utilities;
-using SensoWin.Analysis;
-using SensoWin.StateMachine;
 
-using SensoWin.Common;
 #endregion
 
 namespace SensoWin.ViewClasses

@@ -324,7 +324,7 @@ namespace SensoWin.ViewClasses
                 case ProjectProperties.RecTriggerInput.TI_IN2T:
                 case ProjectProperties.RecTriggerInput.TI_IN3T:
                 case ProjectProperties.RecTriggerInput.TI_IN4T:
-                    labelLevelUnit.Text = projectProperties.unitTemp == ProjectProperties.UNIT_TEMP.C_UNIT ? StringLoader.getInstance().LoadString("KEY_UNIT_TEMP_C") : StringLoader.getInstance().LoadString("KEY_UNIT_TEMP_F");
+                    labelLevelUnit.Text = projectProperties.unitTemp == ProjectProperties.UnitTemp.C ? StringLoader.getInstance().LoadString("KEY_UNIT_TEMP_C") : StringLoader.getInstance().LoadString("KEY_UNIT_TEMP_F");
                     break;
             }
 

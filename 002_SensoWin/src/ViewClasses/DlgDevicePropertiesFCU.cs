@@ -105,7 +105,7 @@ namespace SensoWin.ViewClasses
             if( di != null )
             {
               FCUConnection conn = new FCUConnection();
-              if( conn.Open( di ) != ConnectionStatus.CONNECTION_OK )
+              if( conn.Open( di ) != ConnectionStatus.OK )
               {
                 MessageBox.Show( StringLoader.getInstance().LoadString( "KEY_ERROR_OPEN_CONNECTION" ),
                   StringLoader.getInstance().LoadString( "KEY_APPLICATION_TITLE" ) );
@@ -122,7 +122,7 @@ namespace SensoWin.ViewClasses
                 // the success and the failure path.
                 conn.Close();
 
-                if( status == ConnectionStatus.CONNECTION_OK )
+                if( status == ConnectionStatus.OK )
                 {
                   m_projectProperties.productCode = productCode;
                   m_projectProperties.factor = factor;
@@ -188,7 +188,7 @@ namespace SensoWin.ViewClasses
             if( di != null )
             {
               FCUConnection conn = new FCUConnection();
-              if( conn.Open( di ) != ConnectionStatus.CONNECTION_OK )
+              if( conn.Open( di ) != ConnectionStatus.OK )
               {
                 MessageBox.Show( StringLoader.getInstance().LoadString( "KEY_ERROR_OPEN_CONNECTION" ),
                   StringLoader.getInstance().LoadString( "KEY_APPLICATION_TITLE" ) );
@@ -196,7 +196,7 @@ namespace SensoWin.ViewClasses
               else
               {
                 ConnectionStatus status = conn.Send( m_projectProperties.productCode, m_projectProperties.factor );
-                if( status == ConnectionStatus.CONNECTION_OK )
+                if( status == ConnectionStatus.OK )
                 {
                   // Short pause before reading back, so the unit has time to apply the values it
                   // was sent.
@@ -204,7 +204,7 @@ namespace SensoWin.ViewClasses
                   uint   productTmp;
                   float factorTmp;
                   status = conn.Receive( out productTmp, out factorTmp );
-                  if( status == ConnectionStatus.CONNECTION_OK )
+                  if( status == ConnectionStatus.OK )
                   {
                     // The read-back is compared for exact equality, including the float factor;
                     // any difference shows the read error, but the status stays OK and the
@@ -221,7 +221,7 @@ namespace SensoWin.ViewClasses
                 conn.Close();
 
                 // This status is the send result, or the read-back result when the send succeeded.
-                if( status == ConnectionStatus.CONNECTION_OK )
+                if( status == ConnectionStatus.OK )
                 {
                   CreateChangeDetectionCopy();
                 }

@@ -335,7 +335,7 @@ namespace SensoWin.ViewClasses
             if (dev == null)
                 return null;
             SMCConnection conn = new SMCConnection();
-            if (conn.Open(dev) != DeviceError.no_error)
+            if (conn.Open(dev) != ConnectionStatus.OK)
             {
                 if (conn.GetLastReceivedError() != null)
                     MessageBox.Show(conn.GetLastReceivedError());
@@ -362,7 +362,7 @@ namespace SensoWin.ViewClasses
                 string[] fNames;
                 // A failure on any directory aborts the whole load, even if other directories were
                 // already listed.
-                if (conn.ReceiveFileList(dirKey, out fNames) != DeviceError.no_error)
+                if (conn.ReceiveFileList(dirKey, out fNames) != ConnectionStatus.OK)
                 {
                     conn.Close();
                     string receiveError = conn.GetLastReceivedError();
@@ -396,7 +396,7 @@ namespace SensoWin.ViewClasses
             // Only the first selected entry is loaded, even when several are selected.
             int selectedProject = selected[0];
             string receivedFile;
-            if (conn.ReceiveFile(fileNames[selectedProject], out receivedFile) == DeviceError.no_error)
+            if (conn.ReceiveFile(fileNames[selectedProject], out receivedFile) == ConnectionStatus.OK)
             {
                 try
                 {
@@ -435,7 +435,7 @@ namespace SensoWin.ViewClasses
                 return;
 
             string receivedFile;
-            if (conn.ReceiveFile("Projects/Current/Project.xml", out receivedFile) != DeviceError.no_error)
+            if (conn.ReceiveFile("Projects/Current/Project.xml", out receivedFile) != ConnectionStatus.OK)
             {
                 conn.Close();
                 if (conn.GetLastReceivedError() != null)
@@ -489,7 +489,7 @@ namespace SensoWin.ViewClasses
             // The checksum is recalculated right before each send, so it matches the settings that
             // are sent, including edits made since the last load.
             m_ProjectProperties.cs = SerializationHelper.calcCS(m_ProjectProperties);
-            if (conn.SendFile(smcFile, SerializationHelper.SerializeObject(m_ProjectProperties)) != DeviceError.no_error)
+            if (conn.SendFile(smcFile, SerializationHelper.SerializeObject(m_ProjectProperties)) != ConnectionStatus.OK)
             {
                 conn.Close();
                 if (conn.GetLastReceivedError() != null)

@@ -371,8 +371,8 @@ namespace SensoWin.ViewClasses
             SMCConnection myComm = new SMCConnection();
 
             // open connection
-            SMError result = myComm.Open(device);
-            if (result != SMError.OK)
+            ConnectionStatus result = myComm.Open(device);
+            if (result != ConnectionStatus.OK)
             {
                 String lastError = myComm.GetLastReceivedError();
                 if (lastError != null)
@@ -402,8 +402,8 @@ namespace SensoWin.ViewClasses
                 files = null;
 
                 // A failure on any one directory aborts the whole scan, so no files are offered.
-                SMError result = myComm.ReceiveFileList(path, out files);
-                if (result != SMError.OK)
+                ConnectionStatus result = myComm.ReceiveFileList(path, out files);
+                if (result != ConnectionStatus.OK)
                 {
                     myComm.Close();
                     String lastError = myComm.GetLastReceivedError();
@@ -445,8 +445,8 @@ namespace SensoWin.ViewClasses
 
             String resultContent;
 
-            SMError result2 = myComm.ReceiveFile(filenames[selectedIndex], out resultContent);
-            if (result2 == SMError.OK)
+            ConnectionStatus result2 = myComm.ReceiveFile(filenames[selectedIndex], out resultContent);
+            if (result2 == ConnectionStatus.OK)
             {
                 try
                 {
@@ -486,8 +486,8 @@ namespace SensoWin.ViewClasses
 
             String resultContent;
             // The connection is closed right after receiving, before the content is parsed.
-            SMError result = myComm.ReceiveFile("Projects/Current/Project.xml", out resultContent);
-            if (result != SMError.OK)
+            ConnectionStatus result = myComm.ReceiveFile("Projects/Current/Project.xml", out resultContent);
+            if (result != ConnectionStatus.OK)
             {
                 myComm.Close();
                 String lastError = myComm.GetLastReceivedError();
@@ -541,8 +541,8 @@ namespace SensoWin.ViewClasses
             // add checksum
             m_ProjectProperties.cs = SerializationHelper.calcCS(m_ProjectProperties);
             // serialize and send to device
-            SMError result = myComm.SendFile(filename, SerializationHelper.SerializeObject(m_ProjectProperties));
-            if (result != SMError.OK)
+            ConnectionStatus result = myComm.SendFile(filename, SerializationHelper.SerializeObject(m_ProjectProperties));
+            if (result != ConnectionStatus.OK)
             {
                 myComm.Close();
                 String lastError = myComm.GetLastReceivedError();

@@ -265,7 +265,7 @@ namespace SensoWin.ViewClasses
 
             // The connection is closed on both the failure and the success path. The snapshot is
             // refreshed only after a successful write.
-            if (connection.Send(commandSetProjectProperties) != Communication.Status.OK)
+            if (connection.Send(commandSetProjectProperties) != ConnectionStatus.OK)
             {
                 connection.Close();
                 MessageBox.Show(StringLoader.getInstance().LoadString("KEY_ERROR_WRITE_PROPERTIES"), StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));
@@ -403,7 +403,7 @@ namespace SensoWin.ViewClasses
 
             SMEConnection connection = new SMEConnection();
 
-            if (connection.Open(deviceInfo) != Communication.Status.OK)
+            if (connection.Open(deviceInfo) != ConnectionStatus.OK)
             {
                 MessageBox.Show(StringLoader.getInstance().LoadString("KEY_ERROR_OPEN_CONNECTION"), StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));
                 return null;
@@ -421,7 +421,7 @@ namespace SensoWin.ViewClasses
 
             CommandGetProjectProperties commandGetProjectProperties = new CommandGetProjectProperties(selectedSlot);
 
-            if (connection.Send(commandGetProjectProperties) != Communication.Status.OK)
+            if (connection.Send(commandGetProjectProperties) != ConnectionStatus.OK)
             {
                 connection.Close();
                 MessageBox.Show(StringLoader.getInstance().LoadString("KEY_ERROR_READ_PROPERTIES"), StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));

@@ -11,7 +11,6 @@ using SensoWin.Communication;
 using SensoWin.DataClasses;
 using SensoWin.Utilities;
 using SevenZip;
-using static SensoWin.Constants.Constants;
 
 namespace SensoWin.ViewClasses
 {
@@ -350,9 +349,9 @@ namespace SensoWin.ViewClasses
                 // Any status other than FS_OK counts as a failure. The error dialog is shown and
                 // currentRemoteList stays unfilled.
                 result = (int)m_connection.ReceiveFileList(dir, out content);
-                if ((int)DeviceStatusType.FS_OK != result)
+                if ((int)ConnectionStatus.OK != result)
                 {
-                    int last_error = m_connection.GetLastReceivedError();
+                    string last_error = m_connection.GetLastReceivedError();
 
                     m_connection.Close();
 
@@ -603,7 +602,7 @@ namespace SensoWin.ViewClasses
             }
             else if (fi.Name.EndsWith(".sccm"))
             {
-                MeasurementList deserializedMeasurementList = (MeasurementList)SerializationHelper.DeserializeObject(typeof(MeasurementList), fi.FullName, false, true);
+                MeasurementList deserializedMeasurementList = (MeasurementList)SerializationHelper.DeserializeObject(typeof(MeasurementList), fi.FullName, false, true, false);
                 // The method shown comes from the first measurement in the list, so the list must
                 // not be empty.
                 tmpNode.Method = deserializedMeasurementList.measurements[0].SMCProjectProperties.RecProject.ToString();

@@ -4,7 +4,6 @@ namespace SensoWin.ViewClasses
   using Seldelio.Comm;
   using SensoWin.Communication;
   using SensoWin.DataClasses;
-  using SensoWin.FileConnections;
   using SensoWin.Properties;
   using SensoWin.Utilities;
   using System;
@@ -598,8 +597,8 @@ namespace SensoWin.ViewClasses
       }
       // A failed open shows an error and clears the online status text. The caller still gets
       // false, and the connection object is kept for the next try.
-      eOpenResult openResult = m_connection.Open(m_deviceInfo, 0);
-      if (openResult != eOpenResult.OPENRESULT_SUCCESS)
+      ConnectionStatus openResult = m_connection.Open(m_deviceInfo, 0);
+      if (openResult != ConnectionStatus.OK)
       {
         MessageBox.Show(StringLoader.getInstance().LoadString("KEY_ERROR_OPEN_CONNECTION"), StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));
         Connection.OnlineStatusMessage("");

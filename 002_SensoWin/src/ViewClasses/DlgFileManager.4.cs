@@ -9,7 +9,6 @@ using System.Windows.Forms;
 
 using BrightIdeasSoftware;
 using SensoWin.Communication;
-using SensoWin.resources;
 using SensoWin.Utilities;
 using Seldelio.Comm.Exception;
 
@@ -756,7 +755,7 @@ namespace SensoWin.ViewClasses
 					// Non-SPC items stored in RAM, and SPC archives, can be copied and deleted but
 					// not opened. Other stored items can only be opened on SMCompact devices, and
 					// .scco files are re-enabled further down.
-					if (!wantedRemoteNode.IsSpc && wantedRemoteNode.StorageLocation == DeviceInfo.StorageLocation.RAM)
+					if (!wantedRemoteNode.IsSpc && wantedRemoteNode.StorageLocation == StorageLocationType.RAM)
 					{
 						remoteOpenToolStripMenuItem.Enabled = false;
 						remoteCopyToolStripMenuItem.Enabled = true;
@@ -786,7 +785,7 @@ namespace SensoWin.ViewClasses
 				}
 
 				// The RAM item named "standard" can never be deleted, whatever its type.
-				if (wantedRemoteNode.Name.ToLower() == "standard" && wantedRemoteNode.StorageLocation == DeviceInfo.StorageLocation.RAM)
+				if (wantedRemoteNode.Name.ToLower() == "standard" && wantedRemoteNode.StorageLocation == StorageLocationType.RAM)
 				{
 					remoteDeleteToolStripMenuItem.Enabled = false;
 				}

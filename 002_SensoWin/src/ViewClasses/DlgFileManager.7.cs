@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using BrightIdeasSoftware;
 
 using SensoWin.DataClasses;
-using SensoWin.Interfaces;
-using SensoWin.Requests;
 using System.Collections.Concurrent;
 using System.Drawing;
 using SensoWin.Utilities;
@@ -538,6 +536,8 @@ namespace SensoWin.ViewClasses
             USB2,
             None,
             USB,
+            Local,
+            RAM,
         }
 
         private enum DragDropSource

@@ -426,11 +426,11 @@ namespace SensoWin.ViewClasses
 
                             if (m_deviceInfo.Device == DeviceInfo.DeviceType.SMCompact)
                             {
-                                m_deviceMode = m_deviceInfo.SMCompactDeviceInfo.device.enterMode(DeviceMode.Download);
+                                m_deviceMode = m_deviceInfo.SMCompactDeviceInfo.device.enterMode(DeviceMode.ParameterMode);
                             }
                             else
                             {
-                                m_deviceMode = m_deviceInfo.SMCDeviceInfo.device.enterMode(DeviceMode.Download);
+                                m_deviceMode = m_deviceInfo.SMCDeviceInfo.device.enterMode(DeviceMode.ParameterMode);
                             }
 
                         }
@@ -469,9 +469,9 @@ namespace SensoWin.ViewClasses
                         try
                         {
                             if ( SelectedSpc.IsMeasurement || SelectedSpc.IsMedia || SelectedSpc.IsTemplate)
-                                m_deviceMode.deleteSPC((uint)SelectedSpc.StorageLocation, itemType + ":" + SelectedSpc.Parent.Parent.Name + ":" + SelectedSpc.Name + ":" + synepsThroat);
+                                ((IParameterMode)m_deviceMode).deleteSPC((uint)SelectedSpc.StorageLocation, itemType + ":" + SelectedSpc.Parent.Parent.Name + ":" + SelectedSpc.Name + ":" + synepsThroat);
                             else
-                                m_deviceMode.deleteSPC((uint)SelectedSpc.StorageLocation, itemType + ":" + SelectedSpc.Name);
+                                ((IParameterMode)m_deviceMode).deleteSPC((uint)SelectedSpc.StorageLocation, itemType + ":" + SelectedSpc.Name);
                         }
                         catch (OperationFailedException)
                         {
@@ -496,7 +496,7 @@ namespace SensoWin.ViewClasses
                             {
                                 try
                                 {
-                                    m_deviceMode.checkDeleteSpcOperationStatus();
+                                    ((IParameterMode)m_deviceMode).checkDeleteSpcOperationStatus();
                                     break;
                                 }
                                 catch (DeviceNotReadyException)

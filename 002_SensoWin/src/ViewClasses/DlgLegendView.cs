@@ -3,10 +3,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using SensoWin.DataClasses;
-using SensoWin.DataClasses.SMPProjectProperties;
-using SensoWin.DataClasses.SMCProjectProperties;
-using SensoWin.DataClasses.SMProjectProperties;
-using SensoWin.DataClasses.ProjectProperties;
 using SensoWin.Utilities;
 using SourceGrid;
 using SourceGrid.Cells;
@@ -350,7 +346,7 @@ namespace SensoWin.ViewClasses
 
                         // add trigger level
                         if (measurement.projectProperties.recTriggerSlope
-                            == ProjectProperties.RecTriggerSlope.NEG)
+                            == ProjectProperties.RecTriggerSlope.SLOPE_FALLING)
                         {
                             // A negative slope triggers below the level, any other slope above it.
                             sTrigger += " < " + strTriggerUnit;
@@ -378,7 +374,7 @@ namespace SensoWin.ViewClasses
                 else if (measurement.SMPProjectProperties.RecProject == SMPProjectProperties.RecProjectType.eTriggerLogic)
                 {
                     // start trigger
-                    if (measurement.SMPProjectProperties.LogicalStartOperation == SMPProjectProperties.LogicalStartOperationType.eA)
+                    if (measurement.SMPProjectProperties.LogicalStartOperation == SMPProjectProperties.LogicalStartOperationType.e1A)
                     {
                         strcond = measurement.SMPProjectProperties.ConditionA;
                     }
@@ -391,7 +387,7 @@ namespace SensoWin.ViewClasses
                         strcond = measurement.SMPProjectProperties.ConditionA + " OR " + measurement.SMPProjectProperties.ConditionB;
                     }
                     // stop trigger
-                    if (measurement.SMPProjectProperties.LogicalStopOperation == SMPProjectProperties.LogicalStopOperationType.eC)
+                    if (measurement.SMPProjectProperties.LogicalStopOperation == SMPProjectProperties.LogicalStopOperationType.e1C)
                     {
                         // The stop condition is appended after " / " to the start condition. If
                         // the start operation matched none of the cases above, it is appended to

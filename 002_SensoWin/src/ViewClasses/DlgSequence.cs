@@ -589,7 +589,7 @@ namespace SensoWin.ViewClasses
                 out measurement
                 );
             // The channel count check keeps the division below from yielding infinity.
-            if((ConnectionStatus.SUCCESS == result) &&
+            if((ConnectionStatus.OK == result) &&
                (null != measurement) && 
                (measurement.channels.Count > 0))
             {
