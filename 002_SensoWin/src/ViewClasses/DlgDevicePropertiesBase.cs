@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Khendys.Controls;
+using SensoWin.Utilities;
+
+namespace SensoWin.ViewClasses
+{
+    /// <summary>
+    /// Base of the device properties dialogs. The source combo with its read button loads the
+    /// settings, the destination combo with the name box and the send button writes them. The
+    /// derived dialog inserts its pages in front of the project overview, which stays the last
+    /// page. All hooks are called from here: InitView on Load, LoadSrcComboEntry and
+    /// SendDestComboEntry from the buttons, PageSelected on a tab change, HasChanges on closing.
+    /// </summary>
+    public class DlgDevicePropertiesBase : Form
+    {
+        protected const string CRLF = "\r\n";
+
+        protected HelpProvider helpProvider = new HelpProvider();
+        protected ExRichTextBox ExRichTextBoxPrjView = new ExRichTextBox();
+
+        private ComboBox comboBoxSrc = new ComboBox();
+        private TextBox textBoxSrc = new TextBox();
+        private Button buttonRead = new Button();
+        private ComboBox comboBoxDest = new ComboBox();
+        private TextBox textBoxDest = new TextBox();
+        private Button buttonSend = new Button();
+        private TabControl tabControl = new TabControl();
+        private TabPage pagePrjView = new TabPage();
+        private List<TabPage> m_pages = new List<TabPage>();
+
+        public DlgDevicePropertiesBase()
+        {
+            StringLoader sl = StringLoader.getInstance();
+            Text = sl.LoadString("KEY_DLG_DEVICE_PROP_TITEL");
+            Size = new Size(800, 640);
+            StartPosition = FormStartPosition.CenterParent;
+            helpProvider.HelpNamespace = BasicSettings.getInstance().helpFile;
+            helpProvider.SetHelpNavigator(this, HelpNavigator.Topic);
+
+            // Row 0: source, the loaded file and read; row 1: destination, the name and send.
+            TableLayoutPanel panel = new TableLayoutPanel();
+            panel.Dock = DockStyle.Top;
+            panel.AutoSize = true;
+            panel.ColumnCount = 4;
+            panel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
+            panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
+            panel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
+            panel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
+            comboBoxSrc.DropDownStyle = ComboBoxStyle.DropDownList;
+            comboBoxDest.DropDownStyle = ComboBoxStyle.DropDownList;
+            textBoxSrc.ReadOnly = true;
+            buttonRead.Text = sl.LoadString("KEY_DLG_DEVICE_PROP_READ");
+            buttonSend.Text = sl.LoadString("KEY_DLG_DEVICE_PROP_SEND");
+            buttonRead.AutoSize = buttonSend.AutoSize = true;
+            panel.Controls.Add(new Label { Text = sl.LoadString("KEY_DLG_DEVICE_PROP_SOURCE"), AutoSize = true, Anchor = AnchorStyles.Left }, 0, 0);
+            panel.Controls.Add(comboBoxSrc, 1, 0);
+            panel.Controls.Add(textBoxSrc, 2, 0);
+            panel.Controls.Add(buttonRead, 3, 0);
+            panel.Controls.Add(new Label { Text = sl.LoadString("KEY_DLG_DEVICE_PROP_DEST"), AutoSize = true, Anchor = AnchorStyles.Left }, 0, 1);
+            panel.Controls.Add(comboBoxDest, 1, 1);
+            panel.Controls.Add(textBoxDest, 2, 1);
+            panel.Controls.Add(buttonSend, 3, 1);
+            foreach (Control c in new Control[] { comboBoxSrc, textBoxSrc, comboBoxDest, textBoxDest })
+                c.Dock = DockStyle.Fill;
+
+            pagePrjView.Text = sl.LoadString("KEY_DLG_DEVICE_PROP_PRJ_VIEW");
+            ExRichTextBoxPrjView.Dock = DockStyle.Fill;
+            ExRichTextBoxPrjView.ReadOnly = true;
+            pagePrjView.Controls.Add(ExRichTextBoxPrjView);
+            tabControl.Dock = DockStyle.Fill;
+
+            Controls.Add(tabControl);
+            Controls.Add(panel);
+
+            buttonRead.Click += delegate { LoadSrcComboEntry(comboBoxSrc.SelectedIndex); };
+            buttonSend.Click += delegate { SendDestComboEntry(comboBoxDest.SelectedIndex); };
+            Load += DlgDevicePropertiesBase_Load;
+            FormClosing += DlgDevicePropertiesBase_FormClosing;
+        }
+
+        private void DlgDevicePropertiesBase_Load(object sender, EventArgs e)
+        {
+            InitView();
+            // The pages go in at once, the overview last, so the first page is shown. Tab changes
+            // are reported only from here on, so adding the pages reads nothing back into the data.
+            m_pages.Add(pagePrjView);
+            tabControl.TabPages.AddRange(m_pages.ToArray());
+            tabControl.SelectedIndexChanged += delegate { PageSelected(tabControl.SelectedIndex); };
+        }
+
+        private void DlgDevicePropertiesBase_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // Settings that were neither sent nor saved are lost unless the user stays.
+            StringLoader sl = StringLoader.getInstance();
+            if (HasChanges() && MessageBox.Show(sl.LoadString("KEY_DLG_DEVICE_PROP_CHANGE_MESSAGE"),
+                    sl.LoadString("KEY_APPLICATION_TITLE"), MessageBoxButtons.YesNo) != DialogResult.Yes)
+                e.Cancel = true;
+        }
+
+        protected virtual void InitView() { }
+        protected virtual void LoadSrcComboEntry(int index) { }
+        protected virtual void SendDestComboEntry(int index) { }
+        protected virtual void PageSelected(int index) { }
+        protected virtual void dataToView() { }
+        protected virtual bool viewToData() { return true; }
+        protected virtual bool HasChanges() { return false; }
+
+        protected void AddSrcComboEntry(string text) { comboBoxSrc.Items.Add(text); }
+        protected void SelectSrcComboEntry(int index) { comboBoxSrc.SelectedIndex = index; }
+        protected void AddDestComboEntry(string text) { comboBoxDest.Items.Add(text); }
+        protected void SelectDestComboEntry(int index) { comboBoxDest.SelectedIndex = index; }
+        protected void DisableDestText() { textBoxDest.Enabled = false; }
+
+        /// <summary>
+        /// Inserts a page at the given index in front of the overview; index 0 puts it in front of
+        /// all pages so far. Its controls get their parent, the page, at once.
+        /// </summary>
+        protected void InsertPage(int index, TabPage page) { m_pages.Insert(index, page); }
+
+        /// <summary>
+        /// The file the settings were loaded from or saved to; empty for the device.
+        /// </summary>
+        protected string SrcText
+        {
+            get { return textBoxSrc.Text; }
+            set { textBoxSrc.Text = value; }
+        }
+
+        /// <summary>
+        /// The name the settings are sent under.
+        /// </summary>
+        protected string DestText
+        {
+            get { return textBoxDest.Text; }
+            set { textBoxDest.Text = value; }
+        }
+    }
+}
