@@ -59,8 +59,8 @@ namespace SensoWin.ViewClasses
             AddTool(tools, "KEY_DLG_COMMENT_CENTER_HINT", delegate { Editor.SelectionAlignment = HorizontalAlignment.Center; });
             AddTool(tools, "KEY_DLG_COMMENT_RIGHT_HINT", delegate { Editor.SelectionAlignment = HorizontalAlignment.Right; });
 
-            Button buttonOK = new Button { Text = sl.LoadString("KEY_OK"), DialogResult = DialogResult.OK };
-            Button buttonCancel = new Button { Text = sl.LoadString("KEY_CANCEL"), DialogResult = DialogResult.Cancel };
+            Button buttonOK = new Button { Text = sl.LoadString("KEY_OK"), DialogResult = DialogResult.OK, AutoSize = true };
+            Button buttonCancel = new Button { Text = sl.LoadString("KEY_CANCEL"), DialogResult = DialogResult.Cancel, AutoSize = true };
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
             buttons.Controls.Add(buttonCancel);
             buttons.Controls.Add(buttonOK);

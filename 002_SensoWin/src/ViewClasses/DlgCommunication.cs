@@ -56,8 +56,8 @@ namespace SensoWin.ViewClasses
             AddRow(panel, 6, "KEY_DLG_COMMUNICATION_PORT1", numericPort1);
             AddRow(panel, 7, "KEY_DLG_COMMUNICATION_PORT2", numericPort2);
 
-            Button buttonOK = new Button { Name = "buttonOK", Text = sl.LoadString("KEY_OK"), DialogResult = DialogResult.OK };
-            Button buttonCancel = new Button { Text = sl.LoadString("KEY_CANCEL"), DialogResult = DialogResult.Cancel };
+            Button buttonOK = new Button { Name = "buttonOK", Text = sl.LoadString("KEY_OK"), DialogResult = DialogResult.OK, AutoSize = true };
+            Button buttonCancel = new Button { Text = sl.LoadString("KEY_CANCEL"), DialogResult = DialogResult.Cancel, AutoSize = true };
             buttonOK.Click += buttonOK_Click;
             panel.Controls.Add(buttonOK, 0, 8);
             panel.Controls.Add(buttonCancel, 1, 8);

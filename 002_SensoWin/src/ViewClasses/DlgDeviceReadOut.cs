@@ -53,8 +53,8 @@ namespace SensoWin.ViewClasses
                     item.SubItems.Add(timestamps[i]);
             }
 
-            Button buttonOK = new Button { Name = "buttonOK", Text = sl.LoadString("KEY_OK"), DialogResult = DialogResult.OK };
-            Button buttonCancel = new Button { Text = sl.LoadString("KEY_CANCEL"), DialogResult = DialogResult.Cancel };
+            Button buttonOK = new Button { Name = "buttonOK", Text = sl.LoadString("KEY_OK"), DialogResult = DialogResult.OK, AutoSize = true };
+            Button buttonCancel = new Button { Text = sl.LoadString("KEY_CANCEL"), DialogResult = DialogResult.Cancel, AutoSize = true };
             buttonOK.Click += delegate
             {
                 m_selected = radioButtonAll.Checked

@@ -42,8 +42,8 @@ namespace SensoWin.ViewClasses
             checkBoxRepeat.AutoSize = true;
             panel.Controls.Add(checkBoxRepeat);
 
-            Button buttonOK = new Button { Text = sl.LoadString("KEY_OK"), DialogResult = DialogResult.OK };
-            Button buttonCancel = new Button { Text = sl.LoadString("KEY_CANCEL"), DialogResult = DialogResult.Cancel };
+            Button buttonOK = new Button { Text = sl.LoadString("KEY_OK"), DialogResult = DialogResult.OK, AutoSize = true };
+            Button buttonCancel = new Button { Text = sl.LoadString("KEY_CANCEL"), DialogResult = DialogResult.Cancel, AutoSize = true };
             FlowLayoutPanel buttons = new FlowLayoutPanel { AutoSize = true };
             buttons.Controls.Add(buttonOK);
             buttons.Controls.Add(buttonCancel);
