@@ -3,10 +3,8 @@ using Seldelio.Comm;
 using System.Windows.Forms;
 using SensoWin.Utilities;
 using System.Threading;
-using Khendys.Controls;
 using System.IO;
 using Seldelio.Comm.Exception;
-using ZedGraph;
 
 namespace SensoWin.Communication
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using System.IO;
 
-using BrightIdeasSoftware;
 using System.Collections.Specialized;
 using System.Text.RegularExpressions;
 

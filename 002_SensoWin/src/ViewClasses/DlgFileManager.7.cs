@@ -3,17 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 
-using BrightIdeasSoftware;
 
 using SensoWin.DataClasses;
 using System.Collections.Concurrent;
 using System.Drawing;
 using SensoWin.Utilities;
 using System.Threading;
-using SevenZip;
 using Seldelio.Comm;
-using Khendys.Controls;
-using IWshRuntimeLibrary;
 using File = System.IO.File;
 using Directory = System.IO.Directory;
 
