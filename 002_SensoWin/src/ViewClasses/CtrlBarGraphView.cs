@@ -42,6 +42,7 @@ namespace SensoWin.ViewClasses
             // determine active channels
             foreach (DataClasses.Channel newchannel in m_channels)
             {
+                if (!newchannel.viewingOptions.visible) continue;
                 Control existingcontrol = null;
 
                 foreach (Control c in tableLayoutPanelBarGraph.Controls)
