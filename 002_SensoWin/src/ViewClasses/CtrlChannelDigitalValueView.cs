@@ -19,7 +19,7 @@ namespace SensoWin.ViewClasses
             blobs[0].MakeTransparent(blobs[0].GetPixel(0, 0));
             blobs[1] = Properties.Resources.GreenBlob;
             blobs[1].MakeTransparent(blobs[1].GetPixel(0, 0));
-            pictureBoxBlob.Location = new Point(10, 72);
+            pictureBoxBlob.Location = new Point(10, 70);
             pictureBoxBlob.Size = new Size(20, 20);
             pictureBoxBlob.SizeMode = PictureBoxSizeMode.StretchImage;
             groupBoxChannel.Controls.Add(pictureBoxBlob);

@@ -33,14 +33,14 @@ namespace SensoWin.ViewClasses
             labelValue.TextAlign = ContentAlignment.MiddleRight;
             labelUnit.Location = new Point(186, 40);
             labelUnit.AutoSize = true;
-            labelMin.Location = new Point(10, 72);
+            labelMin.Location = new Point(10, 70);
             labelMin.AutoSize = true;
-            labelMax.Location = new Point(110, 72);
+            labelMax.Location = new Point(10, 88);
             labelMax.AutoSize = true;
             groupBoxChannel.Dock = DockStyle.Fill;
             groupBoxChannel.Controls.AddRange(new Control[] { panelColor, labelValue, labelUnit, labelMin, labelMax });
             Controls.Add(groupBoxChannel);
-            Size = new Size(250, 100);
+            Size = new Size(250, 112);
         }
 
         public void updateView()
