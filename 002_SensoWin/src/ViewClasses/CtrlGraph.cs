@@ -15,7 +15,7 @@ namespace SensoWin.ViewClasses
     /// the X axis by time (XAxisProperties) or by a base channel (XY view), the cursors A and B
     /// that feed the Analyse object, and the text and line items of the viewing options.
     /// Without the mouse view (BasicSettings.mouseViewActive) a left drag moves the nearer
-    /// cursor, with it a left drag zooms; the wheel always zooms.
+    /// cursor, with it a left drag pans; the wheel always zooms.
     /// </summary>
     public class CtrlGraph : UserControl
     {
@@ -45,6 +45,10 @@ namespace SensoWin.ViewClasses
         {
             zedGraph.Dock = DockStyle.Fill;
             zedGraph.GraphPane.Legend.IsVisible = false;
+            // ZedGraph draws its zoom rectangle through gdi32, which Mono lacks: a left drag pans
+            // the mouse view and the wheel zooms
+            zedGraph.ZoomButtons = MouseButtons.None;
+            zedGraph.PanModifierKeys = Keys.None;
             zedGraph.MouseDownEvent += zedGraph_MouseDownEvent;
             zedGraph.MouseMoveEvent += zedGraph_MouseMoveEvent;
             zedGraph.MouseUpEvent += zedGraph_MouseUpEvent;
