@@ -117,5 +117,23 @@ namespace Tests.App
                 Assert.True(unlit.R < 128 && unlit.R > 0);
             }
         }
+
+        [Fact]
+        public void AnalyseFunctionDialogWritesTheChosenFunctions()
+        {
+            MeasurementViewingOptions vo = new MeasurementViewingOptions();
+            using (DlgAnalyseFunctions dlg = new DlgAnalyseFunctions())
+            {
+                dlg.viewingOptions = vo;
+                dlg.Show();
+                CheckedListBox list = dlg.Controls.OfType<CheckedListBox>().Single();
+                Assert.True(list.GetItemChecked((int)Analyse.Type.eCursorA));
+                list.SetItemChecked((int)Analyse.Type.eCursorA, false);
+                list.SetItemChecked((int)Analyse.Type.eCursorRMS, true);
+                dlg.Controls.OfType<Button>().Single(b => b.DialogResult == DialogResult.OK).PerformClick();
+            }
+            Assert.False(vo.analyseFncVisible[(int)Analyse.Type.eCursorA]);
+            Assert.True(vo.analyseFncVisible[(int)Analyse.Type.eCursorRMS]);
+        }
     }
 }
