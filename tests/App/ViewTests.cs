@@ -39,6 +39,15 @@ namespace Tests.App
             return c.Controls.Cast<Control>().SelectMany(d => new[] { d }.Concat(All(d)));
         }
 
+        private static MDIChild Child(Measurement m)
+        {
+            MeasurementList list = new MeasurementList();
+            list.measurements.Add(m);
+            MDIChild child = new MDIChild();
+            child.measurementList = list;
+            return child;
+        }
+
         [Fact]
         public void ViewSwitchBuildsTheChosenViewWithOneTilePerVisibleChannel()
         {
@@ -49,11 +58,8 @@ namespace Tests.App
             Channel hidden = Ramp("A3", 50);
             hidden.viewingOptions.visible = false;
             m.channels.Add(hidden);
-            MeasurementList list = new MeasurementList();
-            list.measurements.Add(m);
-            using (MDIChild child = new MDIChild())
+            using (MDIChild child = Child(m))
             {
-                child.measurementList = list;
                 // value, gauge and bar views are kept only online; offline falls back to the graph
                 child.changeView(MDIChild.ViewType.eValue);
                 Assert.Equal(MDIChild.ViewType.eGraph, child.GetCurrentViewType());
@@ -68,6 +74,24 @@ namespace Tests.App
                 Assert.Equal(2, All(child).OfType<CtrlBarGraphView>().Single().Controls[0].Controls.OfType<CtrlChannelBarGraphView>().Count());
                 Assert.Empty(All(child).OfType<CtrlValueView>());
                 Assert.Equal(MDIChild.ViewType.eBarGraph, child.GetCurrentViewType());
+            }
+        }
+
+        [Fact]
+        public void LegendCheckBoxHidesTheChannel()
+        {
+            Measurement m = new Measurement();
+            m.channels.Add(Ramp("A1", 50));
+            m.channels.Add(Ramp("A2", 50));
+            using (MDIChild child = Child(m))
+            {
+                child.updateView();
+                SourceGrid.Grid grid = All(child).OfType<SourceGrid.Grid>().First(g => g.Parent is CtrlLegend);
+                // row 3 holds A1 in columns 0..5, its visible box in column 5
+                SourceGrid.Cells.ICell cell = grid[3, 5];
+                cell.Controller.OnClick(new SourceGrid.CellContext(new SourceGrid.Position(3, 5), cell), System.EventArgs.Empty);
+                Assert.False(m.channels[0].viewingOptions.visible);
+                Assert.Equal("A2", child.graph.Graph.GraphPane.CurveList.Single().Label.Text);
             }
         }
 
