@@ -125,6 +125,7 @@ namespace SensoWin.DataClasses
 		/// <summary>
 		/// Values are stored by name in XML, so renaming a member breaks files already saved.
 		/// </summary>
+		[XmlType("SMCSensorType")]
 		public enum SensorType
 		{
 			eSCPT,
@@ -144,6 +145,7 @@ namespace SensoWin.DataClasses
 			set { m_Sensor = value; }
 		}
 
+		[XmlType("SMCScalingType")]
 		public enum ScalingType
 		{
 			eFS,
@@ -188,6 +190,7 @@ namespace SensoWin.DataClasses
 		/// <summary>
 		/// Explicit zero keeps V the default for a new or unset description.
 		/// </summary>
+		[XmlType("SMCSignalUnitType")]
 		public enum SignalUnitType
 		{
 			V = 0,
@@ -278,6 +281,7 @@ namespace SensoWin.DataClasses
 			set { m_CAN_SER = value; }
 		}
 
+		[XmlType("SMCSlopeType")]
 		public enum SlopeType
 		{
 			eRising,
@@ -290,6 +294,7 @@ namespace SensoWin.DataClasses
 			set { m_Slope = value; }
 		}
 
+		[XmlType("SMCLogicalDOUTOperationType")]
 		public enum LogicalDOUTOperationType
 		{
 			e1A,
@@ -304,6 +309,7 @@ namespace SensoWin.DataClasses
 		}
 
 
+		[XmlType("SMCDOUTTriggerType")]
 		public enum DOUTTriggerType
 		{
 			eLevel,

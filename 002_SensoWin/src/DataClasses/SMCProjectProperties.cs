@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Xml.Serialization;
 using SensoWin.Utilities;
 
 namespace SensoWin.DataClasses
@@ -29,6 +30,7 @@ namespace SensoWin.DataClasses
 		/// <summary>
 		/// Values are the device's CBOR methodType (CborHelper.WriteMeasurementMethodType).
 		/// </summary>
+		[XmlType("SMCRecProjectType")]
 		public enum RecProjectType
 		{
 			NoMeasurement = 0,
@@ -40,6 +42,7 @@ namespace SensoWin.DataClasses
 			Fast          = 6
 		}
 
+		[XmlType("SMCStartTriggerType")]
 		public enum StartTriggerType
 		{
 			eLevel  = 0,
@@ -49,6 +52,7 @@ namespace SensoWin.DataClasses
 			eManual = 4
 		}
 
+		[XmlType("SMCStopTriggerType")]
 		public enum StopTriggerType
 		{
 			eLevel  = 0,
@@ -58,6 +62,7 @@ namespace SensoWin.DataClasses
 			eTime   = 4
 		}
 
+		[XmlType("SMCLogicalStartOperationType")]
 		public enum LogicalStartOperationType
 		{
 			A         = 0,
@@ -65,6 +70,7 @@ namespace SensoWin.DataClasses
 			e2A_OR_B  = 2
 		}
 
+		[XmlType("SMCLogicalStopOperationType")]
 		public enum LogicalStopOperationType
 		{
 			C         = 0,
@@ -79,6 +85,12 @@ namespace SensoWin.DataClasses
 		{
 			ISO = 0,
 			NAS = 1
+		}
+
+		[XmlType("SMCUnitSpeedType")]
+		public enum UnitSpeedType
+		{
+			m_s = 0
 		}
 
 		/// <summary>
@@ -144,19 +156,19 @@ namespace SensoWin.DataClasses
 		public string ConditionC { get; set; } = "--";
 		public string ConditionD { get; set; } = "--";
 
-		// Units, each used as a combo index
-		public UnitConverter.UnitPressure UnitPressure { get; set; } = UnitConverter.UnitPressure.bar;
-		public UnitConverter.UnitTemp UnitTemp { get; set; }
-		public UnitConverter.UnitFlow UnitFlow { get; set; } = UnitConverter.UnitFlow.l_per_min;
-		public UnitConverter.UnitRevolution UnitRevolution { get; set; } = UnitConverter.UnitRevolution.U_min;
-		public UnitConverter.UnitPower UnitPower { get; set; }
+		// Units, each used as a combo index; the enum types are shared where their order fits
+		public SMPProjectProperties.UnitPressureType UnitPressure { get; set; } = SMPProjectProperties.UnitPressureType.bar;
+		public SMPProjectProperties.UnitTempType UnitTemp { get; set; }
+		public SMPProjectProperties.UnitFlowType UnitFlow { get; set; } = SMPProjectProperties.UnitFlowType.l_per_min;
+		public SMPProjectProperties.UnitRevolutionType UnitRevolution { get; set; } = SMPProjectProperties.UnitRevolutionType.U_min;
+		public SMPProjectProperties.UnitPowerType UnitPower { get; set; }
 		public UnitConverter.UnitCurrent UnitCurrent { get; set; }
 		public UnitConverter.UnitVoltage UnitVoltage { get; set; }
-		public UnitConverter.UnitSpeed UnitSpeed { get; set; }
+		public UnitSpeedType UnitSpeed { get; set; }
 		public UnitConverter.UnitVolume UnitVolume { get; set; }
 		public UnitConverter.UnitWaterInOil UnitWaterInOil { get; set; }
 		public UnitParticleType UnitParticle { get; set; }
-		public UnitConverter.UnitFrequency UnitFrequency { get; set; } = UnitConverter.UnitFrequency.Hz;
+		public ProjectProperties.UnitFrequency UnitFrequency { get; set; } = ProjectProperties.UnitFrequency.Hz;
 
 		// Display and memory
 		public SMPProjectProperties.ViewModeType ViewMode { get; set; }

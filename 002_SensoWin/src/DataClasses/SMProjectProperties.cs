@@ -759,6 +759,7 @@ namespace SensoWin.DataClasses
         //it is set to the default value 0, if the value is unchanged 
         //or there is an illegal value entered.
         //############################################################################
+        [XmlType("SMUnitPressureType")]
         public enum UnitPressureType {
             bar,
             mbar,
@@ -793,6 +794,7 @@ namespace SensoWin.DataClasses
         //it is set to the default value 0, if the value is unchanged 
         //or there is an illegal value entered.
         //############################################################################
+        [XmlType("SMUnitTempType")]
         public enum UnitTempType {
             C,
             F
@@ -825,6 +827,7 @@ namespace SensoWin.DataClasses
         //it is set to the default value 0, if the value is unchanged 
         //or there is an illegal value entered.
         //############################################################################
+        [XmlType("SMUnitFlowType")]
         public enum UnitFlowType {
             l_per_min,
             g_per_min
@@ -891,6 +894,7 @@ namespace SensoWin.DataClasses
         //it is set to the default value 0, if the value is unchanged 
         //or there is an illegal value entered.
         //############################################################################
+        [XmlType("SMUnitPowerType")]
         public enum UnitPowerType {
             KW,
             HP
