@@ -5,8 +5,6 @@ using System.Windows.Forms;
 
 
 using SensoWin.DataClasses;
-using SensoWin.Interfaces;
-using SensoWin.Requests;
 using System.Collections.Concurrent;
 using System.Drawing;
 using SensoWin.Utilities;
@@ -534,6 +532,8 @@ namespace SensoWin.ViewClasses
             USB2,
             None,
             USB,
+            Local,
+            RAM,
         }
 
         private enum DragDropSource
