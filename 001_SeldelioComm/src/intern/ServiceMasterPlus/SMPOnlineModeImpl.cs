@@ -312,9 +312,12 @@ namespace Seldelio.Comm.intern.ServiceMasterPlus
                                             countDataPackets += tempChannelLength / 6u;
                                             // Remembers the act bytes of the last record in this
                                             // block. They are used to fill a gap in the next
-                                            // block.
-                                            lastActLow[tempChannelNumber] = resultArray[nOffset + tempChannelLength - 6];
-                                            lastActHigh[tempChannelNumber] = resultArray[nOffset + tempChannelLength - 5];
+                                            // block; a block without records keeps the old ones.
+                                            if (tempChannelLength > 0)
+                                            {
+                                                lastActLow[tempChannelNumber] = resultArray[nOffset + tempChannelLength - 6];
+                                                lastActHigh[tempChannelNumber] = resultArray[nOffset + tempChannelLength - 5];
+                                            }
                                             numberOfChannelWithData++;
                                         }
                                     }
@@ -409,7 +412,7 @@ namespace Seldelio.Comm.intern.ServiceMasterPlus
                                 }
                             }
                         }
-                        catch (Exception e)
+                        catch (System.Exception e)
                         {
                             SimpleLogger.log.WriteLine(DateTime.Now.ToString("dd.MM.yyyy-HH:mm:ss.ffff") + " Exception in onlineModeThread: " + e);
                             throw e;
@@ -598,9 +601,9 @@ namespace Seldelio.Comm.intern.ServiceMasterPlus
             {
                 m_CommandChannel.writeInt(37, 0);
             }
-            catch (Exception e)
+            catch (System.Exception e)
             {
-                SimpleLogger.log.WriteLine("Error while sending stop measurement message", e);
+                SimpleLogger.log.WriteLine("Error while sending stop measurement message: " + e);
             }
         }
 
