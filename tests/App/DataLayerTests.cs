@@ -101,13 +101,19 @@ namespace Tests.App
             ChannelSMC channel = new ChannelSMC();
             channel.actValues.AddRange(new double[] { 1, 2 });
             channel.rawActValuesSerializedSMC = new byte[] { 1, 2, 3, 4 };
+            MeasurementList list = new MeasurementList();
+            list.measurements.Add(NewMeasurement(channel));
+            list.measurements[0].SMType = Measurement.ServiceMasterType.SMC;
 
-            ChannelSMC copy = (ChannelSMC)channel.Clone();
-            copy.actValues.Clear();
-            copy.rawActValuesSMC.Clear();
+            MeasurementList copy = (MeasurementList)list.Clone();
+            ChannelSMC copied = (ChannelSMC)copy.measurements[0].channels[0];
+            copied.actValues.Clear();
+            copied.rawActValuesSMC.Clear();
+            copy.measurements[0].SMCProjectProperties.InputDescriptions.Add(new SMCInputDescription());
 
             Assert.Equal(2, channel.actValues.Count);
             Assert.Equal(4, channel.rawActValuesSMC.Count);
+            Assert.Empty(list.measurements[0].SMCProjectProperties.InputDescriptions);
         }
 
         [Fact]
