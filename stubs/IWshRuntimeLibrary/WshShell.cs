@@ -1,7 +1,9 @@
-// Stand-in for IWshRuntimeLibrary (Windows Script Host COM interop): WshShell.CreateShortcut and
-// the shortcut properties the program uses. A shortcut is kept as "Key=Value" lines in the named
-// file, so a shortcut saved here is read back by CreateShortcut.
+// Stand-in for the Windows Script Host shortcut interop (IWshRuntimeLibrary) used by SensoWin's
+// Sequence.ManageLink for a job's desktop shortcut. A shortcut file here is plain text, one
+// "Name=Value" line per property, so a saved shortcut can be found again by its target and arguments.
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace IWshRuntimeLibrary
 {
@@ -17,47 +19,50 @@ namespace IWshRuntimeLibrary
     public class WshShell
     {
         /// <summary>
-        /// Returns the shortcut at path, with the properties of an existing file loaded.
+        /// Opens the shortcut at pathLink, or a new empty one when there is none; a file that is
+        /// not a shortcut throws.
         /// </summary>
-        public object CreateShortcut(string path)
+        public object CreateShortcut(string pathLink)
         {
-            Shortcut shortcut = new Shortcut(path);
-            if (File.Exists(path))
+            return new Shortcut(pathLink);
+        }
+
+        private sealed class Shortcut : IWshShortcut
+        {
+            private readonly string m_path;
+            private readonly Dictionary<string, string> m_values = new Dictionary<string, string>();
+
+            internal Shortcut(string path)
             {
-                foreach (string line in File.ReadAllLines(path))
+                m_path = path;
+                if (File.Exists(path))
                 {
-                    int eq = line.IndexOf('=');
-                    string value = (eq < 0) ? "" : line.Substring(eq + 1);
-                    switch ((eq < 0) ? line : line.Substring(0, eq))
+                    foreach (string line in File.ReadAllLines(path))
                     {
-                        case "TargetPath": shortcut.TargetPath = value; break;
-                        case "Arguments": shortcut.Arguments = value; break;
-                        case "IconLocation": shortcut.IconLocation = value; break;
-                        case "Description": shortcut.Description = value; break;
+                        int separator = line.IndexOf('=');
+                        if (separator < 1)
+                        {
+                            throw new InvalidDataException(path + " is not a shortcut.");
+                        }
+                        m_values[line.Substring(0, separator)] = line.Substring(separator + 1);
                     }
                 }
             }
-            return shortcut;
-        }
 
-        private class Shortcut : IWshShortcut
-        {
-            private readonly string m_path;
-
-            public Shortcut(string path)
-            {
-                m_path = path;
-            }
-
-            public string TargetPath { get; set; } = "";
-            public string Arguments { get; set; } = "";
-            public string IconLocation { get; set; } = "";
-            public string Description { get; set; } = "";
+            public string TargetPath { get { return get("TargetPath"); } set { m_values["TargetPath"] = value; } }
+            public string Arguments { get { return get("Arguments"); } set { m_values["Arguments"] = value; } }
+            public string IconLocation { get { return get("IconLocation"); } set { m_values["IconLocation"] = value; } }
+            public string Description { get { return get("Description"); } set { m_values["Description"] = value; } }
 
             public void Save()
             {
-                File.WriteAllLines(m_path, new[] { "TargetPath=" + TargetPath, "Arguments=" + Arguments,
-                    "IconLocation=" + IconLocation, "Description=" + Description });
+                File.WriteAllLines(m_path, m_values.Select(v => v.Key + "=" + v.Value));
+            }
+
+            private string get(string name)
+            {
+                string value;
+                return m_values.TryGetValue(name, out value) ? value : "";
             }
         }
     }
