@@ -5,7 +5,6 @@ using SensoWin.Utilities;
 using System.Threading;
 using System.IO;
 using Seldelio.Comm.Exception;
-using SensoWin.UIElements;
 
 namespace SensoWin.Communication
 {
