@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Khendys.Controls;
@@ -28,8 +27,6 @@ namespace SensoWin.ViewClasses
         private TextBox textBoxDest = new TextBox();
         private Button buttonSend = new Button();
         private TabControl tabControl = new TabControl();
-        private TabPage pagePrjView = new TabPage();
-        private List<TabPage> m_pages = new List<TabPage>();
 
         public DlgDevicePropertiesBase()
         {
@@ -66,10 +63,11 @@ namespace SensoWin.ViewClasses
             foreach (Control c in new Control[] { comboBoxSrc, textBoxSrc, comboBoxDest, textBoxDest })
                 c.Dock = DockStyle.Fill;
 
-            pagePrjView.Text = sl.LoadString("KEY_DLG_DEVICE_PROP_PRJ_VIEW");
+            TabPage pagePrjView = new TabPage(sl.LoadString("KEY_DLG_DEVICE_PROP_PRJ_VIEW"));
             ExRichTextBoxPrjView.Dock = DockStyle.Fill;
             ExRichTextBoxPrjView.ReadOnly = true;
             pagePrjView.Controls.Add(ExRichTextBoxPrjView);
+            tabControl.TabPages.Add(pagePrjView);
             tabControl.Dock = DockStyle.Fill;
 
             Controls.Add(tabControl);
@@ -84,10 +82,8 @@ namespace SensoWin.ViewClasses
         private void DlgDevicePropertiesBase_Load(object sender, EventArgs e)
         {
             InitView();
-            // The pages go in at once, the overview last, so the first page is shown. Tab changes
-            // are reported only from here on, so adding the pages reads nothing back into the data.
-            m_pages.Add(pagePrjView);
-            tabControl.TabPages.AddRange(m_pages.ToArray());
+            // Tab changes are reported only from here on, so inserting the pages reads nothing
+            // back into the data. The page inserted last, at index 0, is the one shown.
             tabControl.SelectedIndexChanged += delegate { PageSelected(tabControl.SelectedIndex); };
         }
 
@@ -116,9 +112,16 @@ namespace SensoWin.ViewClasses
 
         /// <summary>
         /// Inserts a page at the given index in front of the overview; index 0 puts it in front of
-        /// all pages so far. Its controls get their parent, the page, at once.
+        /// all pages so far. The page is shown at once, so that its controls are created and fill
+        /// their lists on Load before dataToView selects in them. It is selected coming from the
+        /// overview, because selecting the index that is already selected would show nothing new.
         /// </summary>
-        protected void InsertPage(int index, TabPage page) { m_pages.Insert(index, page); }
+        protected void InsertPage(int index, TabPage page)
+        {
+            tabControl.TabPages.Insert(index, page);
+            tabControl.SelectedIndex = tabControl.TabCount - 1;
+            tabControl.SelectedTab = page;
+        }
 
         /// <summary>
         /// The file the settings were loaded from or saved to; empty for the device.
