@@ -113,13 +113,15 @@ namespace SensoWin.ViewClasses
         /// <summary>
         /// Inserts a page at the given index in front of the overview; index 0 puts it in front of
         /// all pages so far. The page is shown at once, so that its controls are created and fill
-        /// their lists on Load before dataToView selects in them. It is selected coming from the
-        /// overview, because selecting the index that is already selected would show nothing new.
+        /// their lists on Load before dataToView selects in them.
         /// </summary>
         protected void InsertPage(int index, TabPage page)
         {
+            TabPage shown = tabControl.SelectedTab;
             tabControl.TabPages.Insert(index, page);
-            tabControl.SelectedIndex = tabControl.TabCount - 1;
+            // Mono keeps the selected index when the pages behind it move; selecting the shown
+            // page where it is now keeps the next change from leaving it on screen.
+            tabControl.SelectedTab = shown;
             tabControl.SelectedTab = page;
         }
 
