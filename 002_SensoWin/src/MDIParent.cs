@@ -15,7 +15,7 @@ namespace SensoWin {
     /// Its menu opens, saves, prints and closes measurement files and switches the views of the
     /// active measurement window.
     /// </summary>
-    public class MDIParent : Form {
+    public partial class MDIParent : Form {
 
         // the device chosen last; DetermineSelectedDevice hands it out again while it fits
         private static DeviceInfo m_selectedDevice;
@@ -73,6 +73,9 @@ namespace SensoWin {
                 dlg.ShowDialog(this);
             });
 
+            ToolStripMenuItem deviceMenu = AddMenu(menuStrip.Items, "KEY_MENU_DEVICE");
+            AddOnlineItems(deviceMenu);
+
             ToolStripMenuItem windowMenu = AddMenu(menuStrip.Items, "KEY_MENU_WINDOW");
             AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_OVERLAP").Click += delegate { LayoutMdi(MdiLayout.Cascade); };
             AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_HORIZ").Click += delegate { LayoutMdi(MdiLayout.TileHorizontal); };
@@ -87,6 +90,7 @@ namespace SensoWin {
             Connection.OnOnlineStatusMessage += OnOnlineStatusMessage;
             MdiChildActivate += delegate { updateActionItems(true); };
             FormClosed += MDIParent_FormClosed;
+            Load += delegate { OfferTemporaryFiles(); };
 
             UpdateRecentFileList();
             updateActionItems(true);
@@ -141,6 +145,7 @@ namespace SensoWin {
                 view.Value.Checked = child != null && child.GetCurrentViewType() == view.Key;
             }
             cursorItem.Checked = BasicSettings.getInstance().cursorVisible;
+            UpdateOnlineItems();
         }
 
         /// <summary>
@@ -298,6 +303,11 @@ namespace SensoWin {
                 SerializationHelper.CloseFile(child.filename);
                 child.filename = file;
             }
+            if (!string.IsNullOrEmpty(child.temporaryFilePath)) {
+                // the recording is safe in its file now
+                TemporaryFileHelper.DeleteTemporaryFile(child.temporaryFilePath);
+                child.temporaryFilePath = "";
+            }
             child.CreateChangeDetectionCopy();
             child.originalFileNotSaved = false;
             child.setTitelText();
@@ -420,17 +430,40 @@ namespace SensoWin {
         /// Called by the online measurement on its device thread; the answer is handled on the
         /// window's thread. An update that takes longer than the transmission interval marks the
         /// update performance as bad, so the measurement window skips the graph on the next one.
+        /// Lost sensors are named in the status strip; at the end the connection's error is shown,
+        /// and with auto-repeat a measurement that was not stopped from the menu starts again.
         /// </summary>
         public void HandleOnlineMeasurementResponse(OnlineMeasurementResponse response) {
             if (InvokeRequired) {
                 Invoke(new OnlineMeasurementResponseHandler(HandleOnlineMeasurementResponse), response);
                 return;
             }
-            if (m_onlineMeasurementHandler != null) {
+            OnlineMeasurementHandler handler = m_onlineMeasurementHandler;
+            if (handler != null && handler.onlineState != OnlineMeasurementHandler.OnlineState.STOPPED) {
+                StringLoader sl = StringLoader.getInstance();
                 Stopwatch watch = Stopwatch.StartNew();
-                m_onlineMeasurementHandler.HandleResponse(response);
+                handler.HandleResponse(response);
                 if (response == OnlineMeasurementResponse.OMR_UPDATE) {
                     IsOnlineUpdatePerformanceBad = watch.ElapsedMilliseconds > BasicSettings.getInstance().transmissionRate;
+                }
+                string lostSensors = handler.getLostSensorInfo();
+                if (lostSensors.Length > 0) {
+                    UpdateStatusStripText(sl.LoadString("KEY_WARNING_SENSOR_LOST") + ": " + lostSensors);
+                }
+                if (response == OnlineMeasurementResponse.OMR_MAX_SAVE_TIME && m_onlineAutoRepeat && handler.IsWorking) {
+                    // the period is over: this one ends and the next starts on its completion
+                    handler.Stop();
+                } else if (response == OnlineMeasurementResponse.OMR_COMPLETE || response == OnlineMeasurementResponse.OMR_ERROR) {
+                    string error = handler.getLastCurrentConnectionErrorStr();
+                    if (error.Length == 0 && response == OnlineMeasurementResponse.OMR_ERROR) {
+                        // the SME connection keeps no error text
+                        error = sl.LoadString("KEY_ERROR_DATA_TRANSFER");
+                    }
+                    if (error.Length > 0) {
+                        MessageBox.Show(this, error, sl.LoadString("KEY_APPLICATION_TITLE"));
+                    } else if (m_onlineAutoRepeat && !m_onlineStoppedByUser) {
+                        StartOnlineMeasurement();
+                    }
                 }
             }
             updateActionItems(true);
