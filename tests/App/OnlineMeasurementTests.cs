@@ -276,6 +276,29 @@ namespace Tests.App
         }
 
         [Fact]
+        public void ReadOut_OfStoredSmmMeasurements_OpensEachInAWindow()
+        {
+            // the SMM keeps each online measurement it ran
+            DeviceInfo device = Device(DeviceInfo.DeviceType.SMM);
+            device.SMMDeviceInfo.sm3Device.open();
+            for (int i = 0; i < 2; i++)
+            {
+                device.SMMDeviceInfo.sm3Device.enterOnlineMode(TimeSpan.FromMilliseconds(50), (data, error) => { });
+                Thread.Sleep(200);
+                device.SMMDeviceInfo.sm3Device.exitOnlineMode();
+            }
+            device.SMMDeviceInfo.sm3Device.close();
+            MDIParent parent = ShowParent();
+
+            parent.ReadOut(device);
+
+            MDIChild[] children = Children(parent);
+            Assert.True(children.Length >= 2);
+            Assert.All(children, child => AssertValues(child));
+            Assert.Equal(0, m_answer.Count);
+        }
+
+        [Fact]
         public void TemporaryFileOfAnInterruptedMeasurement_IsOfferedAtStart_AndOpened()
         {
             Measurement measurement = new Measurement();
