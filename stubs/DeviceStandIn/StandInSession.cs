@@ -313,7 +313,7 @@ namespace DeviceStandIn
         }
 
         /// <summary>
-        /// Status word, then per channel a header (number, SMC/SMCompact: data format 3, length,
+        /// Status word, then per channel a header (number, SMC/SMCompact: data format 1 = act/min/max, length,
         /// timestamp of the last sample: ms, SMP: tenths of ms) and samples first+1..last of 2-byte
         /// act, min and max values: SMC/SMCompact all act, all min, all max; SMP one record each.
         /// </summary>
@@ -334,7 +334,7 @@ namespace DeviceStandIn
                 writer.Write(channel);
                 if (!plus)
                 {
-                    writer.Write((ushort)3);
+                    writer.Write((ushort)1);
                 }
                 writer.Write((ushort)(6 * count));
                 writer.Write((ulong)(last * interval * (plus ? 10 : 1)));

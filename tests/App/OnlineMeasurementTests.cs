@@ -186,7 +186,7 @@ namespace Tests.App
                 }
                 channel.Add("name", "IN" + (handle + 1));
                 channel.Add("description", "IN" + (handle + 1));
-                channel.Add("color", "#FF0000");
+                channel.Add("color", handle == 0 ? "#FF0000" : "#0000FF");
                 foreach (string key in new[] { "active", "cloudDataActive", "filterActive" })
                 {
                     channel.Add(key, key == "active");
@@ -197,7 +197,7 @@ namespace Tests.App
                 }
                 foreach (string key in new[] { "fullScale", "maxAlarm", "maxWarning", "minRange", "maxRange", "offset", "samplingPeriod" })
                 {
-                    channel.Add(key, key == "minRange" ? -1.0 : 10.0);
+                    channel.Add(key, key == "minRange" ? -1.0 : key == "offset" ? 0.0 : 10.0);
                 }
                 channels.Add(channel);
             }
@@ -212,6 +212,8 @@ namespace Tests.App
             List<Channel> channels = child.measurementList.measurements[0].channels;
             Assert.NotEmpty(channels);
             Assert.All(channels, channel => Assert.NotEmpty(channel.actValues));
+            // the values change over time
+            Assert.Contains(channels, channel => channel.actValues.Distinct().Count() > 1);
         }
 
         [Theory]
