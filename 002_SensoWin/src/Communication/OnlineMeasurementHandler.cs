@@ -801,6 +801,19 @@ namespace SensoWin.Communication
                 return;
             }
 
+            // The SME connection asks for the temporary file every 30 s; the data handlers of the
+            // other devices write it themselves.
+            if (OnlineMeasurementResponse.OMR_WRITE_TEMP_FILE == response)
+            {
+                if (m_updateWindow.temporaryFilePath.Length > 0)
+                {
+                    m_onlineMeasurementConverter.measurement.LockChannels();
+                    TemporaryFileHelper.SaveTemporaryFile(m_updateWindow.temporaryFilePath, m_updateWindow.measurementList);
+                    m_onlineMeasurementConverter.measurement.UnlockChannels();
+                }
+                return;
+            }
+
             if (OnlineMeasurementResponse.OMR_UPDATE == response)
             {
                 // While paused, update responses are ignored, so the view stays frozen but data
