@@ -372,7 +372,7 @@ namespace SensoWin {
         /// </summary>
         public static DeviceInfo DetermineSelectedDevice(DeviceInfo.DeviceType wanted, DeviceInfo.DeviceType excluded) {
             if (!DeviceFits(m_selectedDevice, wanted, excluded)) {
-                DlgDeviceSelection dlg = new DlgDeviceSelection();
+                DlgDeviceSelection dlg = new DlgDeviceSelection(wanted);
                 if (dlg.ShowDialog() != DialogResult.OK) {
                     return null;
                 }

@@ -2,6 +2,7 @@ using Seldelio.Comm;
 using Seldelio.Comm.intern;
 using System;
 using System.Collections.Generic;
+using System.Text;
 using System.Windows.Forms;
 using SensoWin.Utilities;
 using SensoWin.ViewClasses;
@@ -223,8 +224,9 @@ namespace SensoWin.Communication
 
 
         /// <summary>
-        /// Fills the list with connected devices; returns true only if at least one was found. Only
-        /// SMC and SMCompact devices are searched here.
+        /// Fills the list with connected devices; returns true only if at least one was found. SMC
+        /// and SMCompact devices are searched through the device library, SME and FCU through the
+        /// FTDI driver, SMM through the SM3 driver.
         /// </summary>
         public static bool Enumerate(out List<DeviceInfo> devices, DeviceInfo.DeviceType pos_filter, DeviceInfo.DeviceType neg_filter)
         {
@@ -310,6 +312,57 @@ namespace SensoWin.Communication
                                 }
                             }
                         }
+                    }
+                }
+
+                //search for SME/FCU
+                if (pos_filter == DeviceInfo.DeviceType.unkown || pos_filter == DeviceInfo.DeviceType.SME || pos_filter == DeviceInfo.DeviceType.FCU)
+                {
+                    UInt32 numDevs;
+                    if (FTD2XX.FT_CreateDeviceInfoList(out numDevs) == FT_STATUS.FT_OK)
+                    {
+                        for (UInt32 i = 0; i < numDevs; i++)
+                        {
+                            // buffer sizes as the driver documents them
+                            FTDIDeviceInfo ftdiDevice = new FTDIDeviceInfo();
+                            ftdiDevice.serialNumber = new byte[16];
+                            ftdiDevice.description = new byte[64];
+                            FT_STATUS ret;
+                            unsafe
+                            {
+                                fixed (byte* sn = ftdiDevice.serialNumber, desc = ftdiDevice.description)
+                                {
+                                    ret = FTD2XX.FT_GetDeviceInfoDetail(i, out ftdiDevice.flags, out ftdiDevice.type, out ftdiDevice.id, out ftdiDevice.locId, sn, desc, out ftdiDevice.handle);
+                                }
+                            }
+                            if (ret != FT_STATUS.FT_OK)
+                            {
+                                continue;
+                            }
+                            ftdiDevice.serialNumberStr = Encoding.ASCII.GetString(ftdiDevice.serialNumber).TrimEnd('\0');
+                            ftdiDevice.descriptionStr = Encoding.ASCII.GetString(ftdiDevice.description).TrimEnd('\0');
+                            // the chip's description names the instrument
+                            if (ftdiDevice.descriptionStr == "SME" && neg_filter != DeviceInfo.DeviceType.SME && pos_filter != DeviceInfo.DeviceType.FCU)
+                            {
+                                devices.Add(new DeviceInfo(new SMEDeviceInfo(ftdiDevice)));
+                            }
+                            else if (ftdiDevice.descriptionStr == "FCU" && neg_filter != DeviceInfo.DeviceType.FCU && pos_filter != DeviceInfo.DeviceType.SME)
+                            {
+                                devices.Add(new DeviceInfo(new FCUDeviceInfo(ftdiDevice)));
+                            }
+                        }
+                    }
+                }
+
+                //search for SMM
+                if ((pos_filter == DeviceInfo.DeviceType.unkown || pos_filter == DeviceInfo.DeviceType.SMM) && neg_filter != DeviceInfo.DeviceType.SMM)
+                {
+                    foreach (seldelio.sm3.ISM3Device sm3Device in seldelio.sm3.SM3DeviceManager.getConnectedDevices())
+                    {
+                        SMMDeviceInfo smmDevice = new SMMDeviceInfo();
+                        smmDevice.sm3Device = sm3Device;
+                        smmDevice.serialNumberStr = sm3Device.getSerialNumber();
+                        devices.Add(new DeviceInfo(smmDevice));
                     }
                 }
             }

@@ -13,6 +13,8 @@ namespace SensoWin.ViewClasses
   {
     private List<DeviceInfo> m_devices = null;
     private DeviceInfo m_selectedDevice = null;
+    // the kind searched for (unkown: every kind; SMC includes SMCompact)
+    private DeviceInfo.DeviceType m_searchType = DeviceInfo.DeviceType.SMC;
 
     /// Constructor.
     public DlgDeviceSelection()
@@ -42,6 +44,12 @@ namespace SensoWin.ViewClasses
       m_selectedDevice = null;
     }
 
+
+    /// Constructor for a search for one kind of device.
+    public DlgDeviceSelection(DeviceInfo.DeviceType searchType) : this()
+    {
+      m_searchType = searchType;
+    }
 
     /// Returns the selected device
     /// @return selected device
@@ -79,7 +87,7 @@ namespace SensoWin.ViewClasses
 
       List<SensoWin.Communication.DeviceInfo> devices;
       SensoWin.Communication.Devices.Enumerate(out devices,
-        DeviceInfo.DeviceType.SMC, DeviceInfo.DeviceType.unkown);
+        m_searchType, DeviceInfo.DeviceType.unkown);
 
       List<DeviceInfo> devicesFound = devices;
       SensoWin.Communication.Devices.setDevices(devicesFound);
@@ -112,12 +120,23 @@ namespace SensoWin.ViewClasses
               item = new ListViewItem(new string[] { parameter[1], parameter[2], "USB" });
             }
           }
+          else if (parameter.Length == 1)
+          {
+            // SME, FCU and SMM: "name / serial number", connected by USB.
+            String[] nameSerial = parameter[0].Split(new string[] { " / " }, StringSplitOptions.None);
+            item = new ListViewItem(new string[] { nameSerial[0], nameSerial[nameSerial.Length - 1], "USB" });
+          }
           if (item != null)
           {
             this.listViewSearchDevices.Items.Add(item);
           }
         }
 
+      }
+      if (this.listViewSearchDevices.Items.Count == 0)
+      {
+        MessageBox.Show(StringLoader.getInstance().LoadString("KEY_ERROR_NO_DEVICES_FOUND"),
+          StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));
       }
 
       this.buttonSearch.Enabled = true;
