@@ -26,6 +26,8 @@ namespace SensoWin {
         private MenuStrip menuStrip = new MenuStrip();
         private StatusStrip statusStrip = new StatusStrip();
         private ToolStripStatusLabel statusLabel = new ToolStripStatusLabel();
+        // the device chosen last
+        private ToolStripStatusLabel deviceLabel = new ToolStripStatusLabel();
         private ToolStripMenuItem fileMenu;
         private ToolStripSeparator recentFileSeparator = new ToolStripSeparator();
         private List<ToolStripItem> recentFileItems = new List<ToolStripItem>();
@@ -73,6 +75,12 @@ namespace SensoWin {
                 dlg.ShowDialog(this);
             });
 
+            ToolStripMenuItem deviceMenu = AddMenu(menuStrip.Items, "KEY_MENU_DEVICE");
+            AddMenu(deviceMenu.DropDownItems, "KEY_SEARCH_DEVICES").Click += delegate { SelectDevice(); };
+            AddMenu(deviceMenu.DropDownItems, "KEY_MENU_DEVICE_PROPERTIES").Click += delegate { ShowDeviceProperties(); };
+            ToolStripMenuItem settingsMenu = AddMenu(menuStrip.Items, "KEY_MENU_SETTINGS");
+            AddMenu(settingsMenu.DropDownItems, "KEY_MENU_SETTINGS_COM").Click += delegate { new DlgCommunication().ShowDialog(this); };
+
             ToolStripMenuItem windowMenu = AddMenu(menuStrip.Items, "KEY_MENU_WINDOW");
             AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_OVERLAP").Click += delegate { LayoutMdi(MdiLayout.Cascade); };
             AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_HORIZ").Click += delegate { LayoutMdi(MdiLayout.TileHorizontal); };
@@ -80,6 +88,7 @@ namespace SensoWin {
             menuStrip.MdiWindowListItem = windowMenu;
 
             statusStrip.Items.Add(statusLabel);
+            statusStrip.Items.Add(deviceLabel);
             Controls.Add(statusStrip);
             Controls.Add(menuStrip);
             MainMenuStrip = menuStrip;
@@ -372,7 +381,7 @@ namespace SensoWin {
         /// </summary>
         public static DeviceInfo DetermineSelectedDevice(DeviceInfo.DeviceType wanted, DeviceInfo.DeviceType excluded) {
             if (!DeviceFits(m_selectedDevice, wanted, excluded)) {
-                DlgDeviceSelection dlg = new DlgDeviceSelection();
+                DlgDeviceSelection dlg = new DlgDeviceSelection(wanted, excluded);
                 if (dlg.ShowDialog() != DialogResult.OK) {
                     return null;
                 }
@@ -387,6 +396,45 @@ namespace SensoWin {
             }
             return wanted == DeviceInfo.DeviceType.unkown || device.Device == wanted
                 || (wanted == DeviceInfo.DeviceType.SMC && device.Device == DeviceInfo.DeviceType.SMCompact);
+        }
+
+        /// <summary>
+        /// Lets the user choose a device of any kind; it is used until another one is chosen.
+        /// </summary>
+        private void SelectDevice() {
+            DlgDeviceSelection dlg = new DlgDeviceSelection(DeviceInfo.DeviceType.unkown, DeviceInfo.DeviceType.unkown);
+            if (dlg.ShowDialog(this) == DialogResult.OK && dlg.GetSelectedDevice() != null) {
+                m_selectedDevice = dlg.GetSelectedDevice();
+            }
+            deviceLabel.Text = m_selectedDevice == null ? "" : m_selectedDevice.GetIdentification();
+        }
+
+        /// <summary>
+        /// Opens the properties dialog of the kind of the selected device.
+        /// </summary>
+        private void ShowDeviceProperties() {
+            DeviceInfo device = DetermineSelectedDevice(DeviceInfo.DeviceType.unkown, DeviceInfo.DeviceType.unkown);
+            deviceLabel.Text = device == null ? "" : device.GetIdentification();
+            DlgDevicePropertiesBase dlg = device == null ? null : CreateDevicePropertiesDialog(device.Device);
+            if (dlg != null) {
+                dlg.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// The properties dialog of a device kind; null for a kind without one.
+        /// </summary>
+        private static DlgDevicePropertiesBase CreateDevicePropertiesDialog(DeviceInfo.DeviceType type) {
+            switch (type) {
+                case DeviceInfo.DeviceType.SMC:
+                    return new DlgDevicePropertiesSMC();
+                case DeviceInfo.DeviceType.SMCompact:
+                    return new DlgDevicePropertiesSMCompact();
+                case DeviceInfo.DeviceType.SMP:
+                    return new DlgDevicePropertiesSMP();
+                default:
+                    return null;
+            }
         }
 
         /// <summary>

@@ -224,7 +224,7 @@ namespace SensoWin.Communication
 
         /// <summary>
         /// Fills the list with connected devices; returns true only if at least one was found. Only
-        /// SMC and SMCompact devices are searched here.
+        /// SMC, SMCompact and SMP devices are searched here.
         /// </summary>
         public static bool Enumerate(out List<DeviceInfo> devices, DeviceInfo.DeviceType pos_filter, DeviceInfo.DeviceType neg_filter)
         {
@@ -242,8 +242,8 @@ namespace SensoWin.Communication
                 // The status is also shown as progress to the user.
                 Connection.OnlineStatusMessage(StringLoader.getInstance().LoadString("KEY_DEVICE_SCAN"));
                 
-                //search for SMC/SMCompact
-                if (pos_filter == DeviceInfo.DeviceType.unkown || pos_filter == DeviceInfo.DeviceType.SMC)
+                //search for SMC/SMCompact and SMP
+                if (pos_filter == DeviceInfo.DeviceType.unkown || pos_filter == DeviceInfo.DeviceType.SMC || pos_filter == DeviceInfo.DeviceType.SMP)
                 {
                     if (neg_filter != DeviceInfo.DeviceType.SMC)
                     {
@@ -274,6 +274,7 @@ namespace SensoWin.Communication
                         }
 
                         //create enumerator
+                        DeviceManager.EthernetPort = set.EthernetPort1;
                         ISeldelioDevice[] enumerator = DeviceManager.getConnectedDevices(conType, communicationDeviceStr);
 
                         foreach (ISeldelioDevice device in enumerator)
@@ -287,14 +288,21 @@ namespace SensoWin.Communication
                                     // again after, also when reading fails.
                                     device.open();
                                     SimpleLogger.log.WriteLine("ask for device information");
-                                    if (type == DeviceType.SMC)
+                                    if (type == DeviceType.SMC && pos_filter != DeviceInfo.DeviceType.SMP)
                                     {
                                         SMCDeviceInfo smcDevice = new SMCDeviceInfo();
                                         smcDevice.device = device;
                                         smcDevice.DeviceIDStr = device.getDeviceID();
                                         devices.Add(new DeviceInfo(smcDevice));
                                     }
-                                    else if (type == DeviceType.SMCompact)
+                                    else if (type == DeviceType.SMP && pos_filter != DeviceInfo.DeviceType.SMC)
+                                    {
+                                        SMPDeviceInfo smpDevice = new SMPDeviceInfo();
+                                        smpDevice.device = device;
+                                        smpDevice.DeviceIDStr = device.getDeviceID();
+                                        devices.Add(new DeviceInfo(smpDevice));
+                                    }
+                                    else if (type == DeviceType.SMCompact && pos_filter != DeviceInfo.DeviceType.SMP)
                                     {
                                         SMCompactDeviceInfo smcDevice = new SMCompactDeviceInfo();
                                         smcDevice.device = device;
@@ -368,6 +376,14 @@ namespace SensoWin.Communication
                         smcoDevice.DeviceIDStr = dev.getDeviceID();
                         dev.close();
                         return new DeviceInfo(smcoDevice);
+                    }
+                    else if (type == DeviceType.SMP)
+                    {
+                        SMPDeviceInfo smpDevice = new SMPDeviceInfo();
+                        smpDevice.device = dev;
+                        smpDevice.DeviceIDStr = dev.getDeviceID();
+                        dev.close();
+                        return new DeviceInfo(smpDevice);
                     }
                     dev.close();
                     // Only the first listed device is checked: an unsupported type or an error

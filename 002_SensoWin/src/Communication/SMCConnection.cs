@@ -39,9 +39,8 @@ namespace SensoWin.Communication
         public ConnectionStatus Open(DeviceInfo deviceInfo)
         {
             ConnectionStatus status = ConnectionStatus.CONNECTION_ERROR;
-            // Only SMC devices are accepted, so the SMCompact branch below cannot be taken from
-            // this method.
-            if (IsConnected() || (deviceInfo.Device != DeviceInfo.DeviceType.SMC))
+            // SMC and SMCompact devices are accepted.
+            if (IsConnected() || (deviceInfo.Device != DeviceInfo.DeviceType.SMC && deviceInfo.Device != DeviceInfo.DeviceType.SMCompact))
             {
                 return status;
             }

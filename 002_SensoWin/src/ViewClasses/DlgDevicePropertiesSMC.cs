@@ -369,9 +369,10 @@ namespace SensoWin.ViewClasses
                     MessageBox.Show(StringLoader.getInstance().LoadString("KEY_ERROR_READ_DIRECTORY"), StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));
                     return;
                 }
-                foreach (string fName in fNames)
+                // fNames[0] is the listing, one "name<TAB>size<TAB>date<TAB>type" row per entry
+                foreach (string row in (fNames[0] ?? "").Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    fileNames.Add(dirKey + "/" + fName);
+                    fileNames.Add(dirKey + "/" + row.Split('\t')[0]);
                 }
             }
             if (fileNames.Count == 0)

@@ -410,10 +410,11 @@ namespace SensoWin.ViewClasses
                     MessageBox.Show(StringLoader.getInstance().LoadString("KEY_ERROR_READ_DIRECTORY"), StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));
                     return;
                 }
-                foreach (String filename in files)
+                // files[0] is the listing, one "name<TAB>size<TAB>date<TAB>type" row per entry
+                foreach (String row in (files[0] ?? "").Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     // For example, "Projects/SD" and "a.sccd" give "Projects/SD/a.sccd".
-                    filenames.Add(path + "/" + filename);
+                    filenames.Add(path + "/" + row.Split('\t')[0]);
                 }
             }
 

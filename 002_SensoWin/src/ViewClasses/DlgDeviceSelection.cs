@@ -13,6 +13,16 @@ namespace SensoWin.ViewClasses
   {
     private List<DeviceInfo> m_devices = null;
     private DeviceInfo m_selectedDevice = null;
+    // the device types searched for (SMC includes SMCompact) and left out
+    private DeviceInfo.DeviceType m_wanted = DeviceInfo.DeviceType.SMC;
+    private DeviceInfo.DeviceType m_excluded = DeviceInfo.DeviceType.unkown;
+
+    /// Searches for the given device types.
+    public DlgDeviceSelection(DeviceInfo.DeviceType wanted, DeviceInfo.DeviceType excluded) : this()
+    {
+      m_wanted = wanted;
+      m_excluded = excluded;
+    }
 
     /// Constructor.
     public DlgDeviceSelection()
@@ -78,8 +88,7 @@ namespace SensoWin.ViewClasses
       this.listViewSearchDevices.Columns.Add("IP-Address/USB", 130, HorizontalAlignment.Center);
 
       List<SensoWin.Communication.DeviceInfo> devices;
-      SensoWin.Communication.Devices.Enumerate(out devices,
-        DeviceInfo.DeviceType.SMC, DeviceInfo.DeviceType.unkown);
+      SensoWin.Communication.Devices.Enumerate(out devices, m_wanted, m_excluded);
 
       List<DeviceInfo> devicesFound = devices;
       SensoWin.Communication.Devices.setDevices(devicesFound);
@@ -93,12 +102,19 @@ namespace SensoWin.ViewClasses
         {
 
           // Ethernet identifications have more than four ':' fields: name in 1, serial in 2,
-          // address in 4. USB ones have exactly four. Any other shape gets no row.
+          // address in 4. USB ones have exactly four. The SMP names its medium and serial,
+          // separated by ';'. Any other shape gets no row.
           String[] parameter = m_devices[i].GetIdentification().Split(':');
 
           ListViewItem item = null;
 
-          if (parameter.Length > 4)
+          if (m_devices[i].Device == DeviceInfo.DeviceType.SMP)
+          {
+            String[] smp = m_devices[i].SMPDeviceInfo.DeviceIDStr.Split(';');
+            item = new ListViewItem(new string[] { StringLoader.getInstance().LoadString("KEY_SMP"), smp[smp.Length - 1],
+              smp[0] == "USB" ? "USB" : BasicSettings.getInstance().EthernetIPAdr });
+          }
+          else if (parameter.Length > 4)
           {
             if (parameter[0].Contains("Ethernet"))
             {
