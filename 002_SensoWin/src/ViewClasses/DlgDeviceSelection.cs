@@ -13,8 +13,16 @@ namespace SensoWin.ViewClasses
   {
     private List<DeviceInfo> m_devices = null;
     private DeviceInfo m_selectedDevice = null;
-    // the kind searched for (unkown: every kind; SMC includes SMCompact)
-    private DeviceInfo.DeviceType m_searchType = DeviceInfo.DeviceType.SMC;
+    // the device types searched for (SMC includes SMCompact) and left out
+    private DeviceInfo.DeviceType m_wanted = DeviceInfo.DeviceType.SMC;
+    private DeviceInfo.DeviceType m_excluded = DeviceInfo.DeviceType.unkown;
+
+    /// Searches for the given device types.
+    public DlgDeviceSelection(DeviceInfo.DeviceType wanted, DeviceInfo.DeviceType excluded) : this()
+    {
+      m_wanted = wanted;
+      m_excluded = excluded;
+    }
 
     /// Constructor.
     public DlgDeviceSelection()
@@ -44,12 +52,6 @@ namespace SensoWin.ViewClasses
       m_selectedDevice = null;
     }
 
-
-    /// Constructor for a search for one kind of device.
-    public DlgDeviceSelection(DeviceInfo.DeviceType searchType) : this()
-    {
-      m_searchType = searchType;
-    }
 
     /// Returns the selected device
     /// @return selected device
@@ -86,8 +88,7 @@ namespace SensoWin.ViewClasses
       this.listViewSearchDevices.Columns.Add("IP-Address/USB", 130, HorizontalAlignment.Center);
 
       List<SensoWin.Communication.DeviceInfo> devices;
-      SensoWin.Communication.Devices.Enumerate(out devices,
-        m_searchType, DeviceInfo.DeviceType.unkown);
+      SensoWin.Communication.Devices.Enumerate(out devices, m_wanted, m_excluded);
 
       List<DeviceInfo> devicesFound = devices;
       SensoWin.Communication.Devices.setDevices(devicesFound);
@@ -101,12 +102,20 @@ namespace SensoWin.ViewClasses
         {
 
           // Ethernet identifications have more than four ':' fields: name in 1, serial in 2,
-          // address in 4. USB ones have exactly four. Any other shape gets no row.
+          // address in 4. USB ones have exactly four. The SMP names its medium and serial,
+          // separated by ';'. SME, FCU and SMM ones are "name / serial number" without ':'. Any
+          // other shape gets no row.
           String[] parameter = m_devices[i].GetIdentification().Split(':');
 
           ListViewItem item = null;
 
-          if (parameter.Length > 4)
+          if (m_devices[i].Device == DeviceInfo.DeviceType.SMP)
+          {
+            String[] smp = m_devices[i].SMPDeviceInfo.DeviceIDStr.Split(';');
+            item = new ListViewItem(new string[] { StringLoader.getInstance().LoadString("KEY_SMP"), smp[smp.Length - 1],
+              smp[0] == "USB" ? "USB" : BasicSettings.getInstance().EthernetIPAdr });
+          }
+          else if (parameter.Length > 4)
           {
             if (parameter[0].Contains("Ethernet"))
             {
@@ -122,7 +131,7 @@ namespace SensoWin.ViewClasses
           }
           else if (parameter.Length == 1)
           {
-            // SME, FCU and SMM: "name / serial number", connected by USB.
+            // SME, FCU and SMM are connected by USB.
             String[] nameSerial = parameter[0].Split(new string[] { " / " }, StringSplitOptions.None);
             item = new ListViewItem(new string[] { nameSerial[0], nameSerial[nameSerial.Length - 1], "USB" });
           }
