@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FtdiStandIn;
+using SensoWin;
+using SensoWin.DataClasses;
+using SensoWin.Utilities;
+using SensoWin.ViewClasses;
+using Xunit;
+
+namespace Tests.App
+{
+    /// <summary>
+    /// The properties dialogs of the SME, FCU and SMM: read finds the device through the selection
+    /// dialog's search, a changed value is sent and read back from the stand-in.
+    /// </summary>
+    public class DevicePropertiesFtdiSm3Tests : IDisposable
+    {
+        private readonly FtdiDevice m_device = new FtdiDevice(0);
+        private readonly Timer m_timer = new Timer { Interval = 50 };
+        // the texts of the message boxes shown
+        private readonly Dictionary<Form, string> m_messages = new Dictionary<Form, string>();
+
+        public DevicePropertiesFtdiSm3Tests()
+        {
+            Environment.SetEnvironmentVariable("FTDI_STANDIN_PORT", m_device.Port.ToString());
+            // no network search anywhere
+            BasicSettings settings = BasicSettings.getInstance();
+            settings.USBActive = false;
+            settings.EthernetActive = true;
+            settings.EthernetAskAdr = false;
+            settings.EthernetIPAdr = "127.0.0.1";
+            // each test searches anew
+            typeof(MDIParent).GetField("m_selectedDevice", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            // connects to the first device found, or cancels; answers message boxes
+            m_timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                {
+                    if (form is DlgDeviceSelection)
+                    {
+                        ListView list = Field<ListView>(form, "listViewSearchDevices");
+                        if (list.Items.Count == 0)
+                        {
+                            form.DialogResult = DialogResult.Cancel;
+                            continue;
+                        }
+                        list.Items[0].Selected = true;
+                        Field<Button>(form, "buttonConnect").PerformClick();
+                    }
+                    else if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        m_messages[form] = Field<string>(form, "msgbox_text");
+                        form.DialogResult = DialogResult.OK;
+                    }
+                }
+            };
+            m_timer.Start();
+        }
+
+        public void Dispose()
+        {
+            m_timer.Dispose();
+            m_device.Dispose();
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            for (Type type = owner.GetType(); ; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    return (T)field.GetValue(owner);
+                }
+            }
+        }
+
+        private static void Read(DlgDevicePropertiesBase dlg, int source)
+        {
+            Field<ComboBox>(dlg, "comboBoxSrc").SelectedIndex = source;
+            Field<Button>(dlg, "buttonRead").PerformClick();
+        }
+
+        private static void Send(DlgDevicePropertiesBase dlg)
+        {
+            Field<Button>(dlg, "buttonSend").PerformClick();
+        }
+
+        [Fact]
+        public void Sme_CurrentProject_ChangedUnit_IsSentAndReadBack()
+        {
+            using (DlgDevicePropertiesSME dlg = new DlgDevicePropertiesSME())
+            {
+                dlg.Show();
+                Read(dlg, 2);
+                Assert.Equal("Current", Field<ProjectProperties>(dlg, "m_ProjectProperties").name);
+                Control project = Field<Control>(dlg, "m_CtrlDevicePropSMEProject");
+                Field<TableLayoutPanel>(project, "tableLayoutPanelProject").GetControlFromPosition(3, 1).Text = "psi";
+                Send(dlg);
+                Read(dlg, 2);
+                Assert.Equal("psi", Field<ProjectProperties>(dlg, "m_ProjectProperties").inputDescriptions[0].pUnit);
+                Assert.Empty(m_messages);
+            }
+        }
+
+        [Fact]
+        public void Fcu_ChangedFactor_IsSentAndReadBack()
+        {
+            using (DlgDevicePropertiesFCU dlg = new DlgDevicePropertiesFCU())
+            {
+                dlg.Show();
+                Read(dlg, 1);
+                Assert.Equal(1.25f, Field<FCUProjectProperties>(dlg, "m_projectProperties").factor);
+                Control device = Field<Control>(dlg, "m_CtrlDevicePropFCUDevice");
+                Field<TextBox>(device, "textBoxFactor").Text = 2.5.ToString("0.00");
+                Send(dlg);
+                Field<FCUProjectProperties>(dlg, "m_projectProperties").factor = 1;
+                Read(dlg, 1);
+                Assert.Equal(2.5f, Field<FCUProjectProperties>(dlg, "m_projectProperties").factor);
+                Assert.Empty(m_messages);
+            }
+        }
+
+        [Fact]
+        public void Smm_ChangedSensorCount_IsSentAndReadBack()
+        {
+            using (DlgDevicePropertiesSMM dlg = new DlgDevicePropertiesSMM())
+            {
+                dlg.Show();
+                Read(dlg, 1);
+                int sensors = Field<SMProjectProperties>(dlg, "m_projectProperties").maxCountSensors;
+                Control unit = Field<Control>(dlg, "m_CtrlDevicePropSMMDeviceUnit");
+                // from 2 to 3 sensors, or back
+                Field<ComboBox>(unit, "comboBoxCountSensors").SelectedIndex = sensors == 2 ? 1 : 0;
+                Send(dlg);
+                Read(dlg, 1);
+                Assert.Equal(sensors == 2 ? 3 : 2, Field<SMProjectProperties>(dlg, "m_projectProperties").maxCountSensors);
+                Assert.Empty(m_messages);
+            }
+        }
+
+        [Fact]
+        public void WithoutTheInstrument_TheSearchFindsNone_AndSaysSo()
+        {
+            m_device.Dispose();
+            using (DlgDevicePropertiesFCU dlg = new DlgDevicePropertiesFCU())
+            {
+                dlg.Show();
+                Read(dlg, 1);
+                Assert.Equal(new[] { "KEY_ERROR_NO_DEVICES_FOUND" }, m_messages.Values);
+            }
+        }
+    }
+}
