@@ -117,6 +117,7 @@ namespace Tests.App
                 Control device = Field<Control>(dlg, "m_CtrlDevicePropFCUDevice");
                 Field<TextBox>(device, "textBoxFactor").Text = 2.5.ToString("0.00");
                 Send(dlg);
+                // the read below takes the factor from the unit again
                 Field<FCUProjectProperties>(dlg, "m_projectProperties").factor = 1;
                 Read(dlg, 1);
                 Assert.Equal(2.5f, Field<FCUProjectProperties>(dlg, "m_projectProperties").factor);
