@@ -135,8 +135,9 @@ namespace SensoWin {
                 item.Enabled = enable;
             }
             foreach (KeyValuePair<MDIChild.ViewType, ToolStripMenuItem> view in viewItems) {
-                // the views can also be switched while recording
-                view.Value.Enabled = child != null;
+                // the views can also be switched while recording; a window that is not recording
+                // shows the graph or the scope only (MDIChild.updateView)
+                view.Value.Enabled = child != null && (child.isOnlineMode || view.Key == MDIChild.ViewType.eGraph || view.Key == MDIChild.ViewType.eScope);
                 view.Value.Checked = child != null && child.GetCurrentViewType() == view.Key;
             }
             cursorItem.Checked = BasicSettings.getInstance().cursorVisible;
@@ -151,6 +152,7 @@ namespace SensoWin {
             }
             recentFileItems.Clear();
             List<string> files = BasicSettings.getInstance().lastFilesList;
+            recentFileSeparator.Visible = files.Count > 0;
             for (int i = 0; i < files.Count; i++) {
                 string file = files[i];
                 ToolStripMenuItem item = new ToolStripMenuItem((i + 1) + " " + file, null, delegate { HandleFile(file); });
@@ -201,13 +203,18 @@ namespace SensoWin {
             }
         }
 
+        private static readonly string[] MeasurementExtensions = { ".scem", ".scpm", ".sccm", ".scmm", ".sceo", ".scpo", ".scmo", ".scco" };
+
         /// <summary>
-        /// Opens a file named on the command line, by a second start of the program or in the
-        /// recent-file list.
+        /// Opens a measurement file named on the command line, by a second start of the program
+        /// or in the recent-file list. Other arguments, such as the program itself, which a
+        /// second start hands over first, are passed over.
         /// </summary>
         public void HandleFile(string path) {
             Activate();
-            OpenLocalMeasurementFile(path);
+            if (Array.IndexOf(MeasurementExtensions, Path.GetExtension(path).ToLower()) >= 0) {
+                OpenLocalMeasurementFile(path);
+            }
         }
 
         /// <summary>

@@ -18,35 +18,49 @@ namespace Tests.App
     {
         private readonly string m_dir = Path.Combine(Path.GetTempPath(), "mainwin-" + Guid.NewGuid().ToString("N"));
         private readonly MDIParent m_parent = new MDIParent(new string[] { "SensoWin.exe" });
+        // answers every message box with Cancel, so that none can stop a test
+        private readonly MessageBoxAnswer m_answer = new MessageBoxAnswer(DialogResult.Cancel);
 
         public MainWindowTests()
         {
             Directory.CreateDirectory(m_dir);
+            m_parent.Show();
         }
 
         public void Dispose()
         {
             // Dispose, not Close: closing would write the user's settings file.
             m_parent.Dispose();
+            m_answer.Dispose();
+            // the opened files went into the recent-file list of the settings
+            BasicSettings.getInstance().lastFilesList.RemoveAll(file => file.StartsWith(m_dir));
         }
 
         /// <summary>
-        /// Saves a measurement of two channels through MDIParent.saveChildWindow.
+        /// Saves an SMP measurement of two channels through MDIParent.saveChildWindow.
         /// </summary>
         private string SaveMeasurement(string name)
         {
+            MeasurementList saved;
+            return SaveMeasurement(name, out saved);
+        }
+
+        private string SaveMeasurement(string name, out MeasurementList list)
+        {
             Measurement measurement = new Measurement();
             measurement.name = "test";
+            measurement.SMType = Measurement.ServiceMasterType.SMP;
             foreach (string channelName in new[] { "pressure", "flow" })
             {
                 Channel channel = new Channel();
+                channel.SMType = Measurement.ServiceMasterType.SMP;
                 channel.Name = channelName;
                 channel.Unit = "bar";
                 channel.interval = 10;
-                channel.actValues = new List<double> { 1.5, 2.5, 3.5 };
+                channel.actValues = new List<double> { 10, 20, 30 };
                 measurement.channels.Add(channel);
             }
-            MeasurementList list = new MeasurementList();
+            list = new MeasurementList();
             list.measurements.Add(measurement);
             list.viewingOptions.createYAxis(measurement);
 
@@ -54,6 +68,7 @@ namespace Tests.App
             child.measurementList = list;
             child.filename = Path.Combine(m_dir, name);
             Assert.True(m_parent.saveChildWindow(child, false));
+            Assert.Equal(0, m_answer.Count);
             child.Dispose();
             return Path.Combine(m_dir, name);
         }
@@ -66,7 +81,7 @@ namespace Tests.App
         [Fact]
         public void StartOpensTheFileOfTheCommandLineWithItsChannels()
         {
-            string file = SaveMeasurement("start.scem");
+            string file = SaveMeasurement("start.scpm");
 
             using (MDIParent parent = new MDIParent(new string[] { "SensoWin.exe", file }))
             {
@@ -79,43 +94,72 @@ namespace Tests.App
         [Fact]
         public void SavedFileReopensEqual()
         {
-            string file = SaveMeasurement("saved.scem");
-            MDIChild first = new MDIChild();
-            first.measurementList = (MeasurementList)SerializationHelper.DeserializeObject(typeof(MeasurementList), file, false, true, true);
+            MeasurementList saved;
+            string file = SaveMeasurement("saved.scpm", out saved);
 
             m_parent.OpenLocalMeasurementFile(file);
 
             MDIChild reopened = Assert.Single(Children(m_parent));
-            Assert.Equal(SerializationHelper.SerializeObject(first.measurementList), SerializationHelper.SerializeObject(reopened.measurementList));
-            Assert.Equal(new[] { 1.5, 2.5, 3.5 }, reopened.measurementList.measurements[0].channels[1].actValues);
+            Assert.Equal(SerializationHelper.SerializeObject(saved), SerializationHelper.SerializeObject(reopened.measurementList));
+            Assert.Equal(new double[] { 10, 20, 30 }, reopened.measurementList.measurements[0].channels[1].actValues);
+        }
+
+        [Fact]
+        public void SccoFileIsSavedAndReopenedAsCbor()
+        {
+            Measurement measurement = new Measurement();
+            measurement.SMType = Measurement.ServiceMasterType.SMC;
+            measurement.SMCProjectProperties = new SMCProjectProperties();
+            measurement.SMCProjectProperties.RecProject = SMCProjectProperties.RecProjectType.DataLogger;
+            foreach (ulong chandle in new ulong[] { 3, 4 })
+            {
+                SMCInputDescription description = new SMCInputDescription();
+                description.Chandle = chandle;
+                description.inputType = "IN" + chandle;
+                measurement.SMCProjectProperties.InputDescriptions.Add(description);
+                ChannelSMC channel = new ChannelSMC();
+                channel.Chandle = chandle;
+                channel.inputType = "IN" + chandle;
+                channel.FormatData = ChannelSMC.FormatDataType.ACT;
+                channel.interval = 0.5;
+                channel.rawActValuesSMC.AddRange(new byte[] { 1, 0, 2, 0, 3, 0 });
+                measurement.channels.Add(channel);
+            }
+            MDIChild saved = new MDIChild();
+            saved.measurementList = new MeasurementList();
+            saved.measurementList.measurements.Add(measurement);
+            saved.filename = Path.Combine(m_dir, "cbor.scco");
+            Assert.True(m_parent.saveChildWindow(saved, false));
+
+            m_parent.OpenLocalMeasurementFile(saved.filename);
+
+            MDIChild reopened = Assert.Single(Children(m_parent));
+            Assert.Equal(new ulong[] { 3, 4 }, reopened.measurementList.measurements[0].channels.Cast<ChannelSMC>().Select(c => c.Chandle));
+            Assert.Equal(0, m_answer.Count);
         }
 
         [Fact]
         public void FileThatIsNoMeasurementGivesAMessageAndNoWindow()
         {
-            string file = Path.Combine(m_dir, "notes.scem");
+            string file = Path.Combine(m_dir, "notes.scpm");
             File.WriteAllText(file, "no measurement");
 
-            using (MessageBoxAnswer answer = new MessageBoxAnswer(DialogResult.OK))
-            {
-                m_parent.OpenLocalMeasurementFile(file);
-                Assert.Equal(1, answer.Count);
-            }
+            m_parent.OpenLocalMeasurementFile(file);
+
+            Assert.Equal(1, m_answer.Count);
             Assert.Empty(Children(m_parent));
         }
 
         [Fact]
         public void ClosingAChangedWindowAsksAndCancelKeepsIt()
         {
-            m_parent.OpenLocalMeasurementFile(SaveMeasurement("changed.scem"));
+            m_parent.OpenLocalMeasurementFile(SaveMeasurement("changed.scpm"));
             MDIChild child = Assert.Single(Children(m_parent));
             child.measurementList.measurements[0].channels[0].Name = "renamed";
 
-            using (MessageBoxAnswer answer = new MessageBoxAnswer(DialogResult.Cancel))
-            {
-                child.Close();
-                Assert.Equal(1, answer.Count);
-            }
+            child.Close();
+
+            Assert.Equal(1, m_answer.Count);
             Assert.False(child.IsDisposed);
             Assert.Single(Children(m_parent));
         }
