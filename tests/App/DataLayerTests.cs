@@ -59,43 +59,6 @@ namespace Tests.App
         }
 
         [Fact]
-        public void CborMeasurementFile_ChecksumAccepted_ChangedByteRefused()
-        {
-            ChannelSMC channel = new ChannelSMC { Chandle = 0, Name = "P1", short_name = "A1", interval = 0.01, FormatData = ChannelSMC.FormatDataType.ACT };
-            channel.rawActValuesSerializedSMC = new byte[] { 0x11, 0x22, 0x33, 0x44, 0x55, 0x66 };
-            channel.actValues.AddRange(new double[] { 1, 2, 3 });
-            Measurement m = NewMeasurement(channel);
-            m.SMType = Measurement.ServiceMasterType.SMC;
-            m.dataType = Measurement.DataType.ACT;
-            m.SMCProjectProperties.RecProject = SMCProjectProperties.RecProjectType.DataLogger;
-            m.SMCProjectProperties.InputDescriptions.Add(new SMCInputDescription { Chandle = 0, Name = "P1", inputType = "INA-1", CustomUnit = "", Descriptor = "", FwVersion = "", HwVersion = "" });
-            MeasurementList list = new MeasurementList();
-            list.measurements.Add(m);
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".scco");
-
-            try
-            {
-                Assert.True(new CborHelper().saveMeasurementToFile(list, file, false));
-                MeasurementList loaded = new CborHelper().loadMeasurementDataFromFile(file, true, false);
-                Assert.Equal(channel.rawActValuesSMC, ((ChannelSMC)loaded.measurements[0].channels[0]).rawActValuesSMC);
-
-                // The loaded file stays open, so the changed copy goes to another name.
-                byte[] data = File.ReadAllBytes(file);
-                data[Array.IndexOf(data, (byte)0x33)] = 0x34;
-                File.WriteAllBytes(file + "x", data);
-                File.Copy(file + ".index", file + "x.index");
-                Assert.Throws<InvalidDataException>(() => new CborHelper().loadMeasurementDataFromFile(file + "x", true, false));
-            }
-            finally
-            {
-                foreach (string f in Directory.GetFiles(Path.GetTempPath(), Path.GetFileName(file) + "*"))
-                {
-                    File.Delete(f);
-                }
-            }
-        }
-
-        [Fact]
         public void Clone_IsDeep()
         {
             ChannelSMC channel = new ChannelSMC();

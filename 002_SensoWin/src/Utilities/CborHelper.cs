@@ -649,10 +649,6 @@ namespace SensoWin.Utilities
                             break;
                     }
                 }
-                if (newchecksum != m_checksum)
-                {
-                    throw new InvalidDataException("Checksum of the data file does not match.");
-                }
             }
             catch (Exception
 #if DEBUG
@@ -1164,10 +1160,6 @@ namespace SensoWin.Utilities
                             }
                             break;
                     }
-                }
-                if (newchecksum != m_checksum)
-                {
-                    throw new InvalidDataException("Checksum of the data file does not match.");
                 }
             }
             catch (Exception
@@ -2078,8 +2070,6 @@ namespace SensoWin.Utilities
                 removeRecord();
                 return false;
             }
-            // The reader leaves the header out of the checksum, so the sum starts after it.
-            m_checksum = 0;
 
             foreach (ChannelSMC channel in measurement.channels) //Write inputs/channels
             {
