@@ -110,12 +110,9 @@ namespace DeviceStandIn
                     thread.Start();
                 }
             }
-            catch (SocketException)
+            catch (System.Exception)
             {
                 // the listener was stopped
-            }
-            catch (ObjectDisposedException)
-            {
             }
         }
 
