@@ -117,6 +117,10 @@ namespace DeviceStandIn
             catch (ObjectDisposedException)
             {
             }
+            catch (InvalidOperationException)
+            {
+                // Mono: stopped before the next accept
+            }
         }
 
         internal void remove(StandInSession session)

@@ -283,10 +283,10 @@ namespace SensoWin.Communication
                             {
                                 try
                                 {
-                                    DeviceType type = device.getDeviceType();
-                                    // The device must be open to read its identifier and is closed
-                                    // again after, also when reading fails.
+                                    // The device must be open to read its type (SMP) and identifier
+                                    // and is closed again after, also when reading fails.
                                     device.open();
+                                    DeviceType type = device.getDeviceType();
                                     SimpleLogger.log.WriteLine("ask for device information");
                                     if (type == DeviceType.SMC && pos_filter != DeviceInfo.DeviceType.SMP)
                                     {

@@ -1,0 +1,229 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DeviceStandIn;
+using Khendys.Controls;
+using Seldelio.Comm;
+using SensoWin;
+using SensoWin.Communication;
+using SensoWin.DataClasses;
+using SensoWin.Utilities;
+using SensoWin.ViewClasses;
+using Xunit;
+
+namespace Tests.App
+{
+    /// <summary>
+    /// Device search and the properties dialogs of the SMC, SMCompact and SMP against the
+    /// instrument stand-in on 127.0.0.1, found through the communication settings.
+    /// </summary>
+    public class DevicePropertiesTests : IDisposable
+    {
+        private readonly string m_directory = Path.Combine(Path.GetTempPath(), "devprop-" + Guid.NewGuid().ToString("N"));
+        private readonly BasicSettings m_settings = BasicSettings.getInstance();
+        private readonly bool[] m_oldMedia;
+        private readonly string m_oldAddress;
+        private readonly ushort m_oldPort;
+        private readonly Timer m_timer = new Timer { Interval = 50 };
+        private readonly HashSet<Form> m_answered = new HashSet<Form>();
+        private StandInDevice m_standIn;
+        // what the selection dialog listed and the read-out dialog offered, and the message boxes
+        private int m_devicesListed = -1;
+        private List<string> m_offered = new List<string>();
+        private int m_messages;
+        // the file the read-out dialog picks
+        private string m_pick;
+
+        public DevicePropertiesTests()
+        {
+            m_oldMedia = new[] { m_settings.USBActive, m_settings.EthernetActive, m_settings.EthernetAskAdr };
+            m_oldAddress = m_settings.EthernetIPAdr;
+            m_oldPort = m_settings.EthernetPort1;
+            m_settings.USBActive = false;
+            m_settings.EthernetActive = true;
+            m_settings.EthernetAskAdr = false;
+            m_settings.EthernetIPAdr = "127.0.0.1";
+            SelectedDevice = null;
+            m_timer.Tick += delegate { Answer(); };
+            m_timer.Start();
+        }
+
+        public void Dispose()
+        {
+            m_timer.Dispose();
+            m_settings.USBActive = m_oldMedia[0];
+            m_settings.EthernetActive = m_oldMedia[1];
+            m_settings.EthernetAskAdr = m_oldMedia[2];
+            m_settings.EthernetIPAdr = m_oldAddress;
+            m_settings.EthernetPort1 = m_oldPort;
+            SelectedDevice = null;
+            if (m_standIn != null)
+            {
+                m_standIn.Stop();
+            }
+            Directory.Delete(m_directory, true);
+        }
+
+        /// <summary>The device MDIParent hands out while it fits.</summary>
+        private static DeviceInfo SelectedDevice
+        {
+            set { typeof(MDIParent).GetField("m_selectedDevice", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value); }
+        }
+
+        /// <summary>
+        /// Answers the modal windows as a user does: the first device found is connected (none:
+        /// abort), the read-out dialog picks m_pick, message boxes are counted and closed.
+        /// </summary>
+        private void Answer()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !m_answered.Contains(f)).ToList())
+            {
+                if (form is DlgDeviceSelection)
+                {
+                    m_answered.Add(form);
+                    ListView list = (ListView)form.Controls.Find("listViewSearchDevices", true)[0];
+                    m_devicesListed = list.Items.Count;
+                    if (list.Items.Count == 0)
+                    {
+                        form.Close();
+                        return;
+                    }
+                    list.Items[0].Selected = true;
+                    ((Button)form.Controls.Find("buttonConnect", true)[0]).PerformClick();
+                }
+                else if (form is DlgDeviceReadOut)
+                {
+                    m_answered.Add(form);
+                    ListView list = (ListView)form.Controls.Find("listViewMeasure", true)[0];
+                    m_offered = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
+                    list.Items.Cast<ListViewItem>().First(i => i.Text == m_pick).Selected = true;
+                    ((Button)form.Controls.Find("buttonOK", true)[0]).PerformClick();
+                }
+                else if (form.GetType().Name == "MessageBoxForm")
+                {
+                    m_answered.Add(form);
+                    m_messages++;
+                    form.DialogResult = DialogResult.OK;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Starts the stand-in, sets its port in the settings and gives it a current project.
+        /// </summary>
+        private void StartStandIn(DeviceType kind, object project)
+        {
+            m_standIn = new StandInDevice(kind, m_directory, "SN0042", "2.1.0");
+            m_settings.EthernetPort1 = (ushort)m_standIn.Start(0);
+            DeviceManager.EthernetPort = m_settings.EthernetPort1;
+            ISeldelioDevice device = DeviceManager.getConnectedDevices(CommunicationType.IP, "127.0.0.1")[0];
+            device.open();
+            ((IParameterMode)device.enterMode(DeviceMode.ParameterMode)).writeXMLFile("Projects/Current/Project.xml", SerializationHelper.SerializeObject(project));
+            device.exitMode();
+            device.close();
+        }
+
+        private static object Project(DeviceType kind)
+        {
+            if (kind == DeviceType.SMP)
+            {
+                SMPProjectProperties smp = new SMPProjectProperties { Name = "Pump" };
+                smp.InputDescriptions.Add(new SMPInputDescription { inputType = "IN1", Name = "Inlet" });
+                smp.cs = SerializationHelper.calcCS(smp);
+                return smp;
+            }
+            SMCProjectProperties smc = new SMCProjectProperties { Name = "Pump" };
+            smc.InputDescriptions.Add(new SMCInputDescription { inputType = "IN1", Name = "Inlet" });
+            smc.cs = SerializationHelper.calcCS(smc);
+            return smc;
+        }
+
+        private static Control At(DlgDevicePropertiesBase dlg, int column, int row)
+        {
+            return dlg.Controls.OfType<TableLayoutPanel>().Single().GetControlFromPosition(column, row);
+        }
+
+        /// <summary>
+        /// Reads the current project from the device, sends it under a new name to the flash
+        /// directory and reads that file back through the directory and the read-out dialog.
+        /// </summary>
+        [Theory]
+        [InlineData(DeviceType.SMC, ".sccd")]
+        [InlineData(DeviceType.SMCOMPACT, ".sccd")]
+        [InlineData(DeviceType.SMP, ".scpd")]
+        public void PropertiesAreReadSentAndReadBack(DeviceType kind, string extension)
+        {
+            StartStandIn(kind, Project(kind));
+            DlgDevicePropertiesBase dlg = kind == DeviceType.SMC ? new DlgDevicePropertiesSMC()
+                : kind == DeviceType.SMP ? (DlgDevicePropertiesBase)new DlgDevicePropertiesSMP() : new DlgDevicePropertiesSMCompact();
+            dlg.Show();
+            ComboBox source = (ComboBox)At(dlg, 1, 0);
+            ComboBox destination = (ComboBox)At(dlg, 1, 1);
+            TextBox name = (TextBox)At(dlg, 2, 1);
+            ExRichTextBox overview = dlg.Controls.OfType<TabControl>().Single().TabPages[5].Controls.OfType<ExRichTextBox>().Single();
+
+            ((Button)At(dlg, 3, 0)).PerformClick();
+            Assert.Equal(1, m_devicesListed);
+            Assert.Equal("Pump", name.Text);
+            Assert.Contains("IN1 / Inlet", overview.Text);
+
+            name.Text = "Pump2";
+            destination.SelectedIndex = 1;
+            ((Button)At(dlg, 3, 1)).PerformClick();
+            name.Text = "";
+            m_pick = "Projects/FLASH/Pump2" + extension;
+            source.SelectedIndex = 2;
+            ((Button)At(dlg, 3, 0)).PerformClick();
+
+            Assert.Contains(m_pick, m_offered);
+            Assert.Equal("Pump", name.Text);
+            Assert.Contains("IN1 / Inlet", overview.Text);
+            Assert.Equal(0, m_messages);
+            dlg.Dispose();
+        }
+
+        [Fact]
+        public void SearchFindsTheStandInAtTheAddressOfTheSettings()
+        {
+            StartStandIn(DeviceType.SMCOMPACT, Project(DeviceType.SMCOMPACT));
+            DeviceManager.EthernetPort = 1;
+
+            List<DeviceInfo> devices;
+            Assert.True(Devices.Enumerate(out devices, DeviceInfo.DeviceType.unkown, DeviceInfo.DeviceType.unkown));
+
+            Assert.Equal(DeviceInfo.DeviceType.SMCompact, Assert.Single(devices).Device);
+            Assert.Equal("Ethernet:SMCompact:SN0042:2.1.0:127.0.0.1", devices[0].SMCompactDeviceInfo.DeviceIDStr);
+            Assert.Same(MDIParent.DetermineSelectedDevice(DeviceInfo.DeviceType.SMC, DeviceInfo.DeviceType.unkown),
+                MDIParent.DetermineSelectedDevice(DeviceInfo.DeviceType.SMC, DeviceInfo.DeviceType.unkown));
+            Assert.Null(MDIParent.DetermineSelectedDevice(DeviceInfo.DeviceType.SMP, DeviceInfo.DeviceType.unkown));
+        }
+
+        /// <summary>
+        /// With the stand-in gone the search finds nothing, the selection is cancelled and the
+        /// dialog reports that the device chosen before cannot be opened.
+        /// </summary>
+        [Fact]
+        public void WithoutDeviceSearchFindsNoneAndDialogTellsSo()
+        {
+            StartStandIn(DeviceType.SMC, Project(DeviceType.SMC));
+            Assert.NotNull(MDIParent.DetermineSelectedDevice(DeviceInfo.DeviceType.SMC, DeviceInfo.DeviceType.unkown));
+            m_standIn.Stop();
+
+            List<DeviceInfo> devices;
+            Assert.False(Devices.Enumerate(out devices, DeviceInfo.DeviceType.unkown, DeviceInfo.DeviceType.unkown));
+            Assert.Empty(devices);
+            Assert.Null(MDIParent.DetermineSelectedDevice(DeviceInfo.DeviceType.SMP, DeviceInfo.DeviceType.unkown));
+            Assert.Equal(0, m_devicesListed);
+
+            DlgDevicePropertiesSMC dlg = new DlgDevicePropertiesSMC();
+            dlg.Show();
+            ((Button)At(dlg, 3, 0)).PerformClick();
+            Assert.Equal(1, m_messages);
+            Assert.Equal("", ((TextBox)At(dlg, 2, 1)).Text);
+            dlg.Dispose();
+        }
+    }
+}
