@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Collections.Specialized;
 using System.Reflection;
+using System.Resources;
 using System.Windows.Forms;
 using DeviceStandIn;
 using Khendys.Controls;
@@ -29,13 +31,16 @@ namespace Tests.App
         private readonly ushort m_oldPort;
         private readonly Timer m_timer = new Timer { Interval = 50 };
         private readonly HashSet<Form> m_answered = new HashSet<Form>();
+        private readonly List<string> m_addedStrings = new List<string>();
         private StandInDevice m_standIn;
         // what the selection dialog listed and the read-out dialog offered, and the message boxes
         private int m_devicesListed = -1;
         private List<string> m_offered = new List<string>();
         private int m_messages;
-        // the file the read-out dialog picks
+        private Form m_properties;
+        // the file the read-out dialog picks, and the one the file dialogs choose
         private string m_pick;
+        private string m_file;
 
         public DevicePropertiesTests()
         {
@@ -47,6 +52,19 @@ namespace Tests.App
             m_settings.EthernetAskAdr = false;
             m_settings.EthernetIPAdr = "127.0.0.1";
             SelectedDevice = null;
+            // the program reads its strings beside the executable, here the test runner: the file
+            // dialogs need their filters
+            using (ResXResourceReader reader = new ResXResourceReader(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LangResource_en.resx")))
+            {
+                foreach (System.Collections.DictionaryEntry entry in reader)
+                {
+                    if (entry.Key.ToString().StartsWith("KEY_FILE_FILTER_") && !Strings.ContainsKey(entry.Key.ToString()))
+                    {
+                        Strings.Add(entry.Key.ToString(), entry.Value.ToString());
+                        m_addedStrings.Add(entry.Key.ToString());
+                    }
+                }
+            }
             m_timer.Tick += delegate { Answer(); };
             m_timer.Start();
         }
@@ -60,6 +78,7 @@ namespace Tests.App
             m_settings.EthernetIPAdr = m_oldAddress;
             m_settings.EthernetPort1 = m_oldPort;
             SelectedDevice = null;
+            m_addedStrings.ForEach(Strings.Remove);
             if (m_standIn != null)
             {
                 m_standIn.Stop();
@@ -71,6 +90,15 @@ namespace Tests.App
         private static DeviceInfo SelectedDevice
         {
             set { typeof(MDIParent).GetField("m_selectedDevice", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value); }
+        }
+
+        private static StringDictionary Strings
+        {
+            get
+            {
+                Type loader = typeof(MDIParent).Assembly.GetType("SensoWin.Utilities.StringLoader");
+                return (StringDictionary)loader.GetField("m_stringList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(loader.GetMethod("getInstance").Invoke(null, null));
+            }
         }
 
         /// <summary>
@@ -94,6 +122,12 @@ namespace Tests.App
                     list.Items[0].Selected = true;
                     ((Button)form.Controls.Find("buttonConnect", true)[0]).PerformClick();
                 }
+                else if (form is DlgDevicePropertiesBase && form.Modal)
+                {
+                    m_answered.Add(form);
+                    m_properties = form;
+                    form.Close();
+                }
                 else if (form is DlgDeviceReadOut)
                 {
                     m_answered.Add(form);
@@ -101,6 +135,15 @@ namespace Tests.App
                     m_offered = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
                     list.Items.Cast<ListViewItem>().First(i => i.Text == m_pick).Selected = true;
                     ((Button)form.Controls.Find("buttonOK", true)[0]).PerformClick();
+                }
+                else if (form.GetType().Name == "DialogForm")
+                {
+                    // Mono's file dialog: the name is typed and the open/save button pressed
+                    m_answered.Add(form);
+                    object dialog = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    Func<string, object> field = n => typeof(FileDialog).GetField(n, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                    ((ComboBox)field("fileNameComboBox")).Text = m_file;
+                    ((Button)field("openSaveButton")).PerformClick();
                 }
                 else if (form.GetType().Name == "MessageBoxForm")
                 {
@@ -148,7 +191,8 @@ namespace Tests.App
 
         /// <summary>
         /// Reads the current project from the device, sends it under a new name to the flash
-        /// directory and reads that file back through the directory and the read-out dialog.
+        /// directory and reads that file back through the directory and the read-out dialog; then
+        /// saves it to a file and loads it from there.
         /// </summary>
         [Theory]
         [InlineData(DeviceType.SMC, ".sccd")]
@@ -181,8 +225,37 @@ namespace Tests.App
             Assert.Contains(m_pick, m_offered);
             Assert.Equal("Pump", name.Text);
             Assert.Contains("IN1 / Inlet", overview.Text);
+
+            m_file = Path.Combine(m_directory, "Saved" + extension);
+            destination.SelectedIndex = 0;
+            ((Button)At(dlg, 3, 1)).PerformClick();
+            name.Text = "";
+            source.SelectedIndex = 0;
+            ((Button)At(dlg, 3, 0)).PerformClick();
+            Assert.Equal(m_file, At(dlg, 2, 0).Text);
+            Assert.Equal("Pump", name.Text);
+            Assert.Contains("IN1 / Inlet", overview.Text);
             Assert.Equal(0, m_messages);
             dlg.Dispose();
+        }
+
+        /// <summary>
+        /// The menu item opens the properties dialog of the kind of the device chosen, which the
+        /// status strip shows.
+        /// </summary>
+        [Fact]
+        public void MenuOpensThePropertiesOfTheSelectedKind()
+        {
+            StartStandIn(DeviceType.SMP, Project(DeviceType.SMP));
+            using (MDIParent parent = new MDIParent(new string[] { "SensoWin.exe" }))
+            {
+                parent.Show();
+                ToolStripMenuItem device = parent.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "KEY_MENU_DEVICE");
+                device.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "KEY_MENU_DEVICE_PROPERTIES").PerformClick();
+
+                Assert.IsType<DlgDevicePropertiesSMP>(m_properties);
+                Assert.Contains("SN0042", parent.Controls.OfType<StatusStrip>().Single().Items[1].Text);
+            }
         }
 
         [Fact]
