@@ -239,9 +239,14 @@ namespace DeviceStandIn
 
         /// <summary>
         /// The local path of a device path: its parts between '/', '\' and ':' below the folder.
+        /// "MEM:" names the device memory, the one store the stand-in has.
         /// </summary>
         private string localPath(string devicePath)
         {
+            if (devicePath.StartsWith("MEM:"))
+            {
+                devicePath = devicePath.Substring(4);
+            }
             string path = m_directory;
             foreach (string part in devicePath.Split(new char[] { '/', '\\', ':' }, StringSplitOptions.RemoveEmptyEntries))
             {
