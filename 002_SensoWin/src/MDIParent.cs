@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using SensoWin.Communication;
 using SensoWin.DataClasses;
@@ -33,6 +34,7 @@ namespace SensoWin {
         private List<ToolStripMenuItem> childItems = new List<ToolStripMenuItem>();
         private Dictionary<MDIChild.ViewType, ToolStripMenuItem> viewItems = new Dictionary<MDIChild.ViewType, ToolStripMenuItem>();
         private ToolStripMenuItem cursorItem;
+        private ToolStripMenuItem statusColorItem;
         private int m_printRow;
 
         public MDIParent(string[] args) {
@@ -72,6 +74,19 @@ namespace SensoWin {
                 dlg.measurementList = ActiveChild.measurementList;
                 dlg.ShowDialog(this);
             });
+            AddChildItem(viewMenu, "KEY_MENU_VIEW_TABLE", delegate { ShowTable(false); });
+            ToolStripMenuItem insertMenu = AddMenu(editMenu.DropDownItems, "KEY_MENU_EDIT_INSERT");
+            AddChildItem(insertMenu, "KEY_MENU_EDIT_INSERT_CHANNEL_TABLE", delegate { ShowTable(true); });
+            // the bar and gauge views of a recording show the status colours, so they can be set while recording
+            statusColorItem = AddMenu(editMenu.DropDownItems, "KEY_MENU_EDIT_STATUS_COLOR");
+            statusColorItem.Click += delegate {
+                DlgStatusColor dlg = new DlgStatusColor();
+                dlg.channels = ActiveChild.measurementList.measurements.SelectMany(m => m.channels).ToList();
+                dlg.viewingOptions = ActiveChild.measurementList.viewingOptions;
+                if (dlg.ShowDialog(this) == DialogResult.OK) {
+                    ActiveChild.updateView();
+                }
+            };
 
             ToolStripMenuItem windowMenu = AddMenu(menuStrip.Items, "KEY_MENU_WINDOW");
             AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_OVERLAP").Click += delegate { LayoutMdi(MdiLayout.Cascade); };
@@ -118,6 +133,22 @@ namespace SensoWin {
             });
         }
 
+        /// <summary>
+        /// Shows the values of the active window as an editable table; with newChannel a new
+        /// channel is filled in there. On OK the edited copy replaces the window's list.
+        /// </summary>
+        private void ShowTable(bool newChannel) {
+            MDIChild child = ActiveChild;
+            DlgTableView dlg = new DlgTableView();
+            dlg.measurementList = child.measurementList;
+            dlg.readOnly = false;
+            dlg.editingNewChannel = newChannel;
+            if (dlg.ShowDialog(this) == DialogResult.OK) {
+                child.measurementList = dlg.measurementList;
+                child.updateView();
+            }
+        }
+
         private MDIChild ActiveChild {
             get {
                 return ActiveMdiChild as MDIChild;
@@ -141,6 +172,7 @@ namespace SensoWin {
                 view.Value.Checked = child != null && child.GetCurrentViewType() == view.Key;
             }
             cursorItem.Checked = BasicSettings.getInstance().cursorVisible;
+            statusColorItem.Enabled = child != null;
         }
 
         /// <summary>

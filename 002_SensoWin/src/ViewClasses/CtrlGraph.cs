@@ -453,6 +453,27 @@ namespace SensoWin.ViewClasses
             }
         }
 
+        /// <summary>
+        /// Opens the smoothing dialog on a channel; on OK the smoothed copy takes the channel's
+        /// place in its measurement.
+        /// </summary>
+        private void smoothChannel(Channel ch)
+        {
+            DlgFilterBasicFunction dlg = new DlgFilterBasicFunction();
+            dlg.channel = ch;
+            dlg.graph = this;
+            if (dlg.ShowDialog() == DialogResult.OK)
+            {
+                foreach (Measurement m in m_mdiChild.measurementList.measurements)
+                {
+                    int i = m.channels.IndexOf(ch);
+                    if (i >= 0)
+                        m.channels[i] = dlg.channel;
+                }
+                m_mdiChild.updateView();
+            }
+        }
+
         #endregion
 
         #region events
@@ -569,6 +590,13 @@ namespace SensoWin.ViewClasses
             menuStrip.Items.Add(sl.LoadString("KEY_MENU_EDIT_INSERT_LINE"), null, (s, a) => m_insertLine = true);
             object obj;
             int index;
+            CurveItem curve;
+            // a right click on a curve of the measurement offers to smooth its channel
+            if (m_mdiChild != null && sender.GraphPane.FindNearestPoint(mousePt, out curve, out index) && curve.Tag is Channel)
+            {
+                Channel ch = (Channel)curve.Tag;
+                menuStrip.Items.Add(sl.LoadString("KEY_DLG_FILTER_BASIC_FUNC_TITEL"), null, (s, a) => smoothChannel(ch));
+            }
             using (Graphics g = sender.CreateGraphics())
             {
                 if (sender.GraphPane.FindNearestObject(mousePt, g, out obj, out index) && obj is LineObj && ((LineObj)obj).Tag is LineItem)

@@ -825,7 +825,9 @@ namespace SensoWin.ViewClasses
         private bool m_isClosingWithOK = false;
         private void DlgTableView_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (!m_isClosingWithOK)
+            // Mono raises FormClosing from the OK button's DialogResult before its Click handler
+            // sets the flag, so the DialogResult counts as well.
+            if (!m_isClosingWithOK && DialogResult != DialogResult.OK)
             {
                 return;
             }
