@@ -184,6 +184,29 @@ namespace Tests.App
         }
 
         [Fact]
+        public void NewTableChannelNeedsAllValuesAndInterpolationFillsThem()
+        {
+            WhenShown<DlgTableView>(dlg =>
+            {
+                // the new channel is column 1; values 5 at index 0 and 15 at index 2
+                Grid grid = Field<Grid>(dlg, "grid");
+                TypeIntoCell(grid, 3, 1, "5");
+                TypeIntoCell(grid, 5, 1, "15");
+                Field<Button>(dlg, "buttonOK").PerformClick();
+                Assert.True(dlg.Visible);
+                Field<Button>(dlg, "buttonInterpol").PerformClick();
+                Field<Button>(dlg, "buttonOK").PerformClick();
+            });
+            ClickMenu("KEY_MENU_EDIT_INSERT_CHANNEL_TABLE");
+
+            Assert.Equal(1, m_answer.Count);
+            Channel added = m_child.measurementList.measurements[0].channels[2];
+            Assert.Equal("A3", added.short_name);
+            Assert.Equal(new double[] { 5, 10, 15 }, added.actValues.Take(3));
+            Assert.Equal(200.0, added.actValues[39], 6);
+        }
+
+        [Fact]
         public void SmoothingReplacesTheChannelByItsFilteredCopy()
         {
             List<double> raw = Pressure.actValues.ToList();
@@ -199,6 +222,22 @@ namespace Tests.App
             Assert.NotEqual(raw, Pressure.actValues);
             Assert.True(Pressure.actValues.Skip(2).Max() < raw.Max());
             Assert.Equal(Pressure.actValues[10], m_child.graph.Graph.GraphPane.CurveList.First(c => c.Tag == Pressure).Points[10].Y, 6);
+        }
+
+        [Fact]
+        public void SmoothingAboveTheFiltersLimitIsNotApplied()
+        {
+            List<double> raw = Pressure.actValues.ToList();
+            WhenShown<DlgFilterBasicFunction>(dlg =>
+            {
+                // 50 Hz exceeds the filter's limit of a quarter of the 100 Hz sample rate
+                Field<Button>(dlg, "buttonUp").PerformClick();
+                Field<Button>(dlg, "buttonOK").PerformClick();
+            });
+            ClickGraphMenu("KEY_DLG_FILTER_BASIC_FUNC_TITEL", 5);
+
+            Assert.False(Pressure.Filtered);
+            Assert.Equal(raw, Pressure.actValues);
         }
 
         [Fact]
