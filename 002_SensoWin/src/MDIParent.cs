@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using SensoWin.Communication;
 using SensoWin.DataClasses;
@@ -26,6 +27,8 @@ namespace SensoWin {
         private MenuStrip menuStrip = new MenuStrip();
         private StatusStrip statusStrip = new StatusStrip();
         private ToolStripStatusLabel statusLabel = new ToolStripStatusLabel();
+        // the device chosen last
+        private ToolStripStatusLabel deviceLabel = new ToolStripStatusLabel();
         private ToolStripMenuItem fileMenu;
         private ToolStripSeparator recentFileSeparator = new ToolStripSeparator();
         private List<ToolStripItem> recentFileItems = new List<ToolStripItem>();
@@ -33,6 +36,7 @@ namespace SensoWin {
         private List<ToolStripMenuItem> childItems = new List<ToolStripMenuItem>();
         private Dictionary<MDIChild.ViewType, ToolStripMenuItem> viewItems = new Dictionary<MDIChild.ViewType, ToolStripMenuItem>();
         private ToolStripMenuItem cursorItem;
+        private ToolStripMenuItem statusColorItem;
         private int m_printRow;
 
         public MDIParent(string[] args) {
@@ -72,9 +76,26 @@ namespace SensoWin {
                 dlg.measurementList = ActiveChild.measurementList;
                 dlg.ShowDialog(this);
             });
+            AddChildItem(viewMenu, "KEY_MENU_VIEW_TABLE", delegate { ShowTable(false); });
+            ToolStripMenuItem insertMenu = AddMenu(editMenu.DropDownItems, "KEY_MENU_EDIT_INSERT");
+            AddChildItem(insertMenu, "KEY_MENU_EDIT_INSERT_CHANNEL_TABLE", delegate { ShowTable(true); });
+            // the bar and gauge views of a recording show the status colours, so they can be set while recording
+            statusColorItem = AddMenu(editMenu.DropDownItems, "KEY_MENU_EDIT_STATUS_COLOR");
+            statusColorItem.Click += delegate {
+                DlgStatusColor dlg = new DlgStatusColor();
+                dlg.channels = ActiveChild.measurementList.measurements.SelectMany(m => m.channels).ToList();
+                dlg.viewingOptions = ActiveChild.measurementList.viewingOptions;
+                if (dlg.ShowDialog(this) == DialogResult.OK) {
+                    ActiveChild.updateView();
+                }
+            };
 
             ToolStripMenuItem deviceMenu = AddMenu(menuStrip.Items, "KEY_MENU_DEVICE");
+            AddMenu(deviceMenu.DropDownItems, "KEY_SEARCH_DEVICES").Click += delegate { SelectDevice(); };
+            AddMenu(deviceMenu.DropDownItems, "KEY_MENU_DEVICE_PROPERTIES").Click += delegate { ShowDeviceProperties(); };
             AddOnlineItems(deviceMenu);
+            ToolStripMenuItem settingsMenu = AddMenu(menuStrip.Items, "KEY_MENU_SETTINGS");
+            AddMenu(settingsMenu.DropDownItems, "KEY_MENU_SETTINGS_COM").Click += delegate { new DlgCommunication().ShowDialog(this); };
 
             ToolStripMenuItem windowMenu = AddMenu(menuStrip.Items, "KEY_MENU_WINDOW");
             AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_OVERLAP").Click += delegate { LayoutMdi(MdiLayout.Cascade); };
@@ -83,6 +104,7 @@ namespace SensoWin {
             menuStrip.MdiWindowListItem = windowMenu;
 
             statusStrip.Items.Add(statusLabel);
+            statusStrip.Items.Add(deviceLabel);
             Controls.Add(statusStrip);
             Controls.Add(menuStrip);
             MainMenuStrip = menuStrip;
@@ -122,6 +144,22 @@ namespace SensoWin {
             });
         }
 
+        /// <summary>
+        /// Shows the values of the active window as an editable table; with newChannel a new
+        /// channel is filled in there. On OK the edited copy replaces the window's list.
+        /// </summary>
+        private void ShowTable(bool newChannel) {
+            MDIChild child = ActiveChild;
+            DlgTableView dlg = new DlgTableView();
+            dlg.measurementList = child.measurementList;
+            dlg.readOnly = false;
+            dlg.editingNewChannel = newChannel;
+            if (dlg.ShowDialog(this) == DialogResult.OK) {
+                child.measurementList = dlg.measurementList;
+                child.updateView();
+            }
+        }
+
         private MDIChild ActiveChild {
             get {
                 return ActiveMdiChild as MDIChild;
@@ -145,6 +183,7 @@ namespace SensoWin {
                 view.Value.Checked = child != null && child.GetCurrentViewType() == view.Key;
             }
             cursorItem.Checked = BasicSettings.getInstance().cursorVisible;
+            statusColorItem.Enabled = child != null;
             UpdateOnlineItems();
         }
 
@@ -382,7 +421,7 @@ namespace SensoWin {
         /// </summary>
         public static DeviceInfo DetermineSelectedDevice(DeviceInfo.DeviceType wanted, DeviceInfo.DeviceType excluded) {
             if (!DeviceFits(m_selectedDevice, wanted, excluded)) {
-                DlgDeviceSelection dlg = new DlgDeviceSelection();
+                DlgDeviceSelection dlg = new DlgDeviceSelection(wanted, excluded);
                 if (dlg.ShowDialog() != DialogResult.OK) {
                     return null;
                 }
@@ -397,6 +436,51 @@ namespace SensoWin {
             }
             return wanted == DeviceInfo.DeviceType.unkown || device.Device == wanted
                 || (wanted == DeviceInfo.DeviceType.SMC && device.Device == DeviceInfo.DeviceType.SMCompact);
+        }
+
+        /// <summary>
+        /// Lets the user choose a device of any kind; it is used until another one is chosen.
+        /// </summary>
+        private void SelectDevice() {
+            DlgDeviceSelection dlg = new DlgDeviceSelection(DeviceInfo.DeviceType.unkown, DeviceInfo.DeviceType.unkown);
+            if (dlg.ShowDialog(this) == DialogResult.OK && dlg.GetSelectedDevice() != null) {
+                m_selectedDevice = dlg.GetSelectedDevice();
+            }
+            deviceLabel.Text = m_selectedDevice == null ? "" : m_selectedDevice.GetIdentification();
+        }
+
+        /// <summary>
+        /// Opens the properties dialog of the kind of the selected device.
+        /// </summary>
+        private void ShowDeviceProperties() {
+            DeviceInfo device = DetermineSelectedDevice(DeviceInfo.DeviceType.unkown, DeviceInfo.DeviceType.unkown);
+            deviceLabel.Text = device == null ? "" : device.GetIdentification();
+            DlgDevicePropertiesBase dlg = device == null ? null : CreateDevicePropertiesDialog(device.Device);
+            if (dlg != null) {
+                dlg.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// The properties dialog of a device kind; null for a kind without one.
+        /// </summary>
+        private static DlgDevicePropertiesBase CreateDevicePropertiesDialog(DeviceInfo.DeviceType type) {
+            switch (type) {
+                case DeviceInfo.DeviceType.SMC:
+                    return new DlgDevicePropertiesSMC();
+                case DeviceInfo.DeviceType.SMCompact:
+                    return new DlgDevicePropertiesSMCompact();
+                case DeviceInfo.DeviceType.SMP:
+                    return new DlgDevicePropertiesSMP();
+                case DeviceInfo.DeviceType.SME:
+                    return new DlgDevicePropertiesSME();
+                case DeviceInfo.DeviceType.FCU:
+                    return new DlgDevicePropertiesFCU();
+                case DeviceInfo.DeviceType.SMM:
+                    return new DlgDevicePropertiesSMM();
+                default:
+                    return null;
+            }
         }
 
         /// <summary>
