@@ -146,7 +146,7 @@ namespace Tests.App
                 smp.device = device;
                 return new DeviceInfo(smp);
             }
-            WriteStandInFile(Path.Combine("MEM", "Projects", "Current", "Project.xml"), SmcProject());
+            WriteStandInFile(Path.Combine("Projects", "Current", "Project.xml"), SmcProject());
             if (kind == DeviceInfo.DeviceType.SMC)
             {
                 SMCDeviceInfo smc = new SMCDeviceInfo();
