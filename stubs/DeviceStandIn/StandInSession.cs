@@ -16,7 +16,8 @@ namespace DeviceStandIn
     {
         /// <summary>Largest payload the device sends in one frame, as the host does.</summary>
         private const int CHUNK_LENGTH = 0xFFF0;
-        private const uint MIN_INTERVAL_IN_MILLISECONDS = 10;
+        /// <summary>The shortest transmission rate of the instruments (the program offers 1 ms).</summary>
+        private const uint MIN_INTERVAL_IN_MILLISECONDS = 1;
 
         private readonly StandInDevice m_device;
         private readonly TcpClient m_client;

@@ -203,6 +203,16 @@ namespace SensoWin.DataClasses
             set { m_timestamps = value; }
         }
 
+        /// <summary>
+        /// Index of the live value the last point of an online point measurement was taken at.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public int lastPointIndex
+        {
+            get;
+            internal set;
+        }
+
 
         [System.Xml.Serialization.XmlIgnore]
         public List<double> actValues

@@ -107,13 +107,6 @@ namespace SensoWin.DataClasses
             set { m_channelType = value; }
         }
 
-		[XmlIgnore]
-		public int lastPointIndex
-		{
-			get;
-			internal set;
-		}
-
         /// <summary>
         /// Clears values of data type calculated. Otherwise the channel may refer
         /// to a sample size of a inputChannel which does not exist anymore.

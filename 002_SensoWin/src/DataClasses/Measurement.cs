@@ -601,8 +601,8 @@ namespace SensoWin.DataClasses
 				    foreach (Channel newChan in m_channels)
 				    {
 					    // look up chan in internal point storage
-					    ChannelSMC pointChan = null;
-                        foreach(ChannelSMC pChan in m_point_channels)
+					    Channel pointChan = null;
+                        foreach(Channel pChan in m_point_channels)
 					    {
 						    // Point channels are matched by short name, so duplicate short names
 						    // would share one point channel.
@@ -612,25 +612,29 @@ namespace SensoWin.DataClasses
 							    break;
 						    }
 					    }
-                        ChannelSMC newSMCChan = (ChannelSMC) newChan;
+                        // only SMC channels keep raw values
+                        ChannelSMC newSMCChan = newChan as ChannelSMC;
 					    // create and init it if its new
 					    if (pointChan == null)
 					    {
 						    // The clone keeps the settings but starts with empty value lists, so
 						    // it collects only point readings.
-						    pointChan = (ChannelSMC)newSMCChan.Clone();
+						    pointChan = (Channel)newChan.Clone();
 						    pointChan.lastPointIndex = 0;
 						    pointChan.actValues.Clear();
 						    pointChan.minValues.Clear();
 						    pointChan.maxValues.Clear();
-						    pointChan.rawActValuesSMC.Clear();
-						    pointChan.rawMinValuesSMC.Clear();
-						    pointChan.rawMaxValuesSMC.Clear();
-						    pointChan.interval = newSMCChan.interval;
+						    if (newSMCChan != null)
+						    {
+							    ((ChannelSMC)pointChan).rawActValuesSMC.Clear();
+							    ((ChannelSMC)pointChan).rawMinValuesSMC.Clear();
+							    ((ChannelSMC)pointChan).rawMaxValuesSMC.Clear();
+						    }
+						    pointChan.interval = newChan.interval;
 
                             m_point_channels.Add(pointChan);
 					    }
-					    int localActIndex = Math.Min(actIndex, newSMCChan.actValues.Count - 1);
+					    int localActIndex = Math.Min(actIndex, newChan.actValues.Count - 1);
 					    int localLastIndex = pointChan.lastPointIndex;
 					    if (localActIndex >= 0)
 					    {
@@ -638,25 +642,29 @@ namespace SensoWin.DataClasses
 						    {
 							    m_pointMeasureStart = lastUpdate;
 						    }
-						    pointChan.actValues.Add(newSMCChan.actValues[localActIndex]);
+						    pointChan.actValues.Add(newChan.actValues[localActIndex]);
 						    double newMin, newMax;
 						    // Min and max cover the live range since this channel's previous
 						    // point, so each point sums up the interval between readings.
-						    newSMCChan.getMinMaxFromActRange(localLastIndex, localActIndex, out newMin, out newMax);
+						    newChan.getMinMaxFromActRange(localLastIndex, localActIndex, out newMin, out newMax);
 
 						    pointChan.minValues.Add(newMin);
 						    pointChan.maxValues.Add(newMax);
 
-                            int maxIndex = newSMCChan.maxRawPointIndexInRange(localLastIndex, localActIndex);
-                            int minIndex = newSMCChan.minRawPointIndexInRange(localLastIndex, localActIndex);
-
-                            for (int sample = 0; sample < newSMCChan.SampleSize; sample++)
+                            if (newSMCChan != null)
                             {
-                                // Raw values hold SampleSize entries per sample. Example:
-                                // SampleSize 3 at index 4 reads entries 12 to 14.
-                                pointChan.rawActValuesSMC.Add(newSMCChan.rawActValuesSMC[(localActIndex * newSMCChan.SampleSize) + sample]);
-                                pointChan.rawMinValuesSMC.Add(newSMCChan.rawActValuesSMC[(minIndex * newSMCChan.SampleSize) + sample]);
-                                pointChan.rawMaxValuesSMC.Add(newSMCChan.rawActValuesSMC[(maxIndex * newSMCChan.SampleSize) + sample]);
+                                ChannelSMC pointSMCChan = (ChannelSMC)pointChan;
+                                int maxIndex = newSMCChan.maxRawPointIndexInRange(localLastIndex, localActIndex);
+                                int minIndex = newSMCChan.minRawPointIndexInRange(localLastIndex, localActIndex);
+
+                                for (int sample = 0; sample < newSMCChan.SampleSize; sample++)
+                                {
+                                    // Raw values hold SampleSize entries per sample. Example:
+                                    // SampleSize 3 at index 4 reads entries 12 to 14.
+                                    pointSMCChan.rawActValuesSMC.Add(newSMCChan.rawActValuesSMC[(localActIndex * newSMCChan.SampleSize) + sample]);
+                                    pointSMCChan.rawMinValuesSMC.Add(newSMCChan.rawActValuesSMC[(minIndex * newSMCChan.SampleSize) + sample]);
+                                    pointSMCChan.rawMaxValuesSMC.Add(newSMCChan.rawActValuesSMC[(maxIndex * newSMCChan.SampleSize) + sample]);
+                                }
                             }
 
 						    pointChan.timestamps.Add(actIndex*interval);
@@ -665,7 +673,7 @@ namespace SensoWin.DataClasses
 					    }
 					    else
 					    {
-						    System.Console.WriteLine("Missing sample for channel" + newSMCChan.short_name);
+						    System.Console.WriteLine("Missing sample for channel" + newChan.short_name);
 					    }
 
 					    m_pointMeasureEnd = lastUpdate;
