@@ -246,6 +246,24 @@ namespace Tests.App
         }
 
         [Fact]
+        public void PointMeasurement_KeepsThePointsTaken()
+        {
+            MDIParent parent = ShowParent();
+            parent.StartOnline(Device(DeviceInfo.DeviceType.SMP), DlgDeviceStartOnline.DlgType.OnlinePointMeasure);
+            MDIChild child = Assert.Single(Children(parent));
+            CtrlRec rec = (CtrlRec)child.Controls.Find("ctrlRec", true)[0];
+            for (int point = 0; point < 2; point++)
+            {
+                WaitFor(() => child.measurementList.measurements[0].channels.All(c => c.actValues.Count > 2));
+                rec.buttonRec_Click(null, null);
+            }
+            parent.StopOnline();
+            WaitFor(() => parent.onlineMeasurementHandler.onlineState == OnlineMeasurementHandler.OnlineState.STOPPED);
+
+            Assert.All(child.measurementList.measurements[0].channels, channel => Assert.Equal(2, channel.actValues.Count));
+        }
+
+        [Fact]
         public void DeviceGoneMidMeasurement_ShowsTheError_AndKeepsTheData()
         {
             MDIParent parent = ShowParent();
