@@ -264,6 +264,27 @@ namespace Tests.App
         }
 
         [Fact]
+        public void AutoRepeat_StartsTheNextMeasurement_WhenTheSaveTimeIsOver_NotAfterStop()
+        {
+            BasicSettings.getInstance().AutoRepeat = true;
+            MDIParent parent = ShowParent();
+            parent.StartOnline(Device(DeviceInfo.DeviceType.SMCompact), DlgDeviceStartOnline.DlgType.OnlineMeasure);
+            OnlineMeasurementHandler first = parent.onlineMeasurementHandler;
+
+            parent.HandleOnlineMeasurementResponse(OnlineMeasurementResponse.OMR_MAX_SAVE_TIME);
+            WaitFor(() => parent.onlineMeasurementHandler != first && parent.onlineMeasurementHandler.onlineState == OnlineMeasurementHandler.OnlineState.RUNNING);
+            Assert.Equal(OnlineMeasurementHandler.OnlineState.STOPPED, first.onlineState);
+            Assert.Equal(2, Children(parent).Length);
+
+            parent.StopOnline();
+            WaitFor(() => parent.onlineMeasurementHandler.onlineState == OnlineMeasurementHandler.OnlineState.STOPPED);
+            Thread.Sleep(300);
+            Application.DoEvents();
+            Assert.Equal(2, Children(parent).Length);
+            Assert.Equal(0, m_answer.Count);
+        }
+
+        [Fact]
         public void DeviceGoneMidMeasurement_ShowsTheError_AndKeepsTheData()
         {
             MDIParent parent = ShowParent();
