@@ -21,6 +21,8 @@ namespace SensoWin {
         private Func<ConnectionStatus> m_onlineStart;
         private bool m_onlineAutoRepeat;
         private bool m_onlineStoppedByUser;
+        // end of the last refresh of the online measurement window
+        private DateTime m_lastOnlineUpdate;
 
         private void AddOnlineItems(ToolStripMenuItem deviceMenu) {
             AddStartOnlineItem(deviceMenu, "KEY_MENU_DEVICE_START_ONLINE", DlgDeviceStartOnline.DlgType.OnlineMeasure);

@@ -512,8 +512,9 @@ namespace SensoWin {
 
         /// <summary>
         /// Called by the online measurement on its device thread; the answer is handled on the
-        /// window's thread. An update that takes longer than the transmission interval marks the
-        /// update performance as bad, so the measurement window skips the graph on the next one.
+        /// window's thread. An update that takes longer than the window waited for it since the
+        /// last one marks the update performance as bad, so the measurement window skips the
+        /// graph on the next one.
         /// Lost sensors are named in the status strip; at the end the connection's error is shown,
         /// and with auto-repeat a measurement that was not stopped from the menu starts again.
         /// </summary>
@@ -528,7 +529,9 @@ namespace SensoWin {
                 Stopwatch watch = Stopwatch.StartNew();
                 handler.HandleResponse(response);
                 if (response == OnlineMeasurementResponse.OMR_UPDATE) {
-                    IsOnlineUpdatePerformanceBad = watch.ElapsedMilliseconds > BasicSettings.getInstance().transmissionRate;
+                    DateTime now = DateTime.Now;
+                    IsOnlineUpdatePerformanceBad = watch.Elapsed > now - m_lastOnlineUpdate - watch.Elapsed;
+                    m_lastOnlineUpdate = now;
                 }
                 string lostSensors = handler.getLostSensorInfo();
                 if (lostSensors.Length > 0) {
