@@ -15,7 +15,7 @@ namespace SensoWin {
     /// Its menu opens, saves, prints and closes measurement files and switches the views of the
     /// active measurement window.
     /// </summary>
-    public class MDIParent : Form {
+    public partial class MDIParent : Form {
 
         // the device chosen last; DetermineSelectedDevice hands it out again while it fits
         private static DeviceInfo m_selectedDevice;
@@ -73,11 +73,18 @@ namespace SensoWin {
                 dlg.ShowDialog(this);
             });
 
+            ToolStripMenuItem deviceMenu = AddMenu(menuStrip.Items, "KEY_MENU_DEVICE");
+            ToolStripMenuItem seqMenu = AddMenu(menuStrip.Items, "KEY_MENU_SEQ");
             ToolStripMenuItem windowMenu = AddMenu(menuStrip.Items, "KEY_MENU_WINDOW");
             AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_OVERLAP").Click += delegate { LayoutMdi(MdiLayout.Cascade); };
             AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_HORIZ").Click += delegate { LayoutMdi(MdiLayout.TileHorizontal); };
             AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_VERT").Click += delegate { LayoutMdi(MdiLayout.TileVertical); };
             menuStrip.MdiWindowListItem = windowMenu;
+
+            // remote display, device language, auto sequences (MDIParent.Seq.cs)
+            AddMenu(deviceMenu.DropDownItems, "KEY_MENU_DEVICE_VNC_CONNECT").Click += delegate { new DlgVNCConnection().ShowDialog(this); };
+            AddMenu(deviceMenu.DropDownItems, "KEY_MENU_DEVICE_CHANGE_LANGUAGE").Click += delegate { ChangeDeviceLanguage(); };
+            AddSequenceItems(seqMenu);
 
             statusStrip.Items.Add(statusLabel);
             Controls.Add(statusStrip);
@@ -208,12 +215,15 @@ namespace SensoWin {
         /// <summary>
         /// Opens a measurement file named on the command line, by a second start of the program
         /// or in the recent-file list. Other arguments, such as the program itself, which a
-        /// second start hands over first, are passed over.
+        /// second start hands over first, are passed over. A sequence file (desktop link) is connected.
         /// </summary>
         public void HandleFile(string path) {
             Activate();
             if (Array.IndexOf(MeasurementExtensions, Path.GetExtension(path).ToLower()) >= 0) {
                 OpenLocalMeasurementFile(path);
+            } else if (Path.GetExtension(path).ToLower() == ".scsq") {
+                // a sequence's desktop link
+                ConnectSequence(path);
             }
         }
 

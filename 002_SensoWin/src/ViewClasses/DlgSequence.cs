@@ -195,8 +195,8 @@ namespace SensoWin.ViewClasses
             comboBoxDeviceType.Items.Add(strLoader.LoadString("KEY_SME"));
             comboBoxDeviceType.Items.Add(strLoader.LoadString("KEY_SMP"));
             comboBoxDeviceType.Items.Add(strLoader.LoadString("KEY_SMC"));
-            comboBoxDeviceType.Items.Add(strLoader.LoadString("KEY_SMCO"));
             comboBoxDeviceType.Items.Add(strLoader.LoadString("KEY_SMM"));
+            comboBoxDeviceType.Items.Add(strLoader.LoadString("KEY_SMCO"));
 
 
             labelMeasureType.Text = strLoader.LoadString("KEY_DLG_SEQ_MEASURE_TYPE");
