@@ -43,6 +43,7 @@ namespace SensoWin {
             };
             m_sequenceTimer.Tick += SequenceTimer_Tick;
             m_sequenceTimer.Start();
+            Disposed += delegate { m_sequenceTimer.Dispose(); };
             // the sequences connected in the last session
             Shown += delegate {
                 foreach (string file in BasicSettings.getInstance().connectedSequences.ToArray()) {

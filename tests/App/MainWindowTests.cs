@@ -167,7 +167,7 @@ namespace Tests.App
         /// <summary>
         /// Answers every message box shown while it lives and counts them.
         /// </summary>
-        private sealed class MessageBoxAnswer : IDisposable
+        internal sealed class MessageBoxAnswer : IDisposable
         {
             private readonly Timer m_timer = new Timer { Interval = 50 };
             private readonly HashSet<Form> m_answered = new HashSet<Form>();
