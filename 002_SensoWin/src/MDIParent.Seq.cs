@@ -37,8 +37,8 @@ namespace SensoWin {
                 }
             };
             AddMenu(seqMenu.DropDownItems, "KEY_MENU_SEQ_STOP").Click += delegate {
-                if (m_onlineMeasurementHandler != null && RunningSequence() != null) {
-                    m_onlineMeasurementHandler.Stop();
+                if (RunningSequence() != null) {
+                    StopOnline();
                 }
             };
             m_sequenceTimer.Tick += SequenceTimer_Tick;
@@ -174,7 +174,7 @@ namespace SensoWin {
                 FinishSequence(running);
             } else if (running != null && running.StopTime > 0 && m_onlineMeasurementHandler.IsWorking
                 && DateTime.Now >= m_sequenceStarted.AddSeconds(running.StopTime)) {
-                m_onlineMeasurementHandler.Stop();
+                StopOnline();
             }
             foreach (Sequence sequence in new List<Sequence>(m_sequences.Values)) {
                 if (!measuring && sequence.StatusX == Sequence.SeqStatus.Waiting && sequence.AutoStart
@@ -188,30 +188,37 @@ namespace SensoWin {
         }
 
         /// <summary>
-        /// Starts the online measurement of a sequence on its device. A single sequence that
-        /// cannot start is disconnected; an interval sequence waits for its next interval.
+        /// Starts the online measurement of a sequence on its device, as the device menu does. A
+        /// single sequence that cannot start is disconnected; an interval sequence waits for its
+        /// next interval.
         /// </summary>
         private bool StartSequence(Sequence sequence) {
             MDIChild.OnlineModeType mode = MDIChild.OnlineModeType.eOnlineMeasure;
             SMPProjectProperties smpProject = null;
             SMCProjectProperties smcProject = null;
-            ConnectionStatus result = ConnectionStatus.UNKNOWN_ERROR;
-            try {
-                if (sequence.ProjectType == Sequence.SeqProjectType.eProjectMeasure) {
-                    // as a device-settings file opened in DlgDeviceStartOnline
-                    mode = MDIChild.OnlineModeType.eOnlineProjectMeasure;
+            if (sequence.ProjectType == Sequence.SeqProjectType.eProjectMeasure) {
+                // as a device-settings file opened in DlgDeviceStartOnline
+                mode = MDIChild.OnlineModeType.eOnlineProjectMeasure;
+                try {
                     if (sequence.SelectedDevice.Device == DeviceInfo.DeviceType.SMP) {
                         smpProject = (SMPProjectProperties)SerializationHelper.DeserializeObject(typeof(SMPProjectProperties), sequence.ProjectFile, false, true, true);
                     } else {
                         smcProject = (SMCProjectProperties)SerializationHelper.DeserializeObject(typeof(SMCProjectProperties), sequence.ProjectFile, false, true, true);
                     }
+                } catch (Exception) {
+                    // the device's own project is measured then
                 }
-                result = StartOnlineMeasurement(sequence.SelectedDevice, sequence.TransmissionRate, null, sequence.AutoSave, sequence.AutoSaveFile,
-                    sequence.AutoRepeat, mode, sequence.ViewingType, smpProject, smcProject);
-            } catch (Exception) {
-                result = ConnectionStatus.UNKNOWN_ERROR;
             }
-            if (result == ConnectionStatus.OK) {
+            m_onlineAutoRepeat = sequence.AutoRepeat;
+            m_onlineStart = delegate {
+                return m_onlineMeasurementHandler.Start(sequence.SelectedDevice, sequence.TransmissionRate, null, sequence.AutoSave, sequence.AutoSaveFile,
+                    sequence.AutoRepeat, mode, sequence.ViewingType, smpProject, smcProject, this);
+            };
+            // no further start while a failure is shown
+            m_sequenceTimer.Stop();
+            StartOnlineMeasurement();
+            m_sequenceTimer.Start();
+            if (m_onlineMeasurementHandler.onlineState != OnlineMeasurementHandler.OnlineState.STOPPED) {
                 sequence.StatusX = Sequence.SeqStatus.Running;
                 m_sequenceStarted = DateTime.Now;
                 m_sequenceWindow = ActiveChild;
@@ -220,10 +227,6 @@ namespace SensoWin {
             if (sequence.IntervallType == Sequence.SeqIntervallType.eSingleMeasure) {
                 DisconnectSequence(sequence);
             }
-            m_sequenceTimer.Stop();
-            MessageBox.Show(sequence.Name + ": " + StringLoader.getInstance().LoadString(result == ConnectionStatus.NO_SENSOR_ERROR ? "KEY_ERROR_NO_SENSOR_CONNECTED" : "KEY_ERROR_OPEN_CONNECTION"),
-                StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));
-            m_sequenceTimer.Start();
             return false;
         }
 
@@ -241,19 +244,6 @@ namespace SensoWin {
             if (sequence.IntervallType == Sequence.SeqIntervallType.eSingleMeasure || sequence.AllIntervallsStarted()) {
                 DisconnectSequence(sequence);
             }
-        }
-
-        /// <summary>
-        /// Starts an online measurement; the device's answers come back through
-        /// HandleOnlineMeasurementResponse.
-        /// </summary>
-        public ConnectionStatus StartOnlineMeasurement(DeviceInfo device, int transmissionRate, MeasurementList measurementList, bool autoSave, string autoSaveFile,
-            bool autoRepeat, MDIChild.OnlineModeType onlineModeType, Sequence.SeqViewingType viewType, SMPProjectProperties smpProject, SMCProjectProperties smcProject) {
-            m_onlineMeasurementHandler = new OnlineMeasurementHandler();
-            ConnectionStatus result = m_onlineMeasurementHandler.Start(device, transmissionRate, measurementList, autoSave, autoSaveFile, autoRepeat,
-                onlineModeType, viewType, smpProject, smcProject, this);
-            updateActionItems(true);
-            return result;
         }
 
         private void ChangeDeviceLanguage() {
