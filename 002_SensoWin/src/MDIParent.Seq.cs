@@ -21,6 +21,7 @@ namespace SensoWin {
         private Timer m_sequenceTimer = new Timer { Interval = 1000 };
         private DateTime m_sequenceStarted;
         private MDIChild m_sequenceWindow;
+        private string m_sequenceStatus;
 
         private void AddSequenceItems(ToolStripMenuItem seqMenu) {
             AddMenu(seqMenu.DropDownItems, "KEY_MENU_SEQ_NEW").Click += delegate { EditSequence(null); };
@@ -30,7 +31,7 @@ namespace SensoWin {
             seqMenu.DropDownItems.Add(new ToolStripSeparator());
             AddMenu(seqMenu.DropDownItems, "KEY_MENU_SEQ_START").Click += delegate {
                 foreach (Sequence sequence in m_sequences.Values) {
-                    if (sequence.WaitForManOnlineStart() || sequence.WaitForManOnlinePrjStart()) {
+                    if ((sequence.WaitForManOnlineStart() || sequence.WaitForManOnlinePrjStart()) && !IsMeasuring()) {
                         StartSequence(sequence);
                         break;
                     }
@@ -69,7 +70,8 @@ namespace SensoWin {
         }
 
         /// <summary>
-        /// Edits the sequence of a file, or a new one (file null), and saves it with its desktop link.
+        /// Edits the sequence of a file, or a new one (file null), saves it with its desktop link
+        /// and connects it anew.
         /// </summary>
         private void EditSequence(string file) {
             Sequence sequence = file == null ? new Sequence() : LoadSequence(file);
@@ -96,7 +98,13 @@ namespace SensoWin {
                 sequence.ManageLink(file);
             } catch (Exception) {
                 MessageBox.Show(string.Format(StringLoader.getInstance().LoadString("KEY_ERROR_FILE_WRITE"), file), StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));
+                return;
             }
+            Sequence connected;
+            if (m_sequences.TryGetValue(file, out connected) && connected.StatusX == Sequence.SeqStatus.Waiting) {
+                DisconnectSequence(connected);
+            }
+            ConnectSequence(file);
         }
 
         /// <summary>
@@ -153,6 +161,10 @@ namespace SensoWin {
             }
         }
 
+        private bool IsMeasuring() {
+            return m_onlineMeasurementHandler != null && m_onlineMeasurementHandler.onlineState != OnlineMeasurementHandler.OnlineState.STOPPED;
+        }
+
         private Sequence RunningSequence() {
             foreach (Sequence sequence in m_sequences.Values) {
                 if (sequence.StatusX == Sequence.SeqStatus.Running) {
@@ -168,7 +180,7 @@ namespace SensoWin {
         /// </summary>
         private void SequenceTimer_Tick(object sender, EventArgs e) {
             StringLoader sl = StringLoader.getInstance();
-            bool measuring = m_onlineMeasurementHandler != null && m_onlineMeasurementHandler.onlineState != OnlineMeasurementHandler.OnlineState.STOPPED;
+            bool measuring = IsMeasuring();
             Sequence running = RunningSequence();
             if (running != null && !measuring) {
                 FinishSequence(running);
@@ -183,7 +195,12 @@ namespace SensoWin {
                 }
                 string state = sequence.StatusX == Sequence.SeqStatus.Running ? "KEY_SEQ_ACTIVE_MEASURE"
                     : sequence.AutoStart ? "KEY_SEQ_ACTIVE_WAIT_FOR_AUTO_START" : "KEY_SEQ_ACTIVE_WAIT_FOR_USER_START";
-                UpdateStatusStripText(sequence.Name + ": " + sl.LoadString(state));
+                state = sequence.Name + ": " + sl.LoadString(state);
+                // other messages stay until the state changes
+                if (state != m_sequenceStatus) {
+                    m_sequenceStatus = state;
+                    UpdateStatusStripText(state);
+                }
             }
         }
 

@@ -73,9 +73,14 @@ namespace Tests.App
             return Assert.Single(devices);
         }
 
+        private static Control Find(Form form, string name)
+        {
+            return form.Controls.Find(name, true)[0];
+        }
+
         private static void Click(Form form, string button)
         {
-            ((Button)form.Controls.Find(button, true)[0]).PerformClick();
+            ((Button)Find(form, button)).PerformClick();
         }
 
         private static void WaitFor(Func<bool> condition)
@@ -98,13 +103,26 @@ namespace Tests.App
         public void DueSequence_StartsItsMeasurement_StopsItAfterItsTime_AndSavesIt()
         {
             Sequence sequence = new Sequence();
-            sequence.Name = "pump";
-            sequence.DeviceType = Sequence.SeqDeviceType.eSM;
-            sequence.IntervallType = Sequence.SeqIntervallType.eIntervallMeasure;
+            // as the interval dialog sets them
             sequence.IntervallDays = Today();
-            sequence.IntervallTime = DateTime.Now.AddSeconds(2);
-            sequence.StopTime = 2;
-            sequence.AutoSaveFile = Path.Combine(m_dir, "pump.scmo");
+            sequence.IntervallTime = DateTime.Now.AddSeconds(3);
+            using (DlgSequence dlg = new DlgSequence())
+            {
+                dlg.Sequence = sequence;
+                dlg.Show();
+                Find(dlg, "textBoxSeqName").Text = "pump";
+                ComboBox deviceType = (ComboBox)Find(dlg, "comboBoxDeviceType");
+                // the runner's folder holds no language files, so the entries are their keys
+                deviceType.SelectedIndex = deviceType.Items.IndexOf("KEY_SMM");
+                ((RadioButton)Find(dlg, "radioButtonIntervall")).Checked = true;
+                ((RadioButton)Find(dlg, "radioButtonStopTime")).Checked = true;
+                ((DateTimePicker)Find(dlg, "dateTimePickerDuration")).Value = new DateTime(2000, 1, 1, 0, 0, 2);
+                ((CheckBox)Find(dlg, "checkBoxAutoSave")).Checked = true;
+                Find(dlg, "textBoxAutoSaveFile").Text = Path.Combine(m_dir, "pump.scmo");
+                Click(dlg, "buttonOK");
+                Assert.Equal(DialogResult.OK, dlg.DialogResult);
+            }
+            Assert.Equal(Sequence.SeqDeviceType.eSM, sequence.DeviceType);
             string file = Path.Combine(m_dir, "pump.scsq");
             SerializationHelper.SerializeObject(sequence, file, true, false);
 
@@ -146,7 +164,7 @@ namespace Tests.App
                 DlgVNCSearchDevices search = new DlgVNCSearchDevices(connection);
                 search.Show();
                 Click(search, "buttonSearch");
-                ((ListView)search.Controls.Find("listViewDevicesIp", true)[0]).Items[0].Selected = true;
+                ((ListView)Find(search, "listViewDevicesIp")).Items[0].Selected = true;
                 Click(connection, "buttonConnect");
 
                 WaitFor(() => File.Exists(Path.Combine(m_dir, "args.txt")));
