@@ -111,7 +111,7 @@ namespace SensoWin {
         /// Connects the sequence of a file (menu, desktop link, last session) to a device of its
         /// type; from now on it waits for its start.
         /// </summary>
-        public void ConnectSequence(string file) {
+        private void ConnectSequence(string file) {
             if (file == null || m_sequences.ContainsKey(file)) {
                 return;
             }
