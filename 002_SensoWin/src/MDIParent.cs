@@ -16,7 +16,7 @@ namespace SensoWin {
     /// Its menu opens, saves, prints and closes measurement files and switches the views of the
     /// active measurement window.
     /// </summary>
-    public class MDIParent : Form {
+    public partial class MDIParent : Form {
 
         // the device chosen last; DetermineSelectedDevice hands it out again while it fits
         private static DeviceInfo m_selectedDevice;
@@ -93,14 +93,21 @@ namespace SensoWin {
             ToolStripMenuItem deviceMenu = AddMenu(menuStrip.Items, "KEY_MENU_DEVICE");
             AddMenu(deviceMenu.DropDownItems, "KEY_SEARCH_DEVICES").Click += delegate { SelectDevice(); };
             AddMenu(deviceMenu.DropDownItems, "KEY_MENU_DEVICE_PROPERTIES").Click += delegate { ShowDeviceProperties(); };
+            AddOnlineItems(deviceMenu);
             ToolStripMenuItem settingsMenu = AddMenu(menuStrip.Items, "KEY_MENU_SETTINGS");
             AddMenu(settingsMenu.DropDownItems, "KEY_MENU_SETTINGS_COM").Click += delegate { new DlgCommunication().ShowDialog(this); };
 
+            ToolStripMenuItem seqMenu = AddMenu(menuStrip.Items, "KEY_MENU_SEQ");
             ToolStripMenuItem windowMenu = AddMenu(menuStrip.Items, "KEY_MENU_WINDOW");
             AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_OVERLAP").Click += delegate { LayoutMdi(MdiLayout.Cascade); };
             AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_HORIZ").Click += delegate { LayoutMdi(MdiLayout.TileHorizontal); };
             AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_VERT").Click += delegate { LayoutMdi(MdiLayout.TileVertical); };
             menuStrip.MdiWindowListItem = windowMenu;
+
+            // remote display, device language, auto sequences (MDIParent.Seq.cs)
+            AddMenu(deviceMenu.DropDownItems, "KEY_MENU_DEVICE_VNC_CONNECT").Click += delegate { new DlgVNCConnection().ShowDialog(this); };
+            AddMenu(deviceMenu.DropDownItems, "KEY_MENU_DEVICE_CHANGE_LANGUAGE").Click += delegate { ChangeDeviceLanguage(); };
+            AddSequenceItems(seqMenu);
 
             statusStrip.Items.Add(statusLabel);
             statusStrip.Items.Add(deviceLabel);
@@ -111,6 +118,7 @@ namespace SensoWin {
             Connection.OnOnlineStatusMessage += OnOnlineStatusMessage;
             MdiChildActivate += delegate { updateActionItems(true); };
             FormClosed += MDIParent_FormClosed;
+            Load += delegate { OfferTemporaryFiles(); };
 
             UpdateRecentFileList();
             updateActionItems(true);
@@ -182,6 +190,7 @@ namespace SensoWin {
             }
             cursorItem.Checked = BasicSettings.getInstance().cursorVisible;
             statusColorItem.Enabled = child != null;
+            UpdateOnlineItems();
         }
 
         /// <summary>
@@ -249,12 +258,15 @@ namespace SensoWin {
         /// <summary>
         /// Opens a measurement file named on the command line, by a second start of the program
         /// or in the recent-file list. Other arguments, such as the program itself, which a
-        /// second start hands over first, are passed over.
+        /// second start hands over first, are passed over. A sequence file (desktop link) is connected.
         /// </summary>
         public void HandleFile(string path) {
             Activate();
             if (Array.IndexOf(MeasurementExtensions, Path.GetExtension(path).ToLower()) >= 0) {
                 OpenLocalMeasurementFile(path);
+            } else if (Path.GetExtension(path).ToLower() == ".scsq") {
+                // a sequence's desktop link
+                ConnectSequence(path);
             }
         }
 
@@ -338,6 +350,11 @@ namespace SensoWin {
             if (file != child.filename) {
                 SerializationHelper.CloseFile(child.filename);
                 child.filename = file;
+            }
+            if (!string.IsNullOrEmpty(child.temporaryFilePath)) {
+                // the recording is safe in its file now
+                TemporaryFileHelper.DeleteTemporaryFile(child.temporaryFilePath);
+                child.temporaryFilePath = "";
             }
             child.CreateChangeDetectionCopy();
             child.originalFileNotSaved = false;
@@ -500,17 +517,40 @@ namespace SensoWin {
         /// Called by the online measurement on its device thread; the answer is handled on the
         /// window's thread. An update that takes longer than the transmission interval marks the
         /// update performance as bad, so the measurement window skips the graph on the next one.
+        /// Lost sensors are named in the status strip; at the end the connection's error is shown,
+        /// and with auto-repeat a measurement that was not stopped from the menu starts again.
         /// </summary>
         public void HandleOnlineMeasurementResponse(OnlineMeasurementResponse response) {
             if (InvokeRequired) {
                 Invoke(new OnlineMeasurementResponseHandler(HandleOnlineMeasurementResponse), response);
                 return;
             }
-            if (m_onlineMeasurementHandler != null) {
+            OnlineMeasurementHandler handler = m_onlineMeasurementHandler;
+            if (handler != null && handler.onlineState != OnlineMeasurementHandler.OnlineState.STOPPED) {
+                StringLoader sl = StringLoader.getInstance();
                 Stopwatch watch = Stopwatch.StartNew();
-                m_onlineMeasurementHandler.HandleResponse(response);
+                handler.HandleResponse(response);
                 if (response == OnlineMeasurementResponse.OMR_UPDATE) {
                     IsOnlineUpdatePerformanceBad = watch.ElapsedMilliseconds > BasicSettings.getInstance().transmissionRate;
+                }
+                string lostSensors = handler.getLostSensorInfo();
+                if (lostSensors.Length > 0) {
+                    UpdateStatusStripText(sl.LoadString("KEY_WARNING_SENSOR_LOST") + ": " + lostSensors);
+                }
+                if (response == OnlineMeasurementResponse.OMR_MAX_SAVE_TIME && m_onlineAutoRepeat && handler.IsWorking) {
+                    // the period is over: this one ends and the next starts on its completion
+                    handler.Stop();
+                } else if (response == OnlineMeasurementResponse.OMR_COMPLETE || response == OnlineMeasurementResponse.OMR_ERROR) {
+                    string error = handler.getLastCurrentConnectionErrorStr();
+                    if (error.Length == 0 && response == OnlineMeasurementResponse.OMR_ERROR) {
+                        // the SME connection keeps no error text
+                        error = sl.LoadString("KEY_ERROR_DATA_TRANSFER");
+                    }
+                    if (error.Length > 0) {
+                        MessageBox.Show(this, error, sl.LoadString("KEY_APPLICATION_TITLE"));
+                    } else if (m_onlineAutoRepeat && !m_onlineStoppedByUser) {
+                        StartOnlineMeasurement();
+                    }
                 }
             }
             updateActionItems(true);
