@@ -27,7 +27,7 @@ namespace Tests.App
         private readonly BasicSettings m_settings = BasicSettings.getInstance();
         private readonly bool m_usb, m_ethernet, m_askAdr;
         private readonly string m_ipAdr, m_vncPath;
-        private readonly int m_port = DeviceManager.EthernetPort;
+        private readonly ushort m_port = BasicSettings.getInstance().EthernetPort1;
         private StandInDevice m_standIn;
 
         public SequenceVncLanguageTests()
@@ -54,7 +54,7 @@ namespace Tests.App
             m_settings.VncPath = m_vncPath;
             m_settings.connectedSequences.RemoveAll(file => file.StartsWith(m_dir));
             m_settings.lastFilesList.RemoveAll(file => file.StartsWith(m_dir));
-            DeviceManager.EthernetPort = m_port;
+            m_settings.EthernetPort1 = m_port;
             if (m_standIn != null)
             {
                 m_standIn.Stop();
@@ -66,7 +66,7 @@ namespace Tests.App
         private DeviceInfo FindSmc()
         {
             m_standIn = new StandInDevice(DeviceType.SMC, Path.Combine(m_dir, "device"), "SN0042", "2.1.0");
-            DeviceManager.EthernetPort = m_standIn.Start(0);
+            m_settings.EthernetPort1 = (ushort)m_standIn.Start(0);
             List<DeviceInfo> devices;
             Assert.True(Devices.Enumerate(out devices, DeviceInfo.DeviceType.SMC, DeviceInfo.DeviceType.unkown));
             Devices.setDevices(devices);
