@@ -73,6 +73,10 @@ namespace SensoWin {
                 dlg.ShowDialog(this);
             });
 
+            ToolStripMenuItem deviceMenu = AddMenu(menuStrip.Items, "KEY_MENU_DEVICE");
+            // file manager: the SPC files of a device and of the workspace
+            AddMenu(deviceMenu.DropDownItems, "KEY_DLG_FILE_MANAGER_TITLE").Click += delegate { SelectDeviceStartConnection(); };
+
             ToolStripMenuItem windowMenu = AddMenu(menuStrip.Items, "KEY_MENU_WINDOW");
             AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_OVERLAP").Click += delegate { LayoutMdi(MdiLayout.Cascade); };
             AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_HORIZ").Click += delegate { LayoutMdi(MdiLayout.TileHorizontal); };
@@ -161,7 +165,14 @@ namespace SensoWin {
             }
         }
 
+        /// <summary>
+        /// Also called by the file manager's transfer threads; the text is set on the window's thread.
+        /// </summary>
         public void UpdateStatusStripText(string text) {
+            if (InvokeRequired) {
+                BeginInvoke(new MethodInvoker(delegate { UpdateStatusStripText(text); }));
+                return;
+            }
             statusLabel.Text = text;
         }
 
@@ -398,9 +409,9 @@ namespace SensoWin {
                 return;
             }
             m_selectedDevice = dlg.GetSelectedDevice();
-            SMCConnection connection = new SMCConnection();
+            ServiceMasterAbstractConnection connection = m_selectedDevice.Device == DeviceInfo.DeviceType.SMCompact ? (ServiceMasterAbstractConnection)new SMCompactConnection() : new SMCConnection();
             string[] content;
-            if (connection.Open(m_selectedDevice) != ConnectionStatus.OK) {
+            if (connection.Open(m_selectedDevice, 0) != ConnectionStatus.OK) {
                 MessageBox.Show(StringLoader.getInstance().LoadString("KEY_ERROR_OPEN_CONNECTION"), StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));
                 return;
             }

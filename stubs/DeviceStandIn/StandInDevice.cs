@@ -11,6 +11,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Xml.Linq;
 using Seldelio.Comm;
 using Seldelio.Comm.intern;
 
@@ -28,6 +29,9 @@ namespace DeviceStandIn
         public const int OPERATION_TIME_IN_MILLISECONDS = 1000;
         /// <summary>Channels streamed in online mode and answered as display values (IN1..IN4).</summary>
         public const int CHANNELS = 4;
+        /// <summary>Folder of the projects (SPCs), each with measurements, templates and media; the
+        /// file manager lists it as "MEM:Projects/SD".</summary>
+        public const string SPC_STORE = "Projects/SD";
 
         private readonly DeviceType m_kind;
         private readonly string m_directory;
@@ -256,9 +260,39 @@ namespace DeviceStandIn
             return path;
         }
 
+        /// <summary>
+        /// The file manager names its files "location:type:folder:name[:method]" (type SPC, MES, TEM
+        /// or MED); an SPC is a folder of the store, sent as a 7z archive of its content. Returns the
+        /// path below the folder, or null for other paths.
+        /// </summary>
+        private static string spcPath(string devicePath, out bool isSpc)
+        {
+            string[] fields = devicePath.Split(':');
+            isSpc = fields.Length >= 4 && fields[1] == "SPC";
+            if (fields.Length < 4 || Array.IndexOf(new[] { "SPC", "MES", "TEM", "MED" }, fields[1]) < 0)
+            {
+                return null;
+            }
+            return (isSpc ? SPC_STORE : fields[2]) + "/" + fields[3];
+        }
+
         internal byte[] readFile(string devicePath)
         {
-            string path = localPath(devicePath);
+            bool isSpc;
+            string path = localPath(spcPath(devicePath, out isSpc) ?? devicePath);
+            if (isSpc && Directory.Exists(path))
+            {
+                string archive = Path.GetTempFileName();
+                try
+                {
+                    new SevenZip.SevenZipCompressor().CompressDirectory(path, archive);
+                    return File.ReadAllBytes(archive);
+                }
+                finally
+                {
+                    File.Delete(archive);
+                }
+            }
             if (!File.Exists(path))
             {
                 throw new NackException(CommandChannel.NACK_NOT_FOUND, devicePath);
@@ -271,6 +305,10 @@ namespace DeviceStandIn
         /// </summary>
         internal byte[] listDirectory(string devicePath)
         {
+            if (devicePath.StartsWith("MEM:Projects"))
+            {
+                return Encoding.UTF8.GetBytes(listProjects());
+            }
             string path = localPath(devicePath);
             if (!Directory.Exists(path))
             {
@@ -286,6 +324,41 @@ namespace DeviceStandIn
                 list.Append(Path.GetFileName(file) + "\t" + new FileInfo(file).Length + "\t" + date(File.GetLastWriteTime(file)) + "\tFILE\n");
             }
             return Encoding.UTF8.GetBytes(list.ToString());
+        }
+
+        /// <summary>
+        /// The project store as the file manager reads it: DeviceMemory, in it one SPC element per
+        /// project (Name, SPCPath, Date) with Measurements, Templates and Media, and in these one
+        /// element per file (Name, Date dd.MM.yyyy, Size); the index and preview files that go with
+        /// a measurement are not listed.
+        /// </summary>
+        private string listProjects()
+        {
+            XElement memory = new XElement("DeviceMemory");
+            string store = localPath(SPC_STORE);
+            foreach (string project in Directory.Exists(store) ? Directory.GetDirectories(store) : new string[0])
+            {
+                string name = Path.GetFileName(project);
+                XElement spc = new XElement("SPC", new XAttribute("Name", name), new XAttribute("SPCPath", SPC_STORE + "/" + name),
+                    new XAttribute("Date", Directory.GetLastWriteTime(project).ToString("dd.MM.yyyy", CultureInfo.InvariantCulture)));
+                foreach (string[] kind in new[] { new[] { "Measurements", "Measurement" }, new[] { "Templates", "Template" }, new[] { "Media", "Media" } })
+                {
+                    XElement folder = new XElement(kind[0]);
+                    string files = Path.Combine(project, kind[0].ToLower());
+                    foreach (string file in Directory.Exists(files) ? Directory.GetFiles(files) : new string[0])
+                    {
+                        if (!file.EndsWith(".index") && !file.EndsWith(".preview"))
+                        {
+                            folder.Add(new XElement(kind[1], new XAttribute("Name", Path.GetFileName(file)),
+                                new XAttribute("Date", File.GetLastWriteTime(file).ToString("dd.MM.yyyy", CultureInfo.InvariantCulture)),
+                                new XAttribute("Size", new FileInfo(file).Length)));
+                        }
+                    }
+                    spc.Add(folder);
+                }
+                memory.Add(spc);
+            }
+            return new XElement("Projects", memory).ToString();
         }
 
         private static string date(DateTime time)
@@ -306,9 +379,32 @@ namespace DeviceStandIn
             }
         }
 
+        /// <summary>
+        /// Stores a file; an SPC archive is unpacked into its project, which then counts as running
+        /// for a while.
+        /// </summary>
         internal void writeFile(string devicePath, byte[] data)
         {
-            string path = localPath(devicePath);
+            bool isSpc;
+            string path = localPath(spcPath(devicePath, out isSpc) ?? devicePath);
+            if (isSpc)
+            {
+                string archive = Path.GetTempFileName();
+                try
+                {
+                    File.WriteAllBytes(archive, data);
+                    new SevenZip.SevenZipExtractor(archive).ExtractArchive(path);
+                }
+                finally
+                {
+                    File.Delete(archive);
+                }
+                lock (m_lock)
+                {
+                    m_operationStart = DateTime.Now;
+                }
+                return;
+            }
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllBytes(path, data);
         }
@@ -318,10 +414,17 @@ namespace DeviceStandIn
         /// </summary>
         internal void delete(string devicePath)
         {
-            string path = localPath(devicePath);
+            // the file manager names a project "SPC:name" and a file of one "type:spc:file:path"
+            string[] fields = devicePath.Split(':');
+            string path = localPath(fields.Length == 2 ? SPC_STORE + "/" + fields[1] : fields.Length == 4 ? fields[3] : devicePath);
             if (File.Exists(path))
             {
                 File.Delete(path);
+                // with the index and preview files of a measurement
+                foreach (string companion in new[] { ".index", ".preview", ".preview.index" })
+                {
+                    File.Delete(path + companion);
+                }
             }
             else if (Directory.Exists(path) && path != m_directory)
             {

@@ -837,9 +837,9 @@ namespace SensoWin.ViewClasses
         protected override void Dispose(bool disposing)
         {
 
-            // The MDI parent references are cleared before disposing so the closed dialog holds no
-            // references to the main window.
-            this.MdiParent = null;
+            // The reference to the main window is cleared before disposing so the closed dialog
+            // holds none; the MDI parent is left to the form itself, since Mono fails on closing an
+            // MDI child whose parent was cleared while it was disposed.
                 this.m_mdiParent = null;
             if (disposing && (components != null))
             {

@@ -177,6 +177,8 @@ namespace SensoWin.ViewClasses
             if (!workspaceIdentifierFile.Exists)
             {
                 workspaceIdentifierFile.Create().Close();
+                // Mono keeps the state read by Exists, which must be read again before setting attributes.
+                workspaceIdentifierFile.Refresh();
                 workspaceIdentifierFile.Attributes = FileAttributes.Hidden;
             }
 
