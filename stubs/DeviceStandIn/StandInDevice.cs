@@ -121,6 +121,10 @@ namespace DeviceStandIn
             catch (ObjectDisposedException)
             {
             }
+            catch (InvalidOperationException)
+            {
+                // stopped between two connections
+            }
         }
 
         internal void remove(StandInSession session)
