@@ -94,14 +94,22 @@ namespace SensoWin {
             AddMenu(deviceMenu.DropDownItems, "KEY_SEARCH_DEVICES").Click += delegate { SelectDevice(); };
             AddMenu(deviceMenu.DropDownItems, "KEY_MENU_DEVICE_PROPERTIES").Click += delegate { ShowDeviceProperties(); };
             AddOnlineItems(deviceMenu);
+            // file manager: the SPC files of a device and of the workspace
+            AddMenu(deviceMenu.DropDownItems, "KEY_DLG_FILE_MANAGER_TITLE").Click += delegate { SelectDeviceStartConnection(); };
             ToolStripMenuItem settingsMenu = AddMenu(menuStrip.Items, "KEY_MENU_SETTINGS");
             AddMenu(settingsMenu.DropDownItems, "KEY_MENU_SETTINGS_COM").Click += delegate { new DlgCommunication().ShowDialog(this); };
 
+            ToolStripMenuItem seqMenu = AddMenu(menuStrip.Items, "KEY_MENU_SEQ");
             ToolStripMenuItem windowMenu = AddMenu(menuStrip.Items, "KEY_MENU_WINDOW");
             AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_OVERLAP").Click += delegate { LayoutMdi(MdiLayout.Cascade); };
             AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_HORIZ").Click += delegate { LayoutMdi(MdiLayout.TileHorizontal); };
             AddMenu(windowMenu.DropDownItems, "KEY_MENU_WINDOW_VERT").Click += delegate { LayoutMdi(MdiLayout.TileVertical); };
             menuStrip.MdiWindowListItem = windowMenu;
+
+            // remote display, device language, auto sequences (MDIParent.Seq.cs)
+            AddMenu(deviceMenu.DropDownItems, "KEY_MENU_DEVICE_VNC_CONNECT").Click += delegate { new DlgVNCConnection().ShowDialog(this); };
+            AddMenu(deviceMenu.DropDownItems, "KEY_MENU_DEVICE_CHANGE_LANGUAGE").Click += delegate { ChangeDeviceLanguage(); };
+            AddSequenceItems(seqMenu);
 
             statusStrip.Items.Add(statusLabel);
             statusStrip.Items.Add(deviceLabel);
@@ -205,7 +213,14 @@ namespace SensoWin {
             }
         }
 
+        /// <summary>
+        /// Also called by the file manager's transfer threads; the text is set on the window's thread.
+        /// </summary>
         public void UpdateStatusStripText(string text) {
+            if (InvokeRequired) {
+                BeginInvoke(new MethodInvoker(delegate { UpdateStatusStripText(text); }));
+                return;
+            }
             statusLabel.Text = text;
         }
 
@@ -252,12 +267,15 @@ namespace SensoWin {
         /// <summary>
         /// Opens a measurement file named on the command line, by a second start of the program
         /// or in the recent-file list. Other arguments, such as the program itself, which a
-        /// second start hands over first, are passed over.
+        /// second start hands over first, are passed over. A sequence file (desktop link) is connected.
         /// </summary>
         public void HandleFile(string path) {
             Activate();
             if (Array.IndexOf(MeasurementExtensions, Path.GetExtension(path).ToLower()) >= 0) {
                 OpenLocalMeasurementFile(path);
+            } else if (Path.GetExtension(path).ToLower() == ".scsq") {
+                // a sequence's desktop link
+                ConnectSequence(path);
             }
         }
 
@@ -492,9 +510,9 @@ namespace SensoWin {
                 return;
             }
             m_selectedDevice = dlg.GetSelectedDevice();
-            SMCConnection connection = new SMCConnection();
+            ServiceMasterAbstractConnection connection = m_selectedDevice.Device == DeviceInfo.DeviceType.SMCompact ? (ServiceMasterAbstractConnection)new SMCompactConnection() : new SMCConnection();
             string[] content;
-            if (connection.Open(m_selectedDevice) != ConnectionStatus.OK) {
+            if (connection.Open(m_selectedDevice, 0) != ConnectionStatus.OK) {
                 MessageBox.Show(StringLoader.getInstance().LoadString("KEY_ERROR_OPEN_CONNECTION"), StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));
                 return;
             }
