@@ -11,8 +11,10 @@ if [ "${1:-test}" = run ]; then
 fi
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 rm -f tests/bin/results.xml
+# the tests keep the program's settings and temporary files in a home folder of their own
+rm -rf tests/bin/home && mkdir -p tests/bin/home
 status=0
-xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -parallel none -xml tests/bin/results.xml || status=$?
+HOME="$PWD/tests/bin/home" xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -parallel none -xml tests/bin/results.xml || status=$?
 if [ -f tests/bin/results.xml ]; then
   passed=$(grep -o 'passed="[0-9]*"' tests/bin/results.xml | head -1 | tr -dc 0-9)
   failed=$(grep -o 'failed="[0-9]*"' tests/bin/results.xml | head -1 | tr -dc 0-9)
