@@ -481,6 +481,12 @@ namespace SensoWin {
                     return new DlgDevicePropertiesSMCompact();
                 case DeviceInfo.DeviceType.SMP:
                     return new DlgDevicePropertiesSMP();
+                case DeviceInfo.DeviceType.SME:
+                    return new DlgDevicePropertiesSME();
+                case DeviceInfo.DeviceType.FCU:
+                    return new DlgDevicePropertiesFCU();
+                case DeviceInfo.DeviceType.SMM:
+                    return new DlgDevicePropertiesSMM();
                 default:
                     return null;
             }

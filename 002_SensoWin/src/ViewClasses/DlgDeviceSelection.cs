@@ -103,7 +103,8 @@ namespace SensoWin.ViewClasses
 
           // Ethernet identifications have more than four ':' fields: name in 1, serial in 2,
           // address in 4. USB ones have exactly four. The SMP names its medium and serial,
-          // separated by ';'. Any other shape gets no row.
+          // separated by ';'. SME, FCU and SMM ones are "name / serial number" without ':'. Any
+          // other shape gets no row.
           String[] parameter = m_devices[i].GetIdentification().Split(':');
 
           ListViewItem item = null;
@@ -128,12 +129,23 @@ namespace SensoWin.ViewClasses
               item = new ListViewItem(new string[] { parameter[1], parameter[2], "USB" });
             }
           }
+          else if (parameter.Length == 1)
+          {
+            // SME, FCU and SMM are connected by USB.
+            String[] nameSerial = parameter[0].Split(new string[] { " / " }, StringSplitOptions.None);
+            item = new ListViewItem(new string[] { nameSerial[0], nameSerial[nameSerial.Length - 1], "USB" });
+          }
           if (item != null)
           {
             this.listViewSearchDevices.Items.Add(item);
           }
         }
 
+      }
+      if (this.listViewSearchDevices.Items.Count == 0)
+      {
+        MessageBox.Show(StringLoader.getInstance().LoadString("KEY_ERROR_NO_DEVICES_FOUND"),
+          StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));
       }
 
       this.buttonSearch.Enabled = true;
