@@ -94,6 +94,8 @@ namespace SensoWin {
             AddMenu(deviceMenu.DropDownItems, "KEY_SEARCH_DEVICES").Click += delegate { SelectDevice(); };
             AddMenu(deviceMenu.DropDownItems, "KEY_MENU_DEVICE_PROPERTIES").Click += delegate { ShowDeviceProperties(); };
             AddOnlineItems(deviceMenu);
+            // file manager: the SPC files of a device and of the workspace
+            AddMenu(deviceMenu.DropDownItems, "KEY_DLG_FILE_MANAGER_TITLE").Click += delegate { SelectDeviceStartConnection(); };
             ToolStripMenuItem settingsMenu = AddMenu(menuStrip.Items, "KEY_MENU_SETTINGS");
             AddMenu(settingsMenu.DropDownItems, "KEY_MENU_SETTINGS_COM").Click += delegate { new DlgCommunication().ShowDialog(this); };
 
@@ -211,7 +213,14 @@ namespace SensoWin {
             }
         }
 
+        /// <summary>
+        /// Also called by the file manager's transfer threads; the text is set on the window's thread.
+        /// </summary>
         public void UpdateStatusStripText(string text) {
+            if (InvokeRequired) {
+                BeginInvoke(new MethodInvoker(delegate { UpdateStatusStripText(text); }));
+                return;
+            }
             statusLabel.Text = text;
         }
 
@@ -501,9 +510,9 @@ namespace SensoWin {
                 return;
             }
             m_selectedDevice = dlg.GetSelectedDevice();
-            SMCConnection connection = new SMCConnection();
+            ServiceMasterAbstractConnection connection = m_selectedDevice.Device == DeviceInfo.DeviceType.SMCompact ? (ServiceMasterAbstractConnection)new SMCompactConnection() : new SMCConnection();
             string[] content;
-            if (connection.Open(m_selectedDevice) != ConnectionStatus.OK) {
+            if (connection.Open(m_selectedDevice, 0) != ConnectionStatus.OK) {
                 MessageBox.Show(StringLoader.getInstance().LoadString("KEY_ERROR_OPEN_CONNECTION"), StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));
                 return;
             }
