@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using FtdiStandIn;
 using SensoWin;
+using SensoWin.Communication;
 using SensoWin.DataClasses;
 using SensoWin.Utilities;
 using SensoWin.ViewClasses;
@@ -22,6 +23,8 @@ namespace Tests.App
         private readonly Timer m_timer = new Timer { Interval = 50 };
         // the texts of the message boxes shown
         private readonly Dictionary<Form, string> m_messages = new Dictionary<Form, string>();
+        // the devices the selection dialog listed last
+        private int m_devicesListed = -1;
 
         public DevicePropertiesFtdiSm3Tests()
         {
@@ -42,6 +45,7 @@ namespace Tests.App
                     if (form is DlgDeviceSelection)
                     {
                         ListView list = Field<ListView>(form, "listViewSearchDevices");
+                        m_devicesListed = list.Items.Count;
                         if (list.Items.Count == 0)
                         {
                             form.DialogResult = DialogResult.Cancel;
@@ -144,14 +148,18 @@ namespace Tests.App
         }
 
         [Fact]
-        public void WithoutTheInstrument_TheSearchFindsNone_AndSaysSo()
+        public void WithoutTheInstrument_TheSearchFindsNone_AndTheDialogSaysSo()
         {
-            m_device.Dispose();
             using (DlgDevicePropertiesFCU dlg = new DlgDevicePropertiesFCU())
             {
                 dlg.Show();
                 Read(dlg, 1);
-                Assert.Equal(new[] { "KEY_ERROR_NO_DEVICES_FOUND" }, m_messages.Values);
+                m_device.Dispose();
+                Assert.Null(MDIParent.DetermineSelectedDevice(DeviceInfo.DeviceType.SME, DeviceInfo.DeviceType.unkown));
+                Assert.Equal(0, m_devicesListed);
+                // the unit chosen before is gone
+                Read(dlg, 1);
+                Assert.Equal(new[] { "KEY_ERROR_OPEN_CONNECTION" }, m_messages.Values);
             }
         }
     }

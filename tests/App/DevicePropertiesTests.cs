@@ -265,7 +265,7 @@ namespace Tests.App
             DeviceManager.EthernetPort = 1;
 
             List<DeviceInfo> devices;
-            Assert.True(Devices.Enumerate(out devices, DeviceInfo.DeviceType.unkown, DeviceInfo.DeviceType.unkown));
+            Assert.True(Devices.Enumerate(out devices, DeviceInfo.DeviceType.SMC, DeviceInfo.DeviceType.unkown));
 
             Assert.Equal(DeviceInfo.DeviceType.SMCompact, Assert.Single(devices).Device);
             Assert.Equal("Ethernet:SMCompact:SN0042:2.1.0:127.0.0.1", devices[0].SMCompactDeviceInfo.DeviceIDStr);
@@ -286,7 +286,7 @@ namespace Tests.App
             m_standIn.Stop();
 
             List<DeviceInfo> devices;
-            Assert.False(Devices.Enumerate(out devices, DeviceInfo.DeviceType.unkown, DeviceInfo.DeviceType.unkown));
+            Assert.False(Devices.Enumerate(out devices, DeviceInfo.DeviceType.SMC, DeviceInfo.DeviceType.unkown));
             Assert.Empty(devices);
             Assert.Null(MDIParent.DetermineSelectedDevice(DeviceInfo.DeviceType.SMP, DeviceInfo.DeviceType.unkown));
             Assert.Equal(0, m_devicesListed);

@@ -142,11 +142,6 @@ namespace SensoWin.ViewClasses
         }
 
       }
-      if (this.listViewSearchDevices.Items.Count == 0)
-      {
-        MessageBox.Show(StringLoader.getInstance().LoadString("KEY_ERROR_NO_DEVICES_FOUND"),
-          StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));
-      }
 
       this.buttonSearch.Enabled = true;
     }
