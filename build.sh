@@ -14,7 +14,7 @@ rm -f tests/bin/results.xml
 # the tests keep the program's settings and temporary files in a home folder of their own
 rm -rf tests/bin/home && mkdir -p tests/bin/home
 status=0
-HOME="$PWD/tests/bin/home" xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -parallel none -xml tests/bin/results.xml || status=$?
+HOME="$PWD/tests/bin/home" timeout 1500 xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -parallel none -xml tests/bin/results.xml || status=$?
 if [ -f tests/bin/results.xml ]; then
   passed=$(grep -o 'passed="[0-9]*"' tests/bin/results.xml | head -1 | tr -dc 0-9)
   failed=$(grep -o 'failed="[0-9]*"' tests/bin/results.xml | head -1 | tr -dc 0-9)

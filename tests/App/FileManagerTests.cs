@@ -24,7 +24,7 @@ namespace Tests.App
     public class FileManagerTests : IDisposable
     {
         private readonly string m_dir = Path.Combine(Path.GetTempPath(), "filemgr-" + Guid.NewGuid().ToString("N"));
-        private readonly int m_oldPort = DeviceManager.EthernetPort;
+        private readonly ushort m_oldPort = BasicSettings.getInstance().EthernetPort1;
         private readonly string m_oldWorkspace = BasicSettings.getInstance().WorkspacePath;
         private StandInDevice m_standIn;
         private readonly MDIParent m_parent;
@@ -76,7 +76,7 @@ namespace Tests.App
             {
                 m_standIn.Stop();
             }
-            DeviceManager.EthernetPort = m_oldPort;
+            BasicSettings.getInstance().EthernetPort1 = m_oldPort;
             BasicSettings.getInstance().WorkspacePath = m_oldWorkspace;
             Directory.Delete(m_dir, true);
         }
@@ -90,7 +90,7 @@ namespace Tests.App
         private DlgFileManager OpenFromMenu(DeviceType kind = DeviceType.SMC)
         {
             m_standIn = new StandInDevice(kind, Path.Combine(m_dir, "device"), "SN0042", "2.1.0");
-            DeviceManager.EthernetPort = m_standIn.Start(0);
+            BasicSettings.getInstance().EthernetPort1 = (ushort)m_standIn.Start(0);
             ToolStripMenuItem device = m_parent.MainMenuStrip.Items.Cast<ToolStripMenuItem>().Single(i => i.Text == "KEY_MENU_DEVICE");
             device.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "KEY_DLG_FILE_MANAGER_TITLE").PerformClick();
             return m_parent.MdiChildren.OfType<DlgFileManager>().Single();
