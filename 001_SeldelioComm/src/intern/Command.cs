@@ -1,10 +1,10 @@
 namespace Seldelio.Comm.intern
 {
 	/// <summary>
-	/// Command codes of the ServiceMaster Connect / Compact command set (the codes the classes name;
+	/// Command codes of the SMC / SMCompact command set (the codes the classes name;
 	/// the others are written as literals). The SMC classes know this table as CommandList, with
 	/// their own names for the same codes. Start, end, restart and stop measurement are the codes the
-	/// ServiceMaster Plus sends as literals; PSREAD and DATETIME are this library's choice of codes
+	/// SMP sends as literals; PSREAD and DATETIME are this library's choice of codes
 	/// no other command uses.
 	/// </summary>
 	public enum Command

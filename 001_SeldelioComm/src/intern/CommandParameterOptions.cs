@@ -1,7 +1,7 @@
 namespace Seldelio.Comm.intern
 {
 	/// <summary>
-	/// Channel names of the ServiceMaster Connect / Compact; the index of a name is the channel
+	/// Channel names of the SMC / SMCompact; the index of a name is the channel
 	/// number sent to the device.
 	/// </summary>
 	public static class SMCCommandParameterOptions
@@ -27,7 +27,7 @@ namespace Seldelio.Comm.intern
 	}
 
 	/// <summary>
-	/// Channel names of the ServiceMaster Plus, one for each of its 54 channel numbers.
+	/// Channel names of the SMP, one for each of its 54 channel numbers.
 	/// </summary>
 	public static class SMPCommandParameterOptions
 	{
