@@ -1,4 +1,4 @@
-// Stands in for the SMC, SMCompact and SMP instruments
+// Stands in for the SMC, SMCompact and SMP
 // instruments, which this machine lacks: one instrument of the kind chosen at start, answering the
 // CommandChannel protocol on 127.0.0.1 (over TCP, and over the WinUsbNet stand-in's loopback pipes).
 // It keeps its files in a folder of its own, its parameters and clock in memory, and computes its
