@@ -96,6 +96,24 @@ namespace Tests.App
         }
 
         [Fact]
+        public void DetailLegendShowsTheNameOfANonSmcMeasurement()
+        {
+            Measurement m = new Measurement();
+            m.name = "M";
+            m.SMType = Measurement.ServiceMasterType.SMP;
+            m.channels.Add(Ramp("A1", 10));
+            MeasurementList list = new MeasurementList();
+            list.measurements.Add(m);
+            using (DlgLegendView dlg = new DlgLegendView())
+            {
+                dlg.measurementList = list;
+                dlg.Show();
+                SourceGrid.Grid grid = All(dlg).OfType<SourceGrid.Grid>().Single();
+                Assert.Equal("M", grid[0, 1].Value);
+            }
+        }
+
+        [Fact]
         public void CursorsSnapToTheCurveAndFeedTheAnalysis()
         {
             Channel ch = Ramp("A1", 100);

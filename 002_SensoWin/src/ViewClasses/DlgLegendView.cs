@@ -169,7 +169,7 @@ namespace SensoWin.ViewClasses
 
             // name
             grid[row, col++] = createColHeader("KEY_MEASURE");
-            grid[row, col++] = createCell(measurement.SMCProjectProperties.Name);
+            grid[row, col++] = createCell(measurement.SMCProjectProperties != null ? measurement.SMCProjectProperties.Name : measurement.name);
 
             // date / time
             col = 0;
