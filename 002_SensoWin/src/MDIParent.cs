@@ -398,6 +398,8 @@ namespace SensoWin {
         /// </summary>
         public void OnChildWindowClose(MDIChild child) {
             SerializationHelper.CloseFile(child.filename);
+            // Mono does not report the activation change when the last window closes
+            child.FormClosed += delegate { updateActionItems(true); };
         }
 
         /// <summary>

@@ -164,6 +164,19 @@ namespace Tests.App
             Assert.Single(Children(m_parent));
         }
 
+        [Fact]
+        public void ClosingTheLastWindowDisablesItsMenuItems()
+        {
+            m_parent.OpenLocalMeasurementFile(SaveMeasurement("last.scpm"));
+            ToolStripMenuItem fileMenu = (ToolStripMenuItem)m_parent.MainMenuStrip.Items[0];
+            Assert.True(fileMenu.DropDownItems[1].Enabled);
+
+            Assert.Single(Children(m_parent)).Close();
+
+            // save, save as, close
+            Assert.False(fileMenu.DropDownItems[1].Enabled || fileMenu.DropDownItems[2].Enabled || fileMenu.DropDownItems[3].Enabled);
+        }
+
         /// <summary>
         /// Answers every message box shown while it lives and counts them.
         /// </summary>
