@@ -245,6 +245,20 @@ namespace Tests.App
             Assert.True(File.Exists(child.temporaryFilePath));
         }
 
+        /// <summary>The value views show what an SME sends, not zero.</summary>
+        [Fact]
+        public void SmeValues_ShowInTheValueViews()
+        {
+            MDIParent parent = ShowParent();
+            parent.StartOnline(Device(DeviceInfo.DeviceType.SME), DlgDeviceStartOnline.DlgType.OnlineMeasure);
+            MDIChild child = Assert.Single(Children(parent));
+            WaitFor(() => child.measurementList.measurements[0].channels.All(c => c.actValues.Count > 5));
+            parent.StopOnline();
+            WaitFor(() => parent.onlineMeasurementHandler.onlineState == OnlineMeasurementHandler.OnlineState.STOPPED);
+
+            Assert.All(child.measurementList.measurements[0].channels, c => Assert.NotEqual(0.0, c.filteredACT));
+        }
+
         [Fact]
         public void PointMeasurement_KeepsThePointsTaken()
         {

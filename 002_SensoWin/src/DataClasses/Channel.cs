@@ -28,7 +28,7 @@ namespace SensoWin.DataClasses
         private int m_Quantity;
         private GenericDataValueType m_valueType;
         private double m_offset = 0.0;
-        private double m_factor;
+        private double m_factor = 1;
         private bool m_invertDirection = false;
 
 
@@ -367,7 +367,7 @@ namespace SensoWin.DataClasses
         public double filteredACT
         {
             // The filter average and the running min and max are scaled by Factor and then shifted
-            // by yOffset. A Factor left at its default 0 shows only the offset.
+            // by yOffset.
             get { return ((filter(m_actValues) * m_factor) + m_viewingOptions.yOffset); }
         }
 
