@@ -510,6 +510,7 @@ namespace SensoWin {
                 return;
             }
             m_selectedDevice = dlg.GetSelectedDevice();
+            deviceLabel.Text = m_selectedDevice.GetIdentification();
             ServiceMasterAbstractConnection connection = m_selectedDevice.Device == DeviceInfo.DeviceType.SMCompact ? (ServiceMasterAbstractConnection)new SMCompactConnection() : new SMCConnection();
             string[] content;
             if (connection.Open(m_selectedDevice, 0) != ConnectionStatus.OK) {
