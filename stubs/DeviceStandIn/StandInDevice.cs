@@ -7,11 +7,15 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Xml.Linq;
+using Dahomey.Cbor;
+using Dahomey.Cbor.ObjectModel;
+using Dahomey.Cbor.Util;
 using Seldelio.Comm;
 using Seldelio.Comm.intern;
 
@@ -300,6 +304,52 @@ namespace DeviceStandIn
                 throw new NackException(CommandChannel.NACK_NOT_FOUND, devicePath);
             }
             return File.ReadAllBytes(path);
+        }
+
+        /// <summary>
+        /// A file read as the device's CBOR project (PSREAD). The instrument answers that from its one
+        /// current project, so a project the properties dialog wrote as XML is answered in CBOR form.
+        /// </summary>
+        internal byte[] readCborFile(string devicePath)
+        {
+            byte[] data = readFile(devicePath);
+            if (data.Length == 0 || data[0] != '<')
+            {
+                return data;
+            }
+            XElement xml = XElement.Parse(Encoding.UTF8.GetString(data));
+            CborObject project = new CborObject();
+            copy(xml, project, "author=Author comment=Comment startMeasDateTime=Date device=Device fwVersion=FwVersion hwVersion=HwVersion id=Id name=Name", v => v);
+            copy(xml, project, "duration=Duration", v => (long)(double.Parse(v, CultureInfo.InvariantCulture) * 1000));
+            copy(xml, project, "startTimestamp=StartTimestamp", v => long.Parse(v));
+            copy(xml, project, "methodType=RecProject", v => Array.IndexOf(new[] { "NoMeasurement", "StartStop", "DataLogger", "Point", "Trigger", "TriggerLogic", "Fast" }, v));
+            CborArray channels = new CborArray();
+            foreach (XElement input in xml.Element("InputDescriptions").Elements())
+            {
+                CborObject channel = new CborObject();
+                copy(input, channel, "customUnit=CustomUnit descriptor=Descriptor fwVersion=FwVersion hwVersion=HwVersion name=inputType description=Name", v => v);
+                copy(input, channel, "active=Active cloudDataActive=CloudDataActive filterActive=FilterActive freqInvertDirection=InvertDirection", v => v == "true");
+                copy(input, channel, "chandle=Chandle cloudInterval=CloudInterval decimalPlaces=DecimalPlaces filterConstant=FilterConstant filterType=FilterType module=Module quantity=Quantity unitType=UnitType currentUnitType=CurrentUnitType", v => long.Parse(v));
+                copy(input, channel, "fullScale=FullScale maxAlarm=Alarm maxWarning=Attention minRange=LowerRange maxRange=UpperRange offset=Offset samplingPeriod=SamplingPeriod factor=Factor configSamplingPeriod=ConfigSamplingPeriod", v => double.Parse(v, CultureInfo.InvariantCulture));
+                copy(input, channel, "type=channelType", v => Array.IndexOf(new[] { "Seldelio", "Generic", "Frequency", "Digital", "Calc", "Count", "NoChannel" }, v));
+                copy(input, channel, "valuetype=ValueType", v => Array.IndexOf(new[] { "SignedInteger", "UnsignedInteger", "FloatingPoint" }, v));
+                // the XML holds only an index into the program's palette
+                channel.Add("color", "#0000FF");
+                channels.Add(channel);
+            }
+            project.Add("channels", channels);
+            ByteBufferWriter buffer = new ByteBufferWriter();
+            Cbor.Serialize<CborObject>(project, buffer);
+            return buffer.WrittenSpan.ToArray();
+        }
+
+        /// <summary>Adds each "cborKey=XmlElement" of fields, its text converted (a missing one as "").</summary>
+        private static void copy(XElement xml, CborObject target, string fields, Func<string, CborValue> convert)
+        {
+            foreach (string[] names in fields.Split(' ').Select(field => field.Split('=')))
+            {
+                target.Add(names[0], convert((string)xml.Element(names[1]) ?? ""));
+            }
         }
 
         /// <summary>

@@ -201,7 +201,7 @@ namespace DeviceStandIn
                         stopStream();
                         break;
                     case (ushort)Command.PSREAD:
-                        sendLengthPrefixed(23, 24, m_device.readFile(text(payload, 0)));
+                        sendLengthPrefixed(23, 24, m_device.readCborFile(text(payload, 0)));
                         break;
                     case (ushort)Command.DATETIME:
                         m_device.setClock(text(payload, 0));

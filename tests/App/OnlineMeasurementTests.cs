@@ -245,6 +245,33 @@ namespace Tests.App
             Assert.True(File.Exists(child.temporaryFilePath));
         }
 
+        /// <summary>A current project sent as XML by the properties dialog starts an online measurement too.</summary>
+        [Fact]
+        public void SmcOnlineMeasurement_AfterTheProjectWasSentAsXml_RecordsValues()
+        {
+            MDIParent parent = ShowParent();
+            DeviceInfo device = Device(DeviceInfo.DeviceType.SMC);
+            SMCProjectProperties project = new SMCProjectProperties();
+            foreach (string input in new[] { "IN1", "IN2" })
+            {
+                SMCInputDescription description = new SMCInputDescription();
+                description.inputType = input;
+                description.Name = input;
+                description.Active = true;
+                description.Chandle = (ulong)project.InputDescriptions.Count;
+                description.UpperRange = 10;
+                project.InputDescriptions.Add(description);
+            }
+            WriteStandInFile(Path.Combine("Projects", "Current", "Project.xml"), Encoding.UTF8.GetBytes(SerializationHelper.SerializeObject(project)));
+
+            parent.StartOnline(device, DlgDeviceStartOnline.DlgType.OnlineMeasure);
+            MDIChild child = Assert.Single(Children(parent));
+            WaitFor(() => child.measurementList.measurements[0].channels.All(c => c.actValues.Count > 2));
+            parent.StopOnline();
+            WaitFor(() => parent.onlineMeasurementHandler.onlineState == OnlineMeasurementHandler.OnlineState.STOPPED);
+            AssertValues(child);
+        }
+
         /// <summary>The value views show what an SME sends, not zero.</summary>
         [Fact]
         public void SmeValues_ShowInTheValueViews()
