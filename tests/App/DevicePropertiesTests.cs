@@ -26,9 +26,7 @@ namespace Tests.App
     {
         private readonly string m_directory = Path.Combine(Path.GetTempPath(), "devprop-" + Guid.NewGuid().ToString("N"));
         private readonly BasicSettings m_settings = BasicSettings.getInstance();
-        private readonly bool[] m_oldMedia;
-        private readonly string m_oldAddress;
-        private readonly ushort m_oldPort;
+        private readonly LocalSearchSettings m_localSearch = new LocalSearchSettings();
         private readonly Timer m_timer = new Timer { Interval = 50 };
         private readonly HashSet<Form> m_answered = new HashSet<Form>();
         private readonly List<string> m_addedStrings = new List<string>();
@@ -44,13 +42,6 @@ namespace Tests.App
 
         public DevicePropertiesTests()
         {
-            m_oldMedia = new[] { m_settings.USBActive, m_settings.EthernetActive, m_settings.EthernetAskAdr };
-            m_oldAddress = m_settings.EthernetIPAdr;
-            m_oldPort = m_settings.EthernetPort1;
-            m_settings.USBActive = false;
-            m_settings.EthernetActive = true;
-            m_settings.EthernetAskAdr = false;
-            m_settings.EthernetIPAdr = "127.0.0.1";
             SelectedDevice = null;
             // the program reads its strings beside the executable, here the test runner: the file
             // dialogs need their filters
@@ -72,11 +63,7 @@ namespace Tests.App
         public void Dispose()
         {
             m_timer.Dispose();
-            m_settings.USBActive = m_oldMedia[0];
-            m_settings.EthernetActive = m_oldMedia[1];
-            m_settings.EthernetAskAdr = m_oldMedia[2];
-            m_settings.EthernetIPAdr = m_oldAddress;
-            m_settings.EthernetPort1 = m_oldPort;
+            m_localSearch.Dispose();
             SelectedDevice = null;
             m_addedStrings.ForEach(Strings.Remove);
             if (m_standIn != null)

@@ -25,36 +25,23 @@ namespace Tests.App
     {
         private readonly string m_dir = Path.Combine(Path.GetTempPath(), "seq-" + Guid.NewGuid().ToString("N"));
         private readonly BasicSettings m_settings = BasicSettings.getInstance();
-        private readonly bool m_usb, m_ethernet, m_askAdr;
-        private readonly string m_ipAdr, m_vncPath;
-        private readonly ushort m_port = BasicSettings.getInstance().EthernetPort1;
+        private readonly string m_vncPath;
+        // the search goes to 127.0.0.1 only
+        private readonly LocalSearchSettings m_localSearch = new LocalSearchSettings();
         private StandInDevice m_standIn;
 
         public SequenceVncLanguageTests()
         {
             Directory.CreateDirectory(m_dir);
-            m_usb = m_settings.USBActive;
-            m_ethernet = m_settings.EthernetActive;
-            m_askAdr = m_settings.EthernetAskAdr;
-            m_ipAdr = m_settings.EthernetIPAdr;
             m_vncPath = m_settings.VncPath;
-            // the search goes to 127.0.0.1 only
-            m_settings.USBActive = false;
-            m_settings.EthernetActive = true;
-            m_settings.EthernetAskAdr = false;
-            m_settings.EthernetIPAdr = "127.0.0.1";
         }
 
         public void Dispose()
         {
-            m_settings.USBActive = m_usb;
-            m_settings.EthernetActive = m_ethernet;
-            m_settings.EthernetAskAdr = m_askAdr;
-            m_settings.EthernetIPAdr = m_ipAdr;
+            m_localSearch.Dispose();
             m_settings.VncPath = m_vncPath;
             m_settings.connectedSequences.RemoveAll(file => file.StartsWith(m_dir));
             m_settings.lastFilesList.RemoveAll(file => file.StartsWith(m_dir));
-            m_settings.EthernetPort1 = m_port;
             if (m_standIn != null)
             {
                 m_standIn.Stop();
