@@ -251,13 +251,14 @@ namespace SensoWin.ViewClasses
             double dt = ch.interval / 1000.0;
             double t0 = ch.viewingOptions.timeOffset.TotalSeconds;
             double x = 0;
+            string xUnit = m_xChannel == null ? null : m_viewingOptions.getViewingUnit(m_xChannel);
             for (int i = 0; values == null || i < values.Count; i++)
             {
                 double t = t0 + i * dt;
                 double y = values == null ? ch.GetValueAt(t, vUnit) : UnitConverter.convertValue(values[i] + ch.viewingOptions.yOffset, ch.Unit, vUnit);
                 if (y == double.MinValue)
                     break;
-                x = m_xChannel == null ? t : m_xChannel.GetValueAt(t, m_viewingOptions.getViewingUnit(m_xChannel));
+                x = m_xChannel == null ? t : m_xChannel.GetValueAt(t, xUnit);
                 if (x == double.MinValue)
                     break;
                 pl.Add(x, y);
