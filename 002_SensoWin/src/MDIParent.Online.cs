@@ -54,7 +54,7 @@ namespace SensoWin {
         }
 
         private void UpdateOnlineItems() {
-            bool stopped = m_onlineMeasurementHandler == null || m_onlineMeasurementHandler.onlineState == OnlineMeasurementHandler.OnlineState.STOPPED;
+            bool stopped = !IsMeasuring();
             bool working = m_onlineMeasurementHandler != null && m_onlineMeasurementHandler.IsWorking;
             foreach (ToolStripMenuItem item in startOnlineItems) {
                 item.Enabled = stopped;
