@@ -12,7 +12,7 @@ namespace Tests.App
     {
         private static Channel NewChannel(string shortName, params double[] values)
         {
-            Channel channel = new Channel { Name = shortName, short_name = shortName, inputType = "INA-1", Unit = "bar", interval = 10, SMType = Measurement.ServiceMasterType.SMH };
+            Channel channel = new Channel { Name = shortName, short_name = shortName, inputType = "INA-1", Unit = "bar", interval = 10, SMType = Measurement.ServiceMasterType.SME };
             channel.actValues.AddRange(values);
             return channel;
         }

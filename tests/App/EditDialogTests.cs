@@ -204,6 +204,8 @@ namespace Tests.App
             Assert.Equal("A3", added.short_name);
             Assert.Equal(new double[] { 5, 10, 15 }, added.actValues.Take(3));
             Assert.Equal(200.0, added.actValues[39], 6);
+            Assert.True(m_parent.saveChildWindow(m_child, false));
+            Assert.Equal(added.actValues, Reload().measurements[0].channels[2].actValues);
         }
 
         [Fact]
@@ -260,16 +262,20 @@ namespace Tests.App
         {
             WhenShown<DlgTextPropertiesEx>(dlg =>
             {
+                Field<TextBox>(dlg, "textBox").Text = "valve open";
                 Field<ComboBox>(dlg, "comboBoxAnchor").SelectedIndex = (int)TextItem.AnchorType.eChannel;
                 Field<Button>(dlg, "buttonOK").PerformClick();
-                // the message keeps the dialog open
-                Assert.True(dlg.Visible);
-                dlg.Close();
+                // the message keeps the dialog open; with a channel ticked, OK inserts the text
+                WhenShown<DlgTextPropertiesEx>(open =>
+                {
+                    Field<SensoWin.ViewClasses.CheckBoxComboBox.CheckBoxComboBox>(open, "checkBoxComboBoxChannels").CheckBoxItems[0].Checked = true;
+                    Field<Button>(open, "buttonOK").PerformClick();
+                });
             });
             ClickGraphMenu("KEY_MENU_EDIT_INSERT_TEXT", 5);
 
             Assert.Equal(1, m_answer.Count);
-            Assert.Empty(m_child.measurementList.viewingOptions.textItems);
+            Assert.Equal("valve open", m_child.measurementList.viewingOptions.textItems.Single().text);
         }
 
         [Fact]

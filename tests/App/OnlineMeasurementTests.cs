@@ -272,9 +272,9 @@ namespace Tests.App
             AssertValues(child);
         }
 
-        /// <summary>The value views show what an SME sends, not zero.</summary>
+        /// <summary>The value views show what an SME sends, not zero; saved, the recording reopens with its values.</summary>
         [Fact]
-        public void SmeValues_ShowInTheValueViews()
+        public void SmeValues_ShowInTheValueViews_AndReopenFromTheSavedFile()
         {
             MDIParent parent = ShowParent();
             parent.StartOnline(Device(DeviceInfo.DeviceType.SME), DlgDeviceStartOnline.DlgType.OnlineMeasure);
@@ -284,6 +284,12 @@ namespace Tests.App
             WaitFor(() => parent.onlineMeasurementHandler.onlineState == OnlineMeasurementHandler.OnlineState.STOPPED);
 
             Assert.All(child.measurementList.measurements[0].channels, c => Assert.NotEqual(0.0, c.filteredACT));
+            Directory.CreateDirectory(m_dir);
+            child.filename = Path.Combine(m_dir, "sme.scem");
+            Assert.True(parent.saveChildWindow(child, false));
+            parent.OpenLocalMeasurementFile(child.filename);
+            MDIChild reopened = Children(parent).Single(c => c != child);
+            Assert.Equal(child.measurementList.measurements[0].channels.Select(c => c.actValues), reopened.measurementList.measurements[0].channels.Select(c => c.actValues));
         }
 
         [Fact]

@@ -890,9 +890,9 @@ namespace SensoWin.DataClasses
 
 		private byte[] GetSerializedValues(List<double> list, bool use_scalling = false)
 		{
-			// Only SMH channels use this binary form. Other types get an empty array, and the
+			// Only SME channels use this binary form. Other types get an empty array, and the
 			// setter ignores input for them.
-			if (SMType == Measurement.ServiceMasterType.SMH)
+			if (SMType == Measurement.ServiceMasterType.SME)
 			{
 				var ms = new MemoryStream();
                 var zipper = new DeflateStream(ms, CompressionMode.Compress, true);
@@ -985,7 +985,7 @@ namespace SensoWin.DataClasses
 
         private void SetSerializedValues(byte[] valuesRead, ref List<double> list, bool use_scalling = false)
 		{
-            if (SMType == Measurement.ServiceMasterType.SMH)
+            if (SMType == Measurement.ServiceMasterType.SME)
 			{
 				// The bytes are deflate-compressed BinaryFormatter output, as written by
 				// GetSerializedValues. The binder rejects any type except List<double> or

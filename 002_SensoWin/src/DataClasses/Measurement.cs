@@ -12,7 +12,7 @@ namespace SensoWin.DataClasses
 	[Serializable]
 	public class Measurement : BasicDataClass
     {
-        public enum ServiceMasterType { SME,SMP,SMC,SM,SMCompact,SMH };
+        public enum ServiceMasterType { SME,SMP,SMC,SM,SMCompact };
 		private ServiceMasterType m_SMType;
         public ServiceMasterType SMType { get { return m_SMType; } set { m_SMType = value; } }
 		private string m_name = "Measurement";

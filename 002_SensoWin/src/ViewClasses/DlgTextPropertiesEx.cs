@@ -277,8 +277,8 @@ namespace SensoWin.ViewClasses
             }
             else
             {
-                // buttonOK carries DialogResult.OK from the designer. Resetting it to None here
-                // keeps the dialog open after a failed check.
+                // buttonOK carries no DialogResult of its own (Mono would close the dialog from it
+                // before this check), so None here keeps the dialog open after a failed check.
                 this.DialogResult = DialogResult.None;
             }
             
@@ -538,7 +538,6 @@ namespace SensoWin.ViewClasses
             // 
             this.buttonOK.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
             this.buttonOK.AutoSize = true;
-            this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.buttonOK.Location = new System.Drawing.Point(44, 11);
             this.buttonOK.Name = "buttonOK";
             this.buttonOK.Size = new System.Drawing.Size(86, 23);
