@@ -111,7 +111,7 @@ namespace Tests.App
         }
 
         [Fact]
-        public void Fcu_ChangedFactor_IsSentAndReadBack()
+        public void Fcu_ChangedFactorAndRange_AreSentAndReadBack()
         {
             using (DlgDevicePropertiesFCU dlg = new DlgDevicePropertiesFCU())
             {
@@ -120,11 +120,14 @@ namespace Tests.App
                 Assert.Equal(1.25f, Field<FCUProjectProperties>(dlg, "m_projectProperties").factor);
                 Control device = Field<Control>(dlg, "m_CtrlDevicePropFCUDevice");
                 Field<TextBox>(device, "textBoxFactor").Text = 2.5.ToString("0.00");
+                // the range reaches the model only when sending, from the same page
+                Field<ComboBox>(device, "comboBoxTo").SelectedItem = "150";
                 Send(dlg);
                 // the read below takes the factor from the unit again
                 Field<FCUProjectProperties>(dlg, "m_projectProperties").factor = 1;
                 Read(dlg, 1);
                 Assert.Equal(2.5f, Field<FCUProjectProperties>(dlg, "m_projectProperties").factor);
+                Assert.Equal(FCUProjectProperties.ProductCodeType.SCVF_0_150, Field<FCUProjectProperties>(dlg, "m_projectProperties").ProductCode);
                 Assert.Empty(m_messages);
             }
         }

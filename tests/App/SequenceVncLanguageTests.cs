@@ -174,11 +174,13 @@ namespace Tests.App
         }
 
         [Fact]
-        public void LanguageFileSent_ArrivesAtTheDevice()
+        public void ShippedLanguageFile_ArrivesAtTheDevice()
         {
             DeviceInfo device = FindSmc();
-            string file = Path.Combine(m_dir, "LangResource_de.xml");
-            File.WriteAllText(file, "<language name=\"Deutsch\" locale=\"de\"><string id=\"KEY_OK\">OK</string></language>");
+            // shipped beside the program and the tests; the language lists show the name read here
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LangResource_en.xml");
+            Assert.Equal("English", m_settings.getLanguageString(file));
+            Assert.Equal("English", m_settings.getLanguageString(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LanguageResourceSM_en.xml")));
 
             using (MainWindowTests.MessageBoxAnswer answer = new MainWindowTests.MessageBoxAnswer(DialogResult.OK))
             {

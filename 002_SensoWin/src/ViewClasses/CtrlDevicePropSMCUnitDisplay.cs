@@ -145,9 +145,9 @@ namespace SensoWin.ViewClasses
             comboBoxSpeed.Enabled = false;
 
             comboBoxVolume.Items.Clear();
-            comboBoxVolume.Items.Add(stringLoader.LoadString("KEY_UNIT_FLOW_L"));
-            comboBoxVolume.Items.Add(stringLoader.LoadString("KEY_UNIT_FLOW_GAL"));
-            comboBoxVolume.Items.Add(stringLoader.LoadString("KEY_UNIT_FLOW_CM3"));
+            comboBoxVolume.Items.Add(stringLoader.LoadString("KEY_UNIT_VOLUME_L"));
+            comboBoxVolume.Items.Add(stringLoader.LoadString("KEY_UNIT_VOLUME_GAL"));
+            comboBoxVolume.Items.Add(stringLoader.LoadString("KEY_UNIT_VOLUME_CM3"));
             comboBoxVolume.Enabled = false;
 
             // Only one entry, so UnitWaterInOil must be 0.

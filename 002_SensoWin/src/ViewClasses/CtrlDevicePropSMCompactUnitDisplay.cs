@@ -88,11 +88,11 @@ namespace SensoWin.ViewClasses {
             comboBoxSpeed.Items.Add(stringLoader.LoadString("KEY_UNIT_SPEED_MS"));
             comboBoxSpeed.Enabled = false;
 
-            // Volume units reuse the flow string keys; the order must still match the volume enum.
+            // The order must match the volume enum.
             comboBoxVolume.Items.Clear();
-            comboBoxVolume.Items.Add(stringLoader.LoadString("KEY_UNIT_FLOW_L"));
-            comboBoxVolume.Items.Add(stringLoader.LoadString("KEY_UNIT_FLOW_GAL"));
-            comboBoxVolume.Items.Add(stringLoader.LoadString("KEY_UNIT_FLOW_CM3"));
+            comboBoxVolume.Items.Add(stringLoader.LoadString("KEY_UNIT_VOLUME_L"));
+            comboBoxVolume.Items.Add(stringLoader.LoadString("KEY_UNIT_VOLUME_GAL"));
+            comboBoxVolume.Items.Add(stringLoader.LoadString("KEY_UNIT_VOLUME_CM3"));
             comboBoxVolume.Enabled = false;
 
             // Only one entry, so only the value 0 can be shown for this unit.

@@ -74,7 +74,9 @@ namespace SensoWin.ViewClasses
             Controls.Add(panel);
 
             buttonRead.Click += delegate { LoadSrcComboEntry(comboBoxSrc.SelectedIndex); };
-            buttonSend.Click += delegate { SendDestComboEntry(comboBoxDest.SelectedIndex); };
+            // The controls are written to the model first, so the send or save takes the latest
+            // edit; a page with an invalid value shows it and nothing is sent.
+            buttonSend.Click += delegate { if (viewToData()) SendDestComboEntry(comboBoxDest.SelectedIndex); };
             Load += DlgDevicePropertiesBase_Load;
             FormClosing += DlgDevicePropertiesBase_FormClosing;
         }

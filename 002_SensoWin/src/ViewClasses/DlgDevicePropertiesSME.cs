@@ -219,8 +219,7 @@ namespace SensoWin.ViewClasses
                     dlg.Filter = StringLoader.getInstance().LoadString("KEY_FILE_FILTER_SCED");
                     if (dlg.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                         return;
-                    // This saves the model as it stands. Edits made in the controls since the last
-                    // viewToData are not read back first.
+                    // The send button has read the controls back into the model before this.
                     SerializationHelper.SerializeObject(m_ProjectProperties, dlg.FileName, true, false);
                     SrcText = dlg.FileName;
                     // After a successful save the current state becomes the new reference for
