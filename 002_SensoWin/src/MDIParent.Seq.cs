@@ -226,9 +226,18 @@ namespace SensoWin {
                     // the device's own project is measured then
                 }
             }
+            // the viewing options of the view template, as DlgDeviceStartOnline loads its view file
+            MeasurementList viewList = null;
+            try {
+                if (sequence.ViewTemplateFile.Length > 0) {
+                    viewList = DlgDeviceStartOnline.LoadViewFile(sequence.ViewTemplateFile);
+                }
+            } catch (Exception) {
+                // the default view then
+            }
             m_onlineAutoRepeat = sequence.AutoRepeat;
             m_onlineStart = delegate {
-                return m_onlineMeasurementHandler.Start(sequence.SelectedDevice, sequence.TransmissionRate, null, sequence.AutoSave, sequence.AutoSaveFile,
+                return m_onlineMeasurementHandler.Start(sequence.SelectedDevice, sequence.TransmissionRate, viewList, sequence.AutoSave, sequence.AutoSaveFile,
                     sequence.AutoRepeat, mode, sequence.ViewingType, smpProject, smcProject, this);
             };
             // no further start while a failure is shown
@@ -239,6 +248,10 @@ namespace SensoWin {
                 sequence.StatusX = Sequence.SeqStatus.Running;
                 m_sequenceStarted = DateTime.Now;
                 m_sequenceWindow = ActiveChild;
+                // the report texts of the sequence go with its measurement
+                m_sequenceWindow.measurementList.comment = sequence.comment;
+                m_sequenceWindow.measurementList.header = sequence.header;
+                m_sequenceWindow.measurementList.footer = sequence.footer;
                 return true;
             }
             if (sequence.IntervallType == Sequence.SeqIntervallType.eSingleMeasure) {
@@ -248,14 +261,28 @@ namespace SensoWin {
         }
 
         /// <summary>
-        /// Saves the ended measurement of a sequence to its AutoSaveFile. A single sequence is then
-        /// done; an interval sequence waits for its next interval until all of them have started.
+        /// Saves the ended measurement of a sequence to its AutoSaveFile without asking, and with
+        /// AutoPrint prints its window to the default printer. A single sequence is then done; an
+        /// interval sequence waits for its next interval until all of them have started.
         /// </summary>
         private void FinishSequence(Sequence sequence) {
-            if (sequence.AutoSave && sequence.AutoSaveFile.Length > 0 && m_sequenceWindow != null && !m_sequenceWindow.IsDisposed) {
-                m_sequenceWindow.filename = sequence.AutoSaveFile;
-                saveChildWindow(m_sequenceWindow, false);
+            // no further tick while a message is shown
+            m_sequenceTimer.Stop();
+            if (m_sequenceWindow != null && !m_sequenceWindow.IsDisposed) {
+                if (sequence.AutoSave && sequence.AutoSaveFile.Length > 0) {
+                    m_sequenceWindow.filename = sequence.AutoSaveFile;
+                    saveChildWindow(m_sequenceWindow, false, false);
+                }
+                if (sequence.AutoPrint) {
+                    try {
+                        Print(m_sequenceWindow, false, false);
+                    } catch (Exception ex) {
+                        // e.g. no printer installed
+                        MessageBox.Show(this, ex.Message, StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));
+                    }
+                }
             }
+            m_sequenceTimer.Start();
             m_sequenceWindow = null;
             sequence.StatusX = Sequence.SeqStatus.Waiting;
             if (sequence.IntervallType == Sequence.SeqIntervallType.eSingleMeasure || sequence.AllIntervallsStarted()) {

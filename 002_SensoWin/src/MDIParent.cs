@@ -53,8 +53,8 @@ namespace SensoWin {
             AddChildItem(fileMenu, "KEY_MENU_FILE_SAVE_AS", delegate { saveChildWindow(ActiveChild, true); });
             AddChildItem(fileMenu, "KEY_MENU_FILE_CLOSE", delegate { ActiveChild.Close(); });
             fileMenu.DropDownItems.Add(new ToolStripSeparator());
-            AddChildItem(fileMenu, "KEY_MENU_FILE_PRINT", delegate { Print(false); }).ShortcutKeys = Keys.Control | Keys.P;
-            AddChildItem(fileMenu, "KEY_MENU_FILE_PREVIEW", delegate { Print(true); });
+            AddChildItem(fileMenu, "KEY_MENU_FILE_PRINT", delegate { Print(ActiveChild, false, true); }).ShortcutKeys = Keys.Control | Keys.P;
+            AddChildItem(fileMenu, "KEY_MENU_FILE_PREVIEW", delegate { Print(ActiveChild, true, true); });
             AddChildItem(fileMenu, "KEY_MENU_FILE_EXPORT_GRAPHIC", delegate { ActiveChild.CopyGraphToClipboard(); });
             fileMenu.DropDownItems.Add(recentFileSeparator);
             fileMenu.DropDownItems.Add(new ToolStripSeparator());
@@ -327,13 +327,14 @@ namespace SensoWin {
 
         /// <summary>
         /// Saves the measurement of a window to its file, or asks for a file name when saveAs is
-        /// set, the window has no file yet or its file cannot be written. .scco is written as
-        /// CBOR, every other type as XML. Returns false if cancelled or failed.
+        /// set, the window has no file yet or its file cannot be written (ask false, for a
+        /// sequence: its file is overwritten, even a read-only one). .scco is written as CBOR,
+        /// every other type as XML. Returns false if cancelled or failed.
         /// </summary>
-        public bool saveChildWindow(MDIChild child, bool saveAs) {
+        public bool saveChildWindow(MDIChild child, bool saveAs, bool ask = true) {
             StringLoader sl = StringLoader.getInstance();
             string file = child.filename;
-            if (saveAs || file.Length == 0 || !SerializationHelper.IsWriteAble(file)) {
+            if (saveAs || file.Length == 0 || (ask && !SerializationHelper.IsWriteAble(file))) {
                 SaveFileDialog dlg = new SaveFileDialog();
                 dlg.Filter = SaveFilter(child.measurementList);
                 dlg.InitialDirectory = BasicSettings.getInstance().measureDir;
@@ -350,7 +351,7 @@ namespace SensoWin {
                     }
                 } else {
                     // the file stays open for the next save, like an opened file
-                    SerializationHelper.SerializeObject(child.measurementList, file, false, false);
+                    SerializationHelper.SerializeObject(child.measurementList, file, false, !ask);
                 }
             } catch (Exception) {
                 MessageBox.Show(string.Format(sl.LoadString("KEY_ERROR_FILE_WRITE"), file), sl.LoadString("KEY_APPLICATION_TITLE"));
@@ -403,11 +404,10 @@ namespace SensoWin {
         }
 
         /// <summary>
-        /// Prints the active window through MDIChild.PrintView, page after page until it returns
-        /// no further row.
+        /// Prints a window through MDIChild.PrintView, page after page until it returns no further
+        /// row; without ask (a sequence) to the default printer.
         /// </summary>
-        private void Print(bool preview) {
-            MDIChild child = ActiveChild;
+        private void Print(MDIChild child, bool preview, bool ask) {
             PrintDocument doc = new PrintDocument();
             doc.DocumentName = child.Text;
             doc.DefaultPageSettings.Landscape = BasicSettings.getInstance().PrintLandscape;
@@ -424,7 +424,7 @@ namespace SensoWin {
             } else {
                 PrintDialog dlg = new PrintDialog();
                 dlg.Document = doc;
-                if (dlg.ShowDialog(this) == DialogResult.OK) {
+                if (!ask || dlg.ShowDialog(this) == DialogResult.OK) {
                     doc.Print();
                 }
             }

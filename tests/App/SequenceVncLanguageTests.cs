@@ -80,6 +80,17 @@ namespace Tests.App
             }
         }
 
+        /// <summary>The SM3 stand-in as the device the user chose last.</summary>
+        private static DeviceInfo ChooseSm3()
+        {
+            SMMDeviceInfo sm3 = new SMMDeviceInfo();
+            sm3.sm3Device = SM3DeviceManager.getConnectedDevices()[0];
+            sm3.serialNumberStr = sm3.sm3Device.getSerialNumber();
+            DeviceInfo device = new DeviceInfo(sm3);
+            typeof(MDIParent).GetField("m_selectedDevice", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, device);
+            return device;
+        }
+
         private static Sequence.SeqIntervallDaysType Today()
         {
             // eMonday = 1 ... eSunday = 64
@@ -113,11 +124,7 @@ namespace Tests.App
             string file = Path.Combine(m_dir, "pump.scsq");
             SerializationHelper.SerializeObject(sequence, file, true, false);
 
-            SMMDeviceInfo sm3 = new SMMDeviceInfo();
-            sm3.sm3Device = SM3DeviceManager.getConnectedDevices()[0];
-            sm3.serialNumberStr = sm3.sm3Device.getSerialNumber();
-            // the device the user chose last
-            typeof(MDIParent).GetField("m_selectedDevice", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new DeviceInfo(sm3));
+            ChooseSm3();
             using (new MainWindowTests.MessageBoxAnswer(DialogResult.Cancel))
             using (MDIParent parent = new MDIParent(new string[] { "SensoWin.exe", file }))
             {
@@ -134,6 +141,73 @@ namespace Tests.App
                 Assert.NotEmpty(child.measurementList.measurements[0].channels[0].actValues);
                 Assert.False(child.HasChanges());
             }
+        }
+
+        [Fact]
+        public void SequenceWithALink_SavedWithoutADesktopFolder_ReloadsBothDays_AndDeletedLeavesNoLink()
+        {
+            // the test home has no desktop folder
+            string desktop = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory, Environment.SpecialFolderOption.DoNotVerify);
+            bool fresh = !Directory.Exists(desktop);
+            Sequence sequence = new Sequence { Name = "days" + Guid.NewGuid().ToString("N"), DesktopLink = true };
+            sequence.IntervallDays = Sequence.SeqIntervallDaysType.eMonday | Sequence.SeqIntervallDaysType.eWednesday;
+            string file = Path.Combine(m_dir, "days.scsq");
+            string link = Path.Combine(desktop, sequence.Name + ".lnk");
+            // as Sequences > New saves it
+            SerializationHelper.SerializeObject(sequence, file, true, false);
+            sequence.ManageLink(file);
+            Assert.True(File.Exists(link));
+
+            // as Sequences > Delete removes it
+            Sequence loaded = (Sequence)SerializationHelper.DeserializeObject(typeof(Sequence), file, false, true, false);
+            Assert.Equal(sequence.IntervallDays, loaded.IntervallDays);
+            loaded.DesktopLink = false;
+            loaded.ManageLink(file);
+            Assert.False(File.Exists(link));
+            if (fresh)
+            {
+                Directory.Delete(desktop, true);
+            }
+        }
+
+        [Fact]
+        public void SingleSequence_OverwritesItsFileWithoutAsking_WithItsViewTemplateAndComment_AndPrints()
+        {
+            // a view template of the device's measurement with a y-axis range of its own
+            Measurement measurement;
+            Assert.Equal(ConnectionStatus.OK, new OnlineMeasurementHandler().ReadMeasurmentHeaderInfos(ChooseSm3(), 100, out measurement));
+            MeasurementList template = new MeasurementList();
+            template.measurements.Add(measurement);
+            template.viewingOptions.createYAxis(measurement);
+            template.viewingOptions.yAxisProperties[0].autoSkal = false;
+            template.viewingOptions.yAxisProperties[0].to = 77;
+            string view = Path.Combine(m_dir, "view.scmm");
+            SerializationHelper.SerializeObject(template, view, true, false);
+
+            Sequence sequence = new Sequence { Name = "report", DeviceType = Sequence.SeqDeviceType.eSM, StopTime = 2, ViewTemplateFile = view };
+            sequence.AutoSaveFile = Path.Combine(m_dir, "report.scmo");
+            sequence.AutoPrint = true;
+            sequence.comment = "pump test";
+            // the file of an earlier run, not held open
+            File.WriteAllText(sequence.AutoSaveFile, "earlier run");
+            string file = Path.Combine(m_dir, "report.scsq");
+            SerializationHelper.SerializeObject(sequence, file, true, false);
+
+            using (MainWindowTests.MessageBoxAnswer answer = new MainWindowTests.MessageBoxAnswer(DialogResult.OK))
+            using (MDIParent parent = new MDIParent(new string[] { "SensoWin.exe", file }))
+            {
+                parent.Show();
+                int shown = answer.Count;
+                WaitFor(() => !m_settings.connectedSequences.Contains(file));
+
+                MDIChild child = Assert.Single(parent.MdiChildren.OfType<MDIChild>());
+                Assert.Equal(77, child.measurementList.viewingOptions.yAxisProperties[0].to);
+                // no printer here: the print call to the default printer fails and says so
+                Assert.Equal(shown + 1, answer.Count);
+            }
+            MeasurementList saved = (MeasurementList)SerializationHelper.DeserializeObject(typeof(MeasurementList), sequence.AutoSaveFile, false, true, false);
+            Assert.Equal("pump test", saved.comment);
+            Assert.NotEmpty(saved.measurements[0].channels[0].actValues);
         }
 
         [Fact]

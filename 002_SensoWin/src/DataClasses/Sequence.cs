@@ -21,6 +21,7 @@ namespace SensoWin.DataClasses
         /// <summary>
         /// Bit flags, so several days can be combined. Example: Monday and Friday give 1 | 16 = 17.
         /// </summary>
+        [Flags]
         public enum SeqIntervallDaysType : int { eNone=0, eMonday=1, eTuesday=2, eWednesday=4, eThursday=8, eFriday=16, eSaturday=32, eSunday=64 }
 
         private SeqStatus m_Status;
@@ -74,11 +75,13 @@ namespace SensoWin.DataClasses
         /// <summary>
         /// Keeps at most the wanted desktop shortcut for FileName. Matching shortcuts are deleted
         /// when DesktopLink is off, and one is created when DesktopLink is on and none exists.
+        /// Without a desktop folder nothing is scanned; a wanted link creates the folder.
         /// </summary>
         public void ManageLink(string FileName)
         {
-            string sDesktoppath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory);
-            string[] sLinkNames = System.IO.Directory.GetFiles(sDesktoppath,  "*.lnk");
+            string sDesktoppath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory, System.Environment.SpecialFolderOption.DoNotVerify);
+            string[] sLinkNames = System.IO.Directory.Exists(sDesktoppath) ? System.IO.Directory.GetFiles(sDesktoppath,  "*.lnk") : new string[0];
+            string sArguments = "\"" + FileName + "\"";
             bool bExists = false;
             foreach (string sLinkName in sLinkNames)
             {
@@ -90,7 +93,7 @@ namespace SensoWin.DataClasses
                     IWshRuntimeLibrary.IWshShortcut shortcut = (IWshRuntimeLibrary.IWshShortcut)shell.CreateShortcut(sLinkName);
                     // Matching is by executable path and arguments, ignoring case. The shortcut
                     // name is not used, so a renamed job still finds its link.
-                    if ((shortcut.TargetPath.ToLower() == Application.ExecutablePath.ToLower()) && (shortcut.Arguments.ToLower() == FileName.ToLower()))
+                    if ((shortcut.TargetPath.ToLower() == Application.ExecutablePath.ToLower()) && (shortcut.Arguments.ToLower() == sArguments.ToLower()))
                     {
                         bExists = true;
                         if (!m_DesktopLink)
@@ -108,12 +111,13 @@ namespace SensoWin.DataClasses
             {
                 try
                 {
+                    System.IO.Directory.CreateDirectory(sDesktoppath);
                     IWshRuntimeLibrary.WshShell shell = new IWshRuntimeLibrary.WshShell();
                     // The shortcut is named after the job, so a job name with characters that are
                     // invalid in file names makes creation fail silently in the catch below.
                     IWshRuntimeLibrary.IWshShortcut shortcut = (IWshRuntimeLibrary.IWshShortcut)shell.CreateShortcut(sDesktoppath + @"\" + m_Name + ".lnk");
                     shortcut.TargetPath = Application.ExecutablePath;
-                    shortcut.Arguments = "\"" + FileName + "\"";
+                    shortcut.Arguments = sArguments;
                     shortcut.IconLocation = Application.ExecutablePath;
                     shortcut.Description = m_Name;
                     shortcut.Save();

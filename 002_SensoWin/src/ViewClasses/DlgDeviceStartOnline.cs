@@ -267,6 +267,33 @@ namespace SensoWin.ViewClasses
 			Close();
 		}
 
+		/// <summary>
+		/// Loads a measurement file whose viewing options an online measurement takes: CBOR for
+		/// .scco, XML for every other type. Also used for the view template of a sequence.
+		/// </summary>
+		public static MeasurementList LoadViewFile(string fileName)
+		{
+			MeasurementList myList;
+			if (System.IO.Path.GetExtension(fileName).ToLower() == ".scco") 
+			{
+				CborHelper ch = new CborHelper();
+				myList = ch.loadMeasurementDataFromFile(fileName, true, false);
+				if (myList.measurements.Count >= 1 && myList.measurements[0].SMCProjectProperties != null)
+				{
+					// An SMC list without y axes gets one axis created per measurement.
+					bool createAxis = (myList.viewingOptions.yAxisProperties.Count <= 0);
+					foreach (Measurement curMeasurment in myList.measurements) 
+					{
+						if (createAxis)
+							myList.viewingOptions.createYAxis(curMeasurment);
+					}
+				}
+			}
+			else
+				myList = (MeasurementList)SerializationHelper.DeserializeObject(typeof(MeasurementList), fileName, false, true, true);
+			return myList;
+		}
+
 		private void buttonLoadView_Click(System.Object sender, System.EventArgs e)
 		{
 			StringLoader sl = StringLoader.getInstance();
@@ -277,24 +304,7 @@ namespace SensoWin.ViewClasses
 			{
 				try 
 				{
-					MeasurementList myList;
-					if (System.IO.Path.GetExtension(openFileDialog1.FileName).ToLower() == ".scco") 
-					{
-						CborHelper ch = new CborHelper();
-						myList = ch.loadMeasurementDataFromFile(openFileDialog1.FileName, true, false);
-						if (myList.measurements.Count >= 1 && myList.measurements[0].SMCProjectProperties != null)
-						{
-							// An SMC list without y axes gets one axis created per measurement.
-							bool createAxis = (myList.viewingOptions.yAxisProperties.Count <= 0);
-							foreach (Measurement curMeasurment in myList.measurements) 
-							{
-								if (createAxis)
-									myList.viewingOptions.createYAxis(curMeasurment);
-							}
-						}
-					}
-					else
-						myList = (MeasurementList)SerializationHelper.DeserializeObject(typeof(MeasurementList), openFileDialog1.FileName, false, true, true);
+					MeasurementList myList = LoadViewFile(openFileDialog1.FileName);
 					labelViewFile.Text = System.IO.Path.GetFileName(openFileDialog1.FileName);
 					m_measurementList = myList;
 					// Auto-repeat is set before auto-save on purpose. If the view has auto-save
