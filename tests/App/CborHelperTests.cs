@@ -12,18 +12,15 @@ namespace Tests.App
 {
     public class CborHelperTests
     {
-        [Fact]
-        public void SavedMeasurement_LoadsBackWithItsAttributesAndRawValues()
+        /// <summary>
+        /// An SMC data-logger measurement of one channel (handle 3, IN1) with three raw values.
+        /// </summary>
+        internal static MeasurementList SmcList()
         {
-            string file = Path.Combine(Path.GetTempPath(), "cbor-" + Guid.NewGuid().ToString("N") + ".sccm");
             Measurement measurement = new Measurement();
             measurement.SMType = Measurement.ServiceMasterType.SMC;
-            measurement.name = "Pump test";
-            measurement.dateTime = new DateTime(2024, 5, 6, 7, 8, 9);
             measurement.SMCProjectProperties = new SMCProjectProperties();
             measurement.SMCProjectProperties.RecProject = SMCProjectProperties.RecProjectType.DataLogger;
-            measurement.SMCProjectProperties.Author = "tester";
-            measurement.SMCProjectProperties.Comment = "note";
             SMCInputDescription description = new SMCInputDescription();
             description.Chandle = 3;
             description.inputType = "IN1";
@@ -37,6 +34,19 @@ namespace Tests.App
             measurement.channels.Add(channel);
             MeasurementList list = new MeasurementList();
             list.measurements.Add(measurement);
+            return list;
+        }
+
+        [Fact]
+        public void SavedMeasurement_LoadsBackWithItsAttributesAndRawValues()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "cbor-" + Guid.NewGuid().ToString("N") + ".sccm");
+            MeasurementList list = SmcList();
+            Measurement measurement = list.measurements[0];
+            measurement.name = "Pump test";
+            measurement.dateTime = new DateTime(2024, 5, 6, 7, 8, 9);
+            measurement.SMCProjectProperties.Author = "tester";
+            measurement.SMCProjectProperties.Comment = "note";
 
             try
             {

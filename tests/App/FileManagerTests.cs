@@ -234,23 +234,7 @@ namespace Tests.App
         public void RemoteMeasurementOpensInAWindow()
         {
             MakeProject(DeviceFolder("Projects/SD/Pump"), "manual.txt");
-            Measurement measurement = new Measurement();
-            measurement.SMType = Measurement.ServiceMasterType.SMC;
-            measurement.SMCProjectProperties = new SMCProjectProperties();
-            measurement.SMCProjectProperties.RecProject = SMCProjectProperties.RecProjectType.DataLogger;
-            SMCInputDescription description = new SMCInputDescription();
-            description.Chandle = 3;
-            description.inputType = "IN3";
-            measurement.SMCProjectProperties.InputDescriptions.Add(description);
-            ChannelSMC channel = new ChannelSMC();
-            channel.Chandle = 3;
-            channel.inputType = "IN3";
-            channel.FormatData = ChannelSMC.FormatDataType.ACT;
-            channel.interval = 0.5;
-            channel.rawActValuesSMC.AddRange(new byte[] { 1, 0, 2, 0, 3, 0 });
-            measurement.channels.Add(channel);
-            MeasurementList list = new MeasurementList();
-            list.measurements.Add(measurement);
+            MeasurementList list = CborHelperTests.SmcList();
             Assert.True(new CborHelper().saveMeasurementToFile(list, DeviceFolder("Projects/SD/Pump/measurements/run.scco"), false, true));
             DlgFileManager dlg = OpenFromMenu();
 
