@@ -101,9 +101,9 @@ namespace Seldelio.Comm.intern.Http
             m_connectionCounter = (maxSimultaneousConnections <= DEFAULT_MAXIMAL_SIMULTANEOUS_CONNECTIONS) ? -1
                 : maxSimultaneousConnections;
             m_tcpListener = new TcpListener(m_bindAll ? IPAddress.Any : IPAddress.Loopback, port);
-            // The same value is passed as the listen backlog, so 0 gives the system default
-            // backlog.
-            m_tcpListener.Start(maxSimultaneousConnections);
+            // The same value, raised to 0 if negative, is passed as the listen backlog, so 0 or
+            // less gives the system default backlog.
+            m_tcpListener.Start(Math.Max(0, maxSimultaneousConnections));
 
             // Kept in a local so the thread can still stop this listener after Stop() has set the
             // field to null.
@@ -144,11 +144,10 @@ namespace Seldelio.Comm.intern.Http
 
         private void OnTCPConnected(TcpClient tcpClient)
         {
-            // Decremented on the accept thread and incremented on reader threads without a lock.
+            // Decremented on the accept thread and incremented on reader threads, both atomically.
             // With unlimited connections it starts at -1 and goes further negative, so it never
             // reaches 0.
-            m_connectionCounter--;
-            int currentConnectionCounter = m_connectionCounter;
+            int currentConnectionCounter = Interlocked.Decrement(ref m_connectionCounter);
 
             InputProcessor inputProcessor = null;
 
@@ -288,7 +287,7 @@ namespace Seldelio.Comm.intern.Http
 
                 // Frees a slot again. It runs on the reader thread after the stream and socket are
                 // closed.
-                m_server.m_connectionCounter++;
+                Interlocked.Increment(ref m_server.m_connectionCounter);
             }
 
             public override bool IsConnectionOpen()
