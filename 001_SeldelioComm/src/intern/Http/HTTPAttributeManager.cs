@@ -29,6 +29,7 @@ namespace Seldelio.Comm.intern.Http {
 					string FormatedKey = FormatPropertyKey(key);
 					if (!FormatedKey.Equals(key))
 					{
+						properties.Remove(key);
 						properties[FormatedKey] = property.Value;
 					}
 				}
