@@ -291,7 +291,7 @@ namespace Seldelio.Comm.intern.Http
 			//if it's not chunked or have content length, it is a variable length body.
 			else
 			{
-				m_remainingBytesToRead = 0;
+				m_remainingBytesToRead = m_hasChunk ? 0 : -1;
 			}
 			m_lastState = m_state;
 			m_state = State.PROCESSING_CRLF;
