@@ -246,7 +246,7 @@ namespace Seldelio.Comm.intern.ServiceMasterPlus
                                         // expected start is 18000 - 5000 = 13000. The gap is 3000,
                                         // which is more than 1000, so missingValues = 3000 / 1000
                                         // = 3.
-                                        if (lastTimeStampOnChannel[tempChannelNumber] > 0 && tempTimeStamp - (uint)(tempChannelLength / 6 * m_measDataInterval * 10) - lastTimeStampOnChannel[tempChannelNumber] > (uint)(m_measDataInterval * 10))
+                                        if (lastTimeStampOnChannel[tempChannelNumber] > 0 && tempTimeStamp > lastTimeStampOnChannel[tempChannelNumber] + (uint)(tempChannelLength / 6 * m_measDataInterval * 10) + (uint)(m_measDataInterval * 10))
                                         {
                                             missingValues = (uint)(tempTimeStamp - (ulong)(tempChannelLength / 6) * (ulong)(m_measDataInterval * 10) - lastTimeStampOnChannel[tempChannelNumber]) / (10 * (uint)m_measDataInterval);
                                             SimpleLogger.log.WriteLine(DateTime.Now.ToString("dd.MM.yyyy-HH:mm:ss.ffff") + " Timestamp error, channel: {0} missing: {1}ms (" +
