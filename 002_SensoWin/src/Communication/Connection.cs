@@ -83,6 +83,8 @@ namespace SensoWin.Communication
 			// Serialises Stop against other threads locked on this connection so the stop sequence
 			// is sent only once.
 			System.Threading.Monitor.Enter(this);
+			try
+			{
 			if(IsReceiving())
 			{
                 if (!m_hasSentStopSeq)
@@ -93,7 +95,11 @@ namespace SensoWin.Communication
                 m_hasSentStopSeq = false;
                 m_isReceiving = false;
 			}
+			}
+			finally
+			{
 			System.Threading.Monitor.Exit(this);
+			}
 		}
     }
 }
