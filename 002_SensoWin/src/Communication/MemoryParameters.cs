@@ -104,9 +104,9 @@ namespace SensoWin.Communication
         /// <returns></returns>
         public bool IsActivePChannel(int inputIndex)
         {
-            // The bound check uses > rather than >=, so an index equal to the mask array length
-            // reaches the array access below.
-            if (inputIndex < 0 || inputIndex > m_memoryParameters.pMeasurementValueMasks.Length)
+            // The bound check uses >=, so an index equal to the mask array length
+            // returns false before the array access below.
+            if (inputIndex < 0 || inputIndex >= m_memoryParameters.pMeasurementValueMasks.Length)
                 return false;
             // In FAST format only input 0 can be an active P channel.
             if (ProjectProperties.RecDataFormat.FAST == m_properties.recDataFormat && inputIndex > 0)
@@ -124,7 +124,7 @@ namespace SensoWin.Communication
         /// <returns></returns>
         public bool IsActiveTChannel(int inputIndex)
         {
-            if (inputIndex < 0 || inputIndex > m_memoryParameters.tMeasurementValueMasks.Length)
+            if (inputIndex < 0 || inputIndex >= m_memoryParameters.tMeasurementValueMasks.Length)
                 return false;
 
             // T channels are never reported active in FAST format.
