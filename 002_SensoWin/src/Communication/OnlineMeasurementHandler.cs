@@ -983,14 +983,14 @@ namespace SensoWin.Communication
 
                                     m_currentMeasurementList.measurements[0].channels[i].actValues.AddRange(realChannels[i].actValues.GetRange(firstIndex, additionalElements));
                                     // Min and max values are copied only when the live list holds
-                                    // more than firstIndex + additionalElements entries, that is,
-                                    // more entries than actValues has. Otherwise the snapshot's
+                                    // at least firstIndex + additionalElements entries, that is,
+                                    // at least as many entries as actValues has. Otherwise the snapshot's
                                     // min/max lists are left unchanged.
-                                    if (realChannels[i].minValues.Count > firstIndex + additionalElements)
+                                    if (realChannels[i].minValues.Count >= firstIndex + additionalElements)
                                     {
                                         m_currentMeasurementList.measurements[0].channels[i].minValues.AddRange(realChannels[i].minValues.GetRange(firstIndex, additionalElements));
                                     }
-                                    if (realChannels[i].maxValues.Count > firstIndex + additionalElements)
+                                    if (realChannels[i].maxValues.Count >= firstIndex + additionalElements)
                                     {
                                         m_currentMeasurementList.measurements[0].channels[i].maxValues.AddRange(realChannels[i].maxValues.GetRange(firstIndex, additionalElements));
                                     }
@@ -1148,11 +1148,11 @@ namespace SensoWin.Communication
                                     int firstIndex = realChannels[i].actValues.Count - additionalElements;
 
                                     m_currentMeasurementList.measurements[0].channels[i].actValues.AddRange(realChannels[i].actValues.GetRange(firstIndex, additionalElements));
-                                    if (realChannels[i].minValues.Count > firstIndex + additionalElements)
+                                    if (realChannels[i].minValues.Count >= firstIndex + additionalElements)
                                     {
                                         m_currentMeasurementList.measurements[0].channels[i].minValues.AddRange(realChannels[i].minValues.GetRange(firstIndex, additionalElements));
                                     }
-                                    if (realChannels[i].maxValues.Count > firstIndex + additionalElements)
+                                    if (realChannels[i].maxValues.Count >= firstIndex + additionalElements)
                                     {
                                         m_currentMeasurementList.measurements[0].channels[i].maxValues.AddRange(realChannels[i].maxValues.GetRange(firstIndex, additionalElements));
                                     }
@@ -1333,11 +1333,11 @@ namespace SensoWin.Communication
                                         int firstIndex = realChannels[i].actValues.Count - additionalElements;
 
                                         m_currentMeasurementList.measurements[0].channels[i].actValues.AddRange(realChannels[i].actValues.GetRange(firstIndex, additionalElements));
-                                        if (realChannels[i].minValues.Count > firstIndex + additionalElements)
+                                        if (realChannels[i].minValues.Count >= firstIndex + additionalElements)
                                         {
                                             m_currentMeasurementList.measurements[0].channels[i].minValues.AddRange(realChannels[i].minValues.GetRange(firstIndex, additionalElements));
                                         }
-                                        if (realChannels[i].maxValues.Count > firstIndex + additionalElements)
+                                        if (realChannels[i].maxValues.Count >= firstIndex + additionalElements)
                                         {
                                             m_currentMeasurementList.measurements[0].channels[i].maxValues.AddRange(realChannels[i].maxValues.GetRange(firstIndex, additionalElements));
                                         }
@@ -1600,11 +1600,11 @@ namespace SensoWin.Communication
                                         int firstIndex = realChannels[i].actValues.Count - additionalElements;
 
                                         m_currentMeasurementList.measurements[0].channels[i].actValues.AddRange(realChannels[i].actValues.GetRange(firstIndex, additionalElements));
-                                        if (realChannels[i].minValues.Count > firstIndex + additionalElements)
+                                        if (realChannels[i].minValues.Count >= firstIndex + additionalElements)
                                         {
                                             m_currentMeasurementList.measurements[0].channels[i].minValues.AddRange(realChannels[i].minValues.GetRange(firstIndex, additionalElements));
                                         }
-                                        if (realChannels[i].maxValues.Count > firstIndex + additionalElements)
+                                        if (realChannels[i].maxValues.Count >= firstIndex + additionalElements)
                                         {
                                             m_currentMeasurementList.measurements[0].channels[i].maxValues.AddRange(realChannels[i].maxValues.GetRange(firstIndex, additionalElements));
                                         }
