@@ -107,6 +107,8 @@ namespace SensoWin.Communication
                 // must be set again before use.
                 ChannelSMC channelSMC = new ChannelSMC(); // Needed for deserialized data
 
+                try
+                {
                 #region Interpret measurement data
                 foreach (OnlineData online_data_entry in temp_online_data)
                 {
@@ -232,11 +234,14 @@ namespace SensoWin.Communication
                     }
                 }
                 #endregion
-
+                }
+                finally
+                {
                 // Reached only after the lock succeeded; on early return the packets remain
                 // buffered for the next call.
                 temp_online_data.Clear();
                 m_measurement.UnlockChannels();
+                }
                 
             }
             return returnValue;
