@@ -88,6 +88,8 @@ namespace SensoWin.Communication
                 // and the call still returns OK with no lost-sensor list.
                 if ((channels = m_measurement.TryLockChannels()) != null)
                 {
+                    try
+                    {
                     // One scratch channel is reused for every dataset; its fields are overwritten
                     // per matching channel before FormatData is read back.
                     ChannelSMC temp_channel = new ChannelSMC();
@@ -209,10 +211,14 @@ namespace SensoWin.Communication
                             }
                         }
                     }
-                    // The queue is cleared only after every queued block was handled; a block that
-                    // hit a FormatError is discarded here too, not retried.
-                    temp_online_data.Clear();
-                    m_measurement.UnlockChannels();
+                    }
+                    finally
+                    {
+                        // The queue is cleared once the pass over the queued blocks ends; a block that
+                        // hit a FormatError is discarded here too, not retried.
+                        temp_online_data.Clear();
+                        m_measurement.UnlockChannels();
+                    }
                 }
             }
             return dataIntegrityResult;
