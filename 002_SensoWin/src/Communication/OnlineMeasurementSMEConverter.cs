@@ -71,6 +71,8 @@ namespace SensoWin.Communication
             int inputCount = 0;
             //Lock
             List<Channel> channels = m_measurement.LockChannels();
+            try
+            {
 
             //Convert data
             for (int inputIndex = 0; inputIndex < m_measurement.projectProperties.inputDescriptions.Length && inputCount < channels.Count; inputIndex++)
@@ -144,8 +146,12 @@ namespace SensoWin.Communication
             }
             #endregion
 
+            }
+            finally
+            {
             //Unlock
             m_measurement.UnlockChannels();
+            }
 
             return ConnectionStatus.OK;
         }
