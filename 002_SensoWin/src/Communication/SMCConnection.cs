@@ -279,6 +279,7 @@ namespace SensoWin.Communication
                         deviceMode = activeDevInfo.device.enterMode(DeviceMode.DEVICE_PARAMETER_MODE);
                     }
                     ((IParameterMode)deviceMode).writeXMLFile(filename, data);
+                    status = ConnectionStatus.OK;
                     retryCount = 0;
                 }
                 catch (Exception e)
@@ -408,6 +409,7 @@ namespace SensoWin.Communication
                         deviceMode = activeDevInfo.device.enterMode(DeviceMode.DEVICE_PARAMETER_MODE);
                     }
                     data = ((IParameterMode)deviceMode).readCborFile(filename);
+                    status = ConnectionStatus.OK;
                     retryCount = 0;
                 }
                 catch (Exception e)
@@ -483,6 +485,7 @@ namespace SensoWin.Communication
                         deviceMode = activeDevInfo.device.enterMode(DeviceMode.DEVICE_PARAMETER_MODE);
                     }
                     data = ((IParameterMode)deviceMode).readXMLFile(filename);
+                    status = ConnectionStatus.OK;
                     retryCount = 0;
                 }
                 catch (Exception e)
