@@ -377,6 +377,7 @@ namespace SensoWin.Communication
 						deviceMode = activeDevInfo.device.enterMode(Seldelio.Comm.DeviceMode.ParameterMode);
 		
 		            ((IParameterMode)deviceMode).writeXMLFile(filename, data);
+                    returnValue = ConnectionStatus.OK;
                     max_loop = 0;
                 }
 	            catch (System.Exception e)
@@ -397,9 +398,7 @@ namespace SensoWin.Communication
 		              	LastReceivedErrorStr = e.Message;
 		            	max_loop = 0;
 	            	}
-	                // Set on every failed attempt; unlike the receive methods, it is not reset on
-	                // a later success, so a write that works after a retry still returns
-	                // CONNECTION_ERROR.
+	                // Set on every failed attempt; a later success overwrites it with OK.
 	                returnValue = ConnectionStatus.CONNECTION_ERROR;
 	            }
             }
@@ -481,6 +480,7 @@ namespace SensoWin.Communication
 						deviceMode = activeDevInfo.device.enterMode(Seldelio.Comm.DeviceMode.ParameterMode);
 
 					data = ((IParameterMode)deviceMode).readCborFile(filename);
+					returnValue = ConnectionStatus.OK;
 					max_loop = 0;
 				}
 				catch (System.Exception e)
@@ -544,6 +544,7 @@ namespace SensoWin.Communication
 						deviceMode = activeDevInfo.device.enterMode(Seldelio.Comm.DeviceMode.ParameterMode);
 
 					((IParameterMode)deviceMode).SendDateTime();
+					returnValue = ConnectionStatus.OK;
 					max_loop = 0;
 				}
 				catch (System.Exception e)
@@ -606,6 +607,7 @@ namespace SensoWin.Communication
 						deviceMode = activeDevInfo.device.enterMode(Seldelio.Comm.DeviceMode.ParameterMode);
 		
 					data = ((IParameterMode)deviceMode).readXMLFile(filename);
+					returnValue = ConnectionStatus.OK;
                     max_loop = 0;
                 }
 	            catch (System.Exception e)
