@@ -125,9 +125,9 @@ namespace SensoWin.Communication
 					checksum += (Byte)((addr >> 8) & 0xFF);
 					checksum += (Byte)(addr & 0xFF);
 
-					// The count byte includes address and checksum, so num > pos only on records
-					// that carry data.
-					if ((pos > 0) && num > pos)
+					// The count byte includes address and checksum, so num exceeds the address
+					// byte count plus one only on records that carry data.
+					if ((pos > 0) && num > (pos / 2) - 1)
 					{
 						// Addresses below ADR_BEGINN give a negative offset, and those bytes are
 						// checked but not stored.
@@ -501,9 +501,13 @@ namespace SensoWin.Communication
 				status = FTD2XX.FT_Purge(m_hComm, FTD2XX.FT_PURGE_RX | FTD2XX.FT_PURGE_TX);
 
 				OnlineStatusMessage(strLdr.LoadString("KEY_SME_SHORT") + ": " + strLdr.LoadString("KEY_SEND") + " " + strLdr.LoadString("KEY_RESET"));
-				// Reset is sent even after an earlier failure, and its status replaces any earlier
-				// error.
-				ConnectStatus = SendSequence(new byte[] { 0xFF, 0x00, 0x00, 0x07 }); // RESET
+				// Reset is sent even after an earlier failure, and its status is returned only if
+				// all earlier steps succeeded.
+				ConnectionStatus resetStatus = SendSequence(new byte[] { 0xFF, 0x00, 0x00, 0x07 }); // RESET
+				if (ConnectionStatus.OK == ConnectStatus)
+				{
+					ConnectStatus = resetStatus;
+				}
 			}
 			return ConnectStatus;
 		}
