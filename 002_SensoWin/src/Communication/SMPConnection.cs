@@ -310,6 +310,7 @@ namespace SensoWin.Communication
                         this.deviceMode = this.activeDevInfo.device.enterMode(DeviceMode.PARAMETER_MODE);
                     }
                     ((IParameterMode)this.deviceMode).writeXMLFile(filename, data);
+                    retVal = ConnectionStatus.OK;
                     repCount = 0;
                 }
                 catch (Exception ex)
@@ -327,7 +328,7 @@ namespace SensoWin.Communication
                         repCount = 0;
                     }
                     // The status becomes an error after every failed attempt. A retry that then
-                    // succeeds does not set it back to OK.
+                    // succeeds sets it back to OK.
                     retVal = ConnectionStatus.CONNECTION_ERROR;
                 }
             }
@@ -405,6 +406,7 @@ namespace SensoWin.Communication
                         this.deviceMode = this.activeDevInfo.device.enterMode(DeviceMode.PARAMETER_MODE);
                     }
                     data = ((IParameterMode)this.deviceMode).readXMLFile(filename);
+                    retVal = ConnectionStatus.OK;
                     repCount = 0;
                 }
                 catch (Exception ex)
