@@ -641,7 +641,7 @@ namespace SensoWin.DataClasses
 			{
 				unit = "R";	
 			}
-			else if(m_unit.ToLower().LastIndexOf("/min") > 0)
+			else if(vUnit.ToLower().LastIndexOf("/min") > 0)
 			{
 				unit = vUnit.Substring(0, vUnit.ToLower().LastIndexOf("/min")) + "";
 			}
