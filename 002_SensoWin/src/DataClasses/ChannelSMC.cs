@@ -392,10 +392,7 @@ namespace SensoWin.DataClasses
                     //Invert the direction - apply "-" to Encoder or Frequency Results
                     if (this.InvertDirection)
                     {
-                        if (value2 < 0.0)
-                        {
-                            value2 = Math.Abs(value2);
-                        }
+                        value2 = -value2;
                     }
 
                     double calc_enc = value2 * d + o;
@@ -1170,7 +1167,7 @@ namespace SensoWin.DataClasses
             {
                 // Here index and counter both count bytes, and each pass copies one whole sample
                 // of SampleSize bytes.
-                while ((downsamplingInterval * counter) < (index + 1) * interval)
+                while ((downsamplingInterval * counter) < (index + SampleSize) * interval)
                 {
                     for (int i = 0; i < SampleSize; i++)
                     {
