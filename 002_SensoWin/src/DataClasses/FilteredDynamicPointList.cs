@@ -194,7 +194,7 @@ namespace SensoWin.DataClasses
         public void Add( double x, double y )
         {
 			// Adding without Z leaves _z shorter than _x, so later indices read Z as
-			// double.MaxValue and RemoveAt can fail on _z.
+			// double.MaxValue.
 			_x.Add( x );
 			_y.Add( y );
         }
@@ -318,7 +318,8 @@ namespace SensoWin.DataClasses
 	    {
             _x.RemoveAt(index);
             _y.RemoveAt(index);
-            _z.RemoveAt(index);
+            if (index < _z.Count)
+                _z.RemoveAt(index);
 	    }
 
 	    private bool _upDown = false;
