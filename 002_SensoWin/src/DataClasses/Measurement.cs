@@ -182,10 +182,9 @@ namespace SensoWin.DataClasses
 					if (samples < (UInt64) chan.minValues.Count)
 					{ samples = (UInt64) chan.minValues.Count; }
 				}
-				// With no samples at all, samples - 1 wraps around as an unsigned value, so an
-				// empty measurement does not yield zero here. With 5 samples at a 2 ms interval
+				// With no samples at all the duration is zero. With 5 samples at a 2 ms interval
 				// the duration is (5 - 1) * 2 = 8 ms.
-				samples = (UInt64)((samples - 1) * m_interval);
+				samples = samples == 0 ? 0 : (UInt64)((samples - 1) * m_interval);
 				return samples;
 			}
 			set
@@ -977,7 +976,8 @@ namespace SensoWin.DataClasses
             }
 
             //Write the new interval to the measurement
-            interval = newInterval;
+            if (newInterval > 0)
+            { m_interval = newInterval; }
 
             // SMCProjectProperties is null for every type but SMC and SMCompact, so this line
             // throws for other devices.
