@@ -448,7 +448,14 @@ namespace SensoWin.DataClasses
         public string CustomUnit
         {
             get { return m_customUnit; }
-            set { m_customUnit = value; }
+            set
+            {
+                m_customUnit = value;
+                if (Quantity == 1 && CustomUnit != null)
+                {
+                    Unit = CustomUnit;
+                }
+            }
         }
 
         private int m_decimalPlaces;
