@@ -350,7 +350,7 @@ namespace SensoWin.DataClasses
                         else if (LogicalStartOperation == LogicalStartOperationType.e2A_OR_B)
                         {
                             if (m_TriggerStartTimeA != DateTime.MinValue || m_TriggerStartTimeB != DateTime.MinValue)
-                              m_TriggerStartTime = (m_TriggerStartTimeA > m_TriggerStartTimeB && m_TriggerStartTimeB == DateTime.MinValue) ? m_TriggerStartTimeA : m_TriggerStartTimeB;
+                              m_TriggerStartTime = (m_TriggerStartTimeB == DateTime.MinValue || (m_TriggerStartTimeA != DateTime.MinValue && m_TriggerStartTimeA < m_TriggerStartTimeB)) ? m_TriggerStartTimeA : m_TriggerStartTimeB;
                         }
                     }
                 }
@@ -386,7 +386,7 @@ namespace SensoWin.DataClasses
                         else if (LogicalStopOperation == LogicalStopOperationType.e2C_OR_D)
                         {
                             if (m_TriggerStopTimeC != DateTime.MinValue || m_TriggerStopTimeD != DateTime.MinValue)
-                                m_TriggerStopTime = (m_TriggerStopTimeC > m_TriggerStopTimeD && m_TriggerStopTimeD == DateTime.MinValue) ? m_TriggerStopTimeC : m_TriggerStopTimeD;
+                                m_TriggerStopTime = (m_TriggerStopTimeD == DateTime.MinValue || (m_TriggerStopTimeC != DateTime.MinValue && m_TriggerStopTimeC < m_TriggerStopTimeD)) ? m_TriggerStopTimeC : m_TriggerStopTimeD;
                         }
                     }
                 }
@@ -460,10 +460,10 @@ namespace SensoWin.DataClasses
                     TimeSpan timeToEnd;
                     if (TimeSpan.TryParse(condition, result: out timeToEnd))
                     {
-                        // An eTime condition is a TimeSpan measured from the start of the current
-                        // block, not from the trigger. For example, "00:00:05" needs a block at
-                        // least 5 s long.
-                        DateTime triggerEndTime = measurement.dateTime + timeToEnd;
+                        // An eTime condition is a TimeSpan measured from the trigger start time,
+                        // not from the current block. For example, "00:00:05" stops 5 s after the
+                        // trigger.
+                        DateTime triggerEndTime = m_TriggerStartTime + timeToEnd;
                         if (measurement.dateTime.AddMilliseconds(measurement.duration) >= triggerEndTime)
                         {
                             result = triggerEndTime;
