@@ -299,14 +299,16 @@ namespace SensoWin {
             foreach (Measurement m in m_measurementList.measurements) {
                 // If any measurement's channels cannot be locked right now, this whole data
                 // refresh is skipped; the next call tries again. Channels locked earlier in this
-                // loop stay locked in that case, because the return skips the unlock loop at the
-                // end.
+                // loop are released before returning in that case.
                 if ((lockedChannels = m.TryLockChannels()) != null) {
                     foreach (Channel ch in lockedChannels) {
                         CheckRangeForSMCoCalcActChannels(m, ch);
                         chList.Add(ch);
                     }
                 } else {
+                    foreach (Measurement locked in m_measurementList.measurements.TakeWhile(x => !ReferenceEquals(x, m))) {
+                        locked.UnlockChannels();
+                    }
                     return;
                 }
             }
