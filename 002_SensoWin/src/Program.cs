@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace SensoWin
@@ -42,8 +43,8 @@ namespace SensoWin
             string[] cmdargs = new string[e.CommandLine.Count];
             e.CommandLine.CopyTo(cmdargs, 0);
 
-            // Each argument goes to the existing main form as a file to open.
-            foreach (string arg in cmdargs)
+            // Each argument after the executable path goes to the existing main form as a file to open.
+            foreach (string arg in cmdargs.Skip(1))
             {
                 ((MDIParent)MainForm).HandleFile(arg);
             }
