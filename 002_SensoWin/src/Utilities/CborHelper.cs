@@ -785,6 +785,7 @@ namespace SensoWin.Utilities
                         CborObject cborAttrFile = (CborObject)cborValues[1];
                         meastype = (DataClasses.SMCProjectProperties.RecProjectType)(cborAttrFile["methodType"].Value<int>());
                         measdate = cborAttrFile["startMeasDateTime"].Value<string>();
+                        streamData.Close();
                         return;
                     }
                 }
@@ -804,6 +805,7 @@ namespace SensoWin.Utilities
 
             streamData.Flush();
             streamData.Seek(0, System.IO.SeekOrigin.Begin);
+            streamData.Close();
 
             return;
 
@@ -1200,6 +1202,7 @@ namespace SensoWin.Utilities
             measlist.measurements.Add(measurement);
             streamData.Flush();
             streamData.Seek(0, System.IO.SeekOrigin.Begin);
+            streamData.Close();
             return measlist;
         }
 
@@ -1413,7 +1416,7 @@ namespace SensoWin.Utilities
                 channelObject.Add("type", (int)ChannelSMC.ChannelFormatType.Frequency);
                 channelObject.Add("factor", channel.Factor);
                 channelObject.Add("freqInvertDirection", channel.InvertDirection);
-                channelObject.Add("configSamplingPeriod", (int)channelDescription.ConfigSamplingPeriod);
+                channelObject.Add("configSamplingPeriod", (int)Math.Round(channelDescription.ConfigSamplingPeriod * 1000.0));
             }
             else if (ChannelSMC.ChannelFormatType.Digital == channel.channelType)
             {
@@ -1489,7 +1492,7 @@ namespace SensoWin.Utilities
                 channelObject.Add("type", (int)ChannelSMC.ChannelFormatType.Frequency);
                 channelObject.Add("factor", channel.Factor);
                 channelObject.Add("freqInvertDirection", channel.InvertDirection);
-                channelObject.Add("configSamplingPeriod", (int)channelDescription.ConfigSamplingPeriod);
+                channelObject.Add("configSamplingPeriod", (int)Math.Round(channelDescription.ConfigSamplingPeriod * 1000.0));
             }
             else if (ChannelSMC.ChannelFormatType.Digital == channel.channelType)
             {
@@ -2087,11 +2090,6 @@ namespace SensoWin.Utilities
                 }
             }
 
-            if (clearChannels)
-            {
-                measurement.channels.Clear();
-            }
-
             bool writeMeasurementAttrFoundFile = true;
 	
 		    switch (measurementList.measurements[0].SMCProjectProperties.RecProject)
@@ -2138,6 +2136,11 @@ namespace SensoWin.Utilities
                 parameters,
                 (ulong)measurementList.measurements[0].interval);
             finishRecord(measurementList.measurements[0]);
+        }
+
+        if (clearChannels)
+        {
+            measurement.channels.Clear();
         }
 
         return true;
