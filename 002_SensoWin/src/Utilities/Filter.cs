@@ -67,19 +67,19 @@ namespace SensoWin.Utilities {
 				case Type.eTP: {
 						// A low-pass filter checks only fHigh and a high-pass only fLow; the other
 						// bound is ignored.
-						res = fHigh >= 0.0 && fHigh <= fMax;
+						res = fHigh > 0.0 && fHigh <= fMax;
 						break;
 					}
 				case Type.eHP: {
-						res = fLow >= 0.0 && fLow <= fMax;
+						res = fLow > 0.0 && fLow <= fMax;
 						break;
 					}
 				case Type.eBP: {
-						res = fLow >= 0.0 && fHigh <= fMax && fLow < fHigh;
+						res = fLow > 0.0 && fHigh <= fMax && fLow < fHigh;
 						break;
 					}
 				case Type.eBS: {
-						res = fLow >= 0.0 && fHigh <= fMax && fLow < fHigh;
+						res = fLow > 0.0 && fHigh <= fMax && fLow < fHigh;
 						break;
 					}
 			}
