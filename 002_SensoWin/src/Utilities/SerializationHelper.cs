@@ -192,10 +192,12 @@ namespace SensoWin.Utilities
 		{
 			object res = null;
 			FileStream fStream = null;
+			OpenFileListHelper heldItem = null;
 			foreach (OpenFileListHelper item in m_openFileList)
 			{
 				if (item.filename == filename)
 				{
+					heldItem = item;
 					fStream = item.fStream;
 					break;
 				}//if
@@ -284,20 +286,26 @@ namespace SensoWin.Utilities
 				{
 					fStream.Close();
 				}//if
+				if (heldItem != null)
+				{
+					m_openFileList.Remove(heldItem);
+				}//if
 
 				throw e;
 			}//try-catch
 
-			// A held stream is added again even when it came from the list, so the list can hold
-			// duplicates for one path.
+			// A stream that came from the list is already held there and stays open.
 			if (leaveOpen)
 			{
-				OpenFileListHelper fListHelper = new OpenFileListHelper();
-				fListHelper.filename = filename;
-				fListHelper.fStream = fStream;
-				m_openFileList.Add(fListHelper);
+				if (heldItem == null)
+				{
+					OpenFileListHelper fListHelper = new OpenFileListHelper();
+					fListHelper.filename = filename;
+					fListHelper.fStream = fStream;
+					m_openFileList.Add(fListHelper);
+				}//if
 			}
-			else
+			else if (heldItem == null)
 			{
 				fStream.Close();
 			}//if
