@@ -83,8 +83,8 @@ namespace SensoWin.ViewClasses
             grid[1,0]=new ColumnHeader(sl.LoadString("KEY_CHANNEL"));
             ((ColumnHeader)grid[1,0]).AutomaticSortEnabled=false;
          
-            // The drop-down holds only visible channels, so its index matches cursorChannel only
-            // while all channels before the chosen one are visible.
+            // The drop-down holds only visible channels; the selection handler maps its index back
+            // to the index in the full channel list.
             for(int i=0; i<m_analyseObj.channels.Count; i++)
             {
                 if(m_analyseObj.channels[i].viewingOptions.visible==true)
@@ -105,7 +105,7 @@ namespace SensoWin.ViewClasses
             }
             grid[1, 1].Editor = combo;
             // A new combo editor and handler are created on every rebuild; the handler reacts only
-            // when the chosen index differs from the current cursor channel.
+            // when the chosen channel differs from the current cursor channel.
             combo.Control.SelectedIndexChanged += Control_SelectedIndexChanged;
             combo.Control.DropDownStyle = ComboBoxStyle.DropDownList;
             if (BasicSettings.getInstance().expertMode == true)
@@ -224,9 +224,19 @@ namespace SensoWin.ViewClasses
         /// </summary>
         void Control_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (analyseObj.cursorChannel != ((DevAge.Windows.Forms.DevAgeComboBox)sender).SelectedIndex)
+            int selIdx = ((DevAge.Windows.Forms.DevAgeComboBox)sender).SelectedIndex;
+            int chIdx = -1;
+            for (int i = 0, v = -1; i < analyseObj.channels.Count; i++)
             {
-                analyseObj.cursorChannel = ((DevAge.Windows.Forms.DevAgeComboBox)sender).SelectedIndex;
+                if (analyseObj.channels[i].viewingOptions.visible == true && ++v == selIdx)
+                {
+                    chIdx = i;
+                    break;
+                }
+            }
+            if (chIdx >= 0 && analyseObj.cursorChannel != chIdx)
+            {
+                analyseObj.cursorChannel = chIdx;
                 BasicSettings.getInstance().cursorYDirFree = false;         //Bei einem Kanalwechsel neu in die interessante Region zentrieren
                 m_mdiChild.updateView();
             }
@@ -255,7 +265,7 @@ namespace SensoWin.ViewClasses
             // Starts at 3 because rows 0 to 2 are the title, channel selector and column headers;
             // this must match the FixedRows value set in updateView.
             int row=3;
-            bool isPointMeasurement = m_mdiChild.measurementList.measurements[0].IsPointMeasure();
+            bool isPointMeasurement = m_mdiChild.measurementList.measurements.Count > 0 && m_mdiChild.measurementList.measurements[0].IsPointMeasure();
             if (xValue == true)
             {
                 string xAxisName = m_mdiChild.graph.Graph.GraphPane.XAxis.Title.Text;
