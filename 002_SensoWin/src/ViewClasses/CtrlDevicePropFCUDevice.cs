@@ -134,6 +134,7 @@ namespace SensoWin.ViewClasses
 				textBoxFactor.BackColor = System.Drawing.Color.Red;
 			}
 
+			if (comboBoxTo.SelectedItem != null)
 			projectProperties.SetProductCode(
 			deviceType,
 					uint.Parse(comboBoxTo.SelectedItem.ToString())
