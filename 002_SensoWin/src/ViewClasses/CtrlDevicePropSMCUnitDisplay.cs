@@ -316,6 +316,8 @@ namespace SensoWin.ViewClasses
             exRichTextBox.InsertTextAsRtf(comboBoxWaterInOil.Text + CRLF, fontValue);
             exRichTextBox.InsertTextAsRtf(labelSpeed.Text + ": ", fontParameterName);
             exRichTextBox.InsertTextAsRtf(comboBoxSpeed.Text + CRLF, fontValue);
+            exRichTextBox.InsertTextAsRtf(labelParticle.Text + ": ", fontParameterName);
+            exRichTextBox.InsertTextAsRtf(comboBoxParticle.Text + CRLF, fontValue);
             exRichTextBox.InsertTextAsRtf(labelFrequency.Text + ": ", fontParameterName);
             exRichTextBox.InsertTextAsRtf(comboBoxFrequency.Text + CRLF, fontValue);
         }
