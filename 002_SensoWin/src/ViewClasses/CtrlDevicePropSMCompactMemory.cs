@@ -80,8 +80,10 @@ namespace SensoWin.ViewClasses
             }
             else
             {
-                // In save-rate mode the point-count and record-mode combos keep their earlier
-                // selection; only the rate text and the single unit entry are set.
+                // In save-rate mode the record-mode combo shows its save-rate entry, the
+                // point-count combo is emptied, and the rate text and unit are set.
+                comboBoxRecProp.SelectedIndex = 1;
+                comboBoxMemPoints.SelectedIndex = -1;
                 textBoxSaveRate.Text = ValFormat.StdFormat(projectProperties.RecordRate);
                 comboBoxSaveRateUnit.SelectedIndex = 0;
             }
