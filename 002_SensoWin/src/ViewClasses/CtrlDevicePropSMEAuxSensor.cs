@@ -170,6 +170,7 @@ namespace SensoWin.ViewClasses
         /// </summary>
         public void dataToView(ProjectProperties projectProperties)
         {
+            m_projectProperties = null;
             for (int i = 0; i < 4; i++)
             {
                 tableLayoutPanelInputSensor.GetControlFromPosition(1, i + 1).Text = ValFormat.StdFormat(projectProperties.inputDescriptions[i].auxValFrom);
