@@ -326,9 +326,9 @@ namespace SensoWin.ViewClasses
 						// Fehlermeldung, ein oder mehrere Eingänge sind in Benutzung!!!
 						MessageBox.Show(StringLoader.getInstance().LoadString("KEY_ERROR_DATA_SCM_CHANNEL_SENSOR_IN_USE"), StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));
 
-						// This assignment fires the handler again, which runs the CAN branch and
-						// writes the data. That makes the return below safe.
-						comboBoxDeviceType.SelectedIndex	= 1;	// CAN
+						// Reverts every field from the data object. dataToView clears
+						// m_projectProperties first, so the events it fires are not checked again.
+						dataToView(m_projectProperties);
 						
 						return;
 					}
