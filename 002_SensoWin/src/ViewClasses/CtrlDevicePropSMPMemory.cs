@@ -78,6 +78,8 @@ namespace SensoWin.ViewClasses {
             } else {
                 // A Record of zero or below means a save rate is shown instead of a point count.
                 // Milliseconds is the only unit offered.
+                comboBoxRecProp.SelectedIndex = 1;
+                comboBoxMemPoints.SelectedIndex = -1;
                 textBoxSaveRate.Text = ValFormat.StdFormat( projectProperties.RecordRate );
                 comboBoxSaveRateUnit.SelectedIndex = 0;
             }
