@@ -221,9 +221,9 @@ namespace SensoWin.ViewClasses
             {
                 grid[row, 6] = new ColumnHeader(resources.LoadString("KEY_VALUE_FILTER"));
                 ((ColumnHeader)grid[row, 6]).AutomaticSortEnabled = false;
-                // The filter label takes all online columns except the last two. numLegendCols is
+                // The filter label takes all online columns except the last three. numLegendCols is
                 // 4 here, so the label spans column 6 and the combo box sits in column 7.
-                grid[row, 6].ColumnSpan = numLegendCols - 2;
+                grid[row, 6].ColumnSpan = numLegendCols - 3;
                 string[] items = { String.Format("{0} {1}", 0, resources.LoadString("KEY_UNIT_TIME_MS")),
                     String.Format("{0} {1}", 100, resources.LoadString("KEY_UNIT_TIME_MS")),
                     String.Format("{0} {1}", 300, resources.LoadString("KEY_UNIT_TIME_MS")),
