@@ -411,7 +411,14 @@ namespace SensoWin.ViewClasses
                     {
                         MeasurementList mList = null;
                         mList = (MeasurementList)SerializationHelper.DeserializeObject(typeof(MeasurementList), receivedFile, true);
-                        m_ProjectProperties = mList.measurements[0].SMCProjectProperties;
+                        if (mList.measurements.Count >= 1 && mList.measurements[0].SMCProjectProperties != null)
+                            m_ProjectProperties = mList.measurements[0].SMCProjectProperties;
+                        else
+                        {
+                            conn.Close();
+                            MessageBox.Show(StringLoader.getInstance().LoadString("KEY_ERROR_READ_PROPERTIES"), StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));
+                            return;
+                        }
                     }
                     // Data from the device has no local file, so the source is cleared.
                     SrcText = "";
