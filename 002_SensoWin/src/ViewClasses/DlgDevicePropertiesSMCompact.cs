@@ -460,7 +460,16 @@ namespace SensoWin.ViewClasses
                     {
                         MeasurementList measurementList = null;
                         measurementList = (MeasurementList)SerializationHelper.DeserializeObject(typeof(MeasurementList), resultContent, true);
-                        m_ProjectProperties = measurementList.measurements[0].SMCProjectProperties;
+                        if (measurementList.measurements.Count >= 1 && measurementList.measurements[0].SMCProjectProperties != null)
+                        {
+                            m_ProjectProperties = measurementList.measurements[0].SMCProjectProperties;
+                        }
+                        else
+                        {
+                            myComm.Close();
+                            MessageBox.Show(StringLoader.getInstance().LoadString("KEY_ERROR_READ_PROPERTIES"), StringLoader.getInstance().LoadString("KEY_APPLICATION_TITLE"));
+                            return;
+                        }
                     }
                     // The settings came from the device, not a local file. An empty SrcText makes
                     // a later file save default to the project name, and the overview date show
