@@ -140,11 +140,12 @@ namespace SensoWin.ViewClasses
                             // A measurement file with no measurements, or whose first measurement
                             // has no project properties, ends the load without touching SrcText or
                             // the view.
-                            if (l.measurements.Count < 1 || l.measurements[0].projectProperties == null)
+                            if (l.measurements.Count < 1 || l.measurements[0].SMProjectProperties == null)
                             {
                                 //Error: no project properties found in measurement file
                                 break;
                             }
+                            m_projectProperties = l.measurements[0].SMProjectProperties;
                         }
                         SrcText = ofd.FileName;
                         // The view is written back into the model right after loading, so the
