@@ -415,6 +415,13 @@ namespace SensoWin.ViewClasses
           {
             MeasurementList list = null;
             list = (MeasurementList)SerializationHelper.DeserializeObject( typeof( MeasurementList ), content, true );
+            if( ( list.measurements.Count < 1 ) || ( list.measurements[0].SMPProjectProperties == null ) )
+            {
+              conn.Close();
+              MessageBox.Show( StringLoader.getInstance().LoadString( "KEY_ERROR_READ_PROPERTIES" ),
+                StringLoader.getInstance().LoadString( "KEY_APPLICATION_TITLE" ) );
+              return;
+            }
             // Files that are not .scpd are read as a measurement list, and the settings of its
             // first measurement are used.
             m_ProjectProperties = list.measurements[0].SMPProjectProperties;
