@@ -534,11 +534,11 @@ namespace SensoWin.ViewClasses
                     tv.Children.Add(tmpNode);
                 }
 
-                // Files are attached to the last child of tv, which is the node just added when
-                // one of the branches above matched.
-                LoadFiles(subdirectory, tv.getLastChild());
+                // Files are attached to the node for this subfolder, which is shown only when one
+                // of the branches above matched.
+                LoadFiles(subdirectory, tmpNode);
 
-                LoadSubDirectories(subdirectory, directory.Name, tv.getLastChild());
+                LoadSubDirectories(subdirectory, directory.Name, tmpNode);
             }
         }
 
@@ -891,6 +891,11 @@ namespace SensoWin.ViewClasses
             if (node.Parent == null && filesToHandle.Contains(".spc"))
             {
                 executeFileCommand(filesToHandle, node.Path, dragAndDrop);
+                return;
+            }
+            if (node.Parent == null)
+            {
+                MessageBox.Show(StringLoader.getInstance().LoadString("KEY_DLG_FILE_MANAGER_WARNING_PATH_ERROR"));
                 return;
             }
 
