@@ -89,13 +89,15 @@ namespace SensoWin.ViewClasses
 					{
 						othersDestination = transfereDestination.Parent.Path + "/" + transfereDestination.Name.ToLower();
 					}
-					buffer = File.ReadAllBytes(toBeTransfered.Path);
+					try { buffer = File.ReadAllBytes(toBeTransfered.Path); }
+					catch (Exception) { HandleFailedTransfer(false); m_workerThreads.Remove(Thread.CurrentThread); return; }
                 }
                 else
                 {
 					// SPC archives are read from the local archive folder as Name.7z, not from the
 					// node path, so the archive has to be created there before this thread runs.
-					buffer = File.ReadAllBytes(m_archiveDirectoryPath + "\\" + toBeTransfered.Name + ".7z");
+					try { buffer = File.ReadAllBytes(m_archiveDirectoryPath + "\\" + toBeTransfered.Name + ".7z"); }
+					catch (Exception) { HandleFailedTransfer(false); m_workerThreads.Remove(Thread.CurrentThread); return; }
 				}
 
 				// An empty buffer means archiving produced nothing. The send is stopped here
@@ -382,7 +384,7 @@ namespace SensoWin.ViewClasses
 							// The node date is expected as dd.MM.yyyy. The dots are swapped for
 							// slashes before parsing, and the creation time is set only after the
 							// stream is closed, because the file must be released first.
-							DateTime dateTime = DateTime.ParseExact(toBeTransfered.Date.Replace(".", "/"), "dd/MM/yyyy", System.Globalization.CultureInfo.CurrentCulture);
+							DateTime dateTime = DateTime.ParseExact(toBeTransfered.Date.Replace(".", "/"), "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
 							fS.Flush();
 							fS.Close();
@@ -425,7 +427,7 @@ namespace SensoWin.ViewClasses
 							{
 								FileStream fS = new FileStream(spcFinalTransferePlace, FileMode.Create, FileAccess.Write, FileShare.Read);
 								fS.Write(buffer, 0, buffer.Length);
-								DateTime dateTime = DateTime.ParseExact(toBeTransfered.Date.Replace(".", "/"), "dd/MM/yyyy", System.Globalization.CultureInfo.CurrentCulture);
+								DateTime dateTime = DateTime.ParseExact(toBeTransfered.Date.Replace(".", "/"), "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 								fS.Flush();
 								fS.Close();
 								System.IO.File.SetCreationTime(spcFinalTransferePlace, dateTime);
@@ -714,13 +716,27 @@ namespace SensoWin.ViewClasses
                     {
                         ProcessStartInfo startInfo = new ProcessStartInfo(wantedLocalNode.Path);
                         startInfo.Verb = "edit";
-                        Process.Start(startInfo);
+                        try
+                        {
+                            Process.Start(startInfo);
+                        }
+                        catch (System.ComponentModel.Win32Exception)
+                        {
+                            MessageBox.Show("Cannot open file");
+                        }
 					}
                     else if (localFileInfo.Extension.Contains(".png"))
                     {
                         ProcessStartInfo startInfo = new ProcessStartInfo(wantedLocalNode.Path);
                         startInfo.Verb = "edit";
-                        Process.Start(startInfo);
+                        try
+                        {
+                            Process.Start(startInfo);
+                        }
+                        catch (System.ComponentModel.Win32Exception)
+                        {
+                            MessageBox.Show("Cannot open file");
+                        }
                     }
                 }
 			}
