@@ -155,10 +155,9 @@ namespace SensoWin.ViewClasses
                     // The name is set before the path, because the path is built from the new
                     // label and not from the old name.
                     child.Name = labelName;
-                    // The file check uses the path before it is rewritten. On disk, that path has
-                    // already been moved by the time this runs, so an item falls into the folder
-                    // branch unless a file still exists at the old path.
-                    if (!child.IsSpc && File.Exists(child.Path))
+                    // The file check uses the new path. On disk, the item has already been moved
+                    // by the time this runs, so the old path no longer exists.
+                    if (!child.IsSpc && File.Exists(child.Parent.Path + "\\" + labelName + child.Extension))
                     {
                         child.Path = child.Parent.Path + "\\" + labelName + child.Extension;
                     }
@@ -191,9 +190,9 @@ namespace SensoWin.ViewClasses
                 return;
             }
 
-            // Only ASCII letters, digits and . _ ( ) - are allowed. The pattern also accepts an
-            // empty label.
-            Regex r = new Regex("^[a-zA-Z0-9._()-]*$");
+            // Only ASCII letters, digits and . _ ( ) - are allowed. The pattern rejects an empty
+            // label.
+            Regex r = new Regex("^[a-zA-Z0-9._()-]+$");
             if (!r.IsMatch(e.Label))
             {
                 MessageBox.Show(Utilities.StringLoader.getInstance().LoadString("KEY_DLG_FILE_MANAGER_INVALID_CHARACTER_IN_SPC"));
@@ -302,9 +301,11 @@ namespace SensoWin.ViewClasses
             }
             catch (Exception exc)
             {
-                // Errors are only written to the console. The user sees no message, and the tree
-                // is left as it was before the failing step.
+                // Errors are written to the console and shown to the user, the edit is cancelled,
+                // and the tree is left as it was before the failing step.
                 Console.WriteLine("AfterEdit exception : {0}", exc.Message);
+                e.CancelEdit = true;
+                MessageBox.Show("Rename error: " + exc.Message);
             }
         }
 
@@ -678,9 +679,9 @@ namespace SensoWin.ViewClasses
                 buttonExportSpc.Enabled = false;
             }
 
-            // This is checked independently of the branches above, so one click can also replay a
-            // pending local copy.
-            if (m_localToLocalDeviceTransferEnabled)
+            // This runs only when neither branch above applied, so a pending local copy is
+            // pasted once.
+            else if (m_localToLocalDeviceTransferEnabled)
             {
                 Node nd = m_localSelectedNodes != null && m_localSelectedNodes.Count > 0 ? m_localSelectedNodes[0] : null;
                 foreach (Node node in m_selectedLocalToCopy)
@@ -766,7 +767,7 @@ namespace SensoWin.ViewClasses
                 if (nd != null)
                 {
                     sourceStorageLocation = nd.StorageLocation;
-                    List<Node> toPaste = m_localSelectedNodes;
+                    List<Node> toPaste = m_selectedLocalToCopy;
                     bool containsSpc = false, containsMeas = false, containsMediaFile = false, containsTemplate = false;
                     foreach (Node node in toPaste)
                     {
@@ -822,6 +823,7 @@ namespace SensoWin.ViewClasses
                                         Console.WriteLine("StartZip from HandleRemoteModelDropped");
                                         // A target with no storage location is treated as the SDC.
                                         nd.StorageLocation = nd.StorageLocation == StorageLocationType.None ? StorageLocationType.SDC : nd.StorageLocation;
+                                        sourceStorageLocation = nd.StorageLocation;
                                         ProgressBar.Status = "Archive SPC locally";
                                         progressBarActive = true;
                                         m_numberOfFiles++;
