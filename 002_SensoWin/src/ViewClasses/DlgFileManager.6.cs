@@ -55,6 +55,7 @@ namespace SensoWin.ViewClasses
             {
                 m_localToRemoteDeviceTransferEnabled = true;
                 this.localPasteToolStripMenuItem.Enabled = true;
+                m_remoteSelectedNodes.Clear();
                 foreach (Node node in objectListViewRemoteData.SelectedObjects)
                 {
                     // Nodes are added only once, so dragging the same selection again does not
@@ -170,6 +171,7 @@ namespace SensoWin.ViewClasses
             // The drive list is rebuilt every time it opens, so attached and removed drives show
             // up; non-fixed drives get their drive type appended to the label.
             this.comboBoxDrives.Items.Clear();
+            m_drivesList.Clear();
             foreach (DriveInfo drive in DriveInfo.GetDrives())
             {
                 if (drive.DriveType == DriveType.Fixed)
@@ -180,8 +182,8 @@ namespace SensoWin.ViewClasses
                 {
                     this.comboBoxDrives.Items.Add(drive.Name.Replace("\\", "/") + " " + drive.DriveType.ToString());
                 }
-                // m_drivesList is not cleared together with the combo box, so it grows on every
-                // open while the combo box indexes start at zero again.
+                // m_drivesList is cleared together with the combo box, so its indexes match the
+                // combo box items.
                 m_drivesList.Add(drive.Name);
             }
         }
