@@ -484,7 +484,8 @@ namespace SensoWin.ViewClasses
                         catch (Exception)
                         {
                             m_connection.Close();
-                            throw;
+                            Console.WriteLine("Item delete Operation Failed!");
+                            return;
                         }
 
                         // Only non-SMCompact devices are polled for the outcome: up to 30 tries
