@@ -46,6 +46,11 @@ namespace SensoWin.ViewClasses
         private Channel m_newChannel = null;
 
         /// <summary>
+        /// Index der Messung, für die der neue Kanal angelegt wurde
+        /// </summary>
+        private int m_newChannelMeasureIndex = -1;
+
+        /// <summary>
         /// Neuer Kanal wird angelegt
         /// </summary>
         private bool m_editingNewChannel = false;
@@ -285,6 +290,7 @@ namespace SensoWin.ViewClasses
                 if (m_newChannel == null)
                 {
                     m_newChannel = new Channel();
+                    m_newChannelMeasureIndex = comboBoxMeasure.SelectedIndex;
 
                     int index;
                     Measurement currMeasurement = m_measurementListWork.measurements[comboBoxMeasure.SelectedIndex];
@@ -610,10 +616,17 @@ namespace SensoWin.ViewClasses
             int row = 0;
             // den richtigen Channel finden
             Channel ch = null;
-            // The channel is found by comparing the text in header row 0 of the active column with
-            // "short_name Name". Two channels with the same text resolve to the first one found.
+            // The channel is found by comparing the text in header row 0 with "short_name Name".
+            // The name cell spans the channel's act, min and max columns, so it is taken from the
+            // nearest column at or left of the active one that holds a cell. Two channels with the
+            // same text resolve to the first one found.
+            int nameCol = col;
+            while (nameCol > 0 && grid[row, nameCol] == null)
+            {
+                nameCol--;
+            }
             if (m_newChannel != null &&
-                grid[row, col].Value.ToString() == m_newChannel.short_name + " " + m_newChannel.Name)
+                grid[row, nameCol].Value.ToString() == m_newChannel.short_name + " " + m_newChannel.Name)
             {
                 ch = m_newChannel;
             }
@@ -627,7 +640,7 @@ namespace SensoWin.ViewClasses
                     }
                     foreach (Channel c in m.channels)
                     {
-                        if (grid[row, col].Value.ToString() == c.short_name + " " + c.Name)
+                        if (grid[row, nameCol].Value.ToString() == c.short_name + " " + c.Name)
                         {
                             ch = c;
                             break;
@@ -655,11 +668,22 @@ namespace SensoWin.ViewClasses
             row = grid.Selection.ActivePosition.Row;
             try
             {
-                // Maps the grid row back to the data index, skipping the 3 header rows. For
-                // example, row 5 with TopIndex 100 gives index 102. The value is converted from
-                // the display unit back to the channel's unit, the reverse of the conversion used
-                // when filling cells.
-                dataList[row - 3 + TopIndex] = UnitConverter.convertValue(value, unit, ch.Unit);
+                // Maps the grid row back to the data index, skipping the 3 header rows and dividing
+                // by the repeat count of a coarse channel, as channelToView does. For example, row
+                // 5 with TopIndex 100 gives index 102, or 51 with a repeat count of 2. The empty
+                // rows between two values of a coarse channel hold no value, so an edit there is
+                // not stored. The value is converted from the display unit back to the channel's
+                // unit, the reverse of the conversion used when filling cells.
+                Measurement meas = m_measurementListWork.measurements[comboBoxMeasure.SelectedIndex];
+                int repeatCount = meas.IsPointMeasure() ? 1 : (int)(ch.interval / meas.interval);
+                if (repeatCount <= 0)
+                {
+                    repeatCount = 1;
+                }
+                if ((row - 3 + TopIndex) % repeatCount == 0)
+                {
+                    dataList[(row - 3 + TopIndex) / repeatCount] = UnitConverter.convertValue(value, unit, ch.Unit);
+                }
             }
             catch (Exception)
             {
@@ -734,9 +758,9 @@ namespace SensoWin.ViewClasses
                         }
                         else
                         {
-                            for (int j = HeaderCount; j < grid.RowsCount; j++)
+                            for (int j = 0; j < m_newChannel.actValues.Count; j++)
                             {
-                                m_newChannel.actValues[i] = m_newChannel.actValues[interpol1];
+                                m_newChannel.actValues[j] = m_newChannel.actValues[interpol1];
                             }
                             break;
                         }
@@ -836,7 +860,7 @@ namespace SensoWin.ViewClasses
             m_measurementListOrg = m_measurementListWork;
             if (editingNewChannel)
             {
-                Measurement m = m_measurementListOrg.measurements[comboBoxMeasure.SelectedIndex];
+                Measurement m = m_measurementListOrg.measurements[m_newChannelMeasureIndex];
                 int maxCount = 0;
                 foreach (Channel c in m.channels)
                 {
