@@ -454,6 +454,12 @@ namespace SensoWin.ViewClasses
             }
         }
 
+        private void fontDialog_Apply(object sender, EventArgs e)
+        {
+            textBox.Font = fontDialog.Font;
+            textBox.ForeColor = fontDialog.Color;
+        }
+
         /// <summary>
         /// The item is removed from the graph at once. Close on a modal form without a set
         /// DialogResult reports Cancel, so viewToData never runs for the deleted item.
@@ -833,7 +839,7 @@ namespace SensoWin.ViewClasses
             // 
             // fontDialog
             // 
-            this.fontDialog.Apply += new System.EventHandler(this.buttonFormat_Click);
+            this.fontDialog.Apply += new System.EventHandler(this.fontDialog_Apply);
             // 
             // pictureBoxAnchor
             // 
