@@ -99,7 +99,7 @@ namespace SensoWin.ViewClasses
                 {
                     for (int i = 0; i < deviceName.Count(); i++)
                     {
-                        new ListViewItem(new string[] { subNetDeviceIps[i], deviceName[i] });
+                        listViewDevicesIp.Items.Add(new ListViewItem(new string[] { subNetDeviceIps[i], deviceName[i] }));
                     }
                 }
             }
