@@ -246,7 +246,7 @@ namespace SensoWin.ViewClasses
                         int height = rect.Height - 2;
                         // Images under 12 px tall shrink the marker in proportion. For example, a
                         // 30-unit rect gives 28, and a 6 px image makes it 14.
-                        if ((image.Height < 12) && (image.Height <= height))
+                        if ((image != null) && (image.Height < 12) && (image.Height <= height))
                         {
                             height = height * image.Height / 12;
                         }
