@@ -102,6 +102,26 @@ namespace Tests.App
         }
 
         [Fact]
+        public void SmeLanguageFile_ShippedAndWithShortRecords_IsProgrammed()
+        {
+            string shortRecords = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(shortRecords, "S1061080414243A3\r\nS9030000FC\r\n");
+            SMEConnection connection = OpenSme();
+            try
+            {
+                string shipped = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LanguageResourceSME_en.s19");
+                Assert.Equal(ConnectionStatus.OK, connection.SendLanguageFile(shipped));
+                // three data bytes only: the record must still be loaded
+                Assert.Equal(ConnectionStatus.OK, connection.SendLanguageFile(shortRecords));
+            }
+            finally
+            {
+                connection.Close();
+                System.IO.File.Delete(shortRecords);
+            }
+        }
+
+        [Fact]
         public void FcuProductCodeAndFactor_Sent_AreReadBack()
         {
             FCUConnection connection = new FCUConnection();
