@@ -310,7 +310,7 @@ namespace SensoWin.DataClasses
 						}
 						else if (m_TriggerStartTimeA != DateTime.MinValue || m_TriggerStartTimeB != DateTime.MinValue)
 						{
-							m_TriggerStartTime = (m_TriggerStartTimeA > m_TriggerStartTimeB && m_TriggerStartTimeB == DateTime.MinValue) ? m_TriggerStartTimeA : m_TriggerStartTimeB;
+							m_TriggerStartTime = (m_TriggerStartTimeB == DateTime.MinValue || (m_TriggerStartTimeA != DateTime.MinValue && m_TriggerStartTimeA < m_TriggerStartTimeB)) ? m_TriggerStartTimeA : m_TriggerStartTimeB;
 						}
 					}
 				}
@@ -341,7 +341,7 @@ namespace SensoWin.DataClasses
 						}
 						else if (m_TriggerStopTimeC != DateTime.MinValue || m_TriggerStopTimeD != DateTime.MinValue)
 						{
-							m_TriggerStopTime = (m_TriggerStopTimeC > m_TriggerStopTimeD && m_TriggerStopTimeD == DateTime.MinValue) ? m_TriggerStopTimeC : m_TriggerStopTimeD;
+							m_TriggerStopTime = (m_TriggerStopTimeD == DateTime.MinValue || (m_TriggerStopTimeC != DateTime.MinValue && m_TriggerStopTimeC < m_TriggerStopTimeD)) ? m_TriggerStopTimeC : m_TriggerStopTimeD;
 						}
 					}
 				}
@@ -400,10 +400,10 @@ namespace SensoWin.DataClasses
 					break;
 				case StopTriggerType.eTime:
 					TimeSpan timeToEnd;
-					// The time span is measured from the start of the current block.
+					// The time span is measured from the trigger start time.
 					if (TimeSpan.TryParse(condition, out timeToEnd))
 					{
-						DateTime triggerEndTime = measurement.dateTime + timeToEnd;
+						DateTime triggerEndTime = m_TriggerStartTime + timeToEnd;
 						if (measurement.dateTime.AddMilliseconds(measurement.duration) >= triggerEndTime)
 						{
 							result = triggerEndTime;
