@@ -46,6 +46,16 @@ namespace Tests.App
         }
 
         [Fact]
+        public void SMCInputDescription_SavedAsXml_KeepsCustomUnit()
+        {
+            SMCInputDescription input = new SMCInputDescription { Quantity = 1, CustomUnit = "Nm" };
+
+            SMCInputDescription loaded = (SMCInputDescription)SerializationHelper.DeserializeObject(typeof(SMCInputDescription), SerializationHelper.SerializeObject(input), false);
+
+            Assert.Equal("Nm", loaded.Unit);
+        }
+
+        [Fact]
         public void ViewingOptions_StoredWithoutVersion_AreReadAsOldLayout()
         {
             string xml = "<MeasurementViewingOptions><analyseFncVisible>" +
@@ -80,6 +90,19 @@ namespace Tests.App
         }
 
         [Fact]
+        public void ChannelSMC_Downsample_RepeatsRawSamplesLikeValues()
+        {
+            ChannelSMC channel = new ChannelSMC { interval = 10 };
+            channel.actValues.AddRange(new double[] { 1, 2 });
+            channel.rawActValuesSerializedSMC = new byte[] { 1, 2, 3, 4 };
+
+            channel.DownsampleChannel(5);
+
+            Assert.Equal(new double[] { 1, 1, 2, 2 }, channel.actValues);
+            Assert.Equal(new byte[] { 1, 2, 1, 2, 3, 4, 3, 4 }, channel.rawActValuesSMC);
+        }
+
+        [Fact]
         public void SMCProjectProperties_LevelTrigger_StopsAfterDuration()
         {
             Channel channel = NewChannel("A1", 1, 2, 1, 2);
@@ -99,6 +122,28 @@ namespace Tests.App
             channel.actValues.AddRange(new double[] { 8, 9, 9, 9, 9, 9, 9, 9 });
             Assert.True(p.mustTriggerStop(m));
             Assert.True(p.Triggered);
+            Assert.Equal(new DateTime(2024, 1, 1, 12, 0, 0).AddMilliseconds(40), m.dateTime);
+        }
+
+        [Fact]
+        public void SMPProjectProperties_OrLogic_StartsAtEarlierTrigger()
+        {
+            Measurement m = NewMeasurement(NewChannel("A1", 1, 2, 1, 2, 6, 6, 9, 9, 9, 9, 9, 9));
+            SMPProjectProperties p = new SMPProjectProperties
+            {
+                RecProject = SMPProjectProperties.RecProjectType.eTriggerLogic,
+                LogicalStartOperation = SMPProjectProperties.LogicalStartOperationType.e2A_OR_B,
+                TriggerTypeA = SMPProjectProperties.StartTriggerType.eLevel,
+                ConditionA = "INA-1,,5,eRising",
+                TriggerTypeB = SMPProjectProperties.StartTriggerType.eLevel,
+                ConditionB = "INA-1,,8,eRising",
+                LogicalStopOperation = SMPProjectProperties.LogicalStopOperationType.e1C,
+                TriggerTypeC = SMPProjectProperties.StopTriggerType.eTime,
+                ConditionC = "00:00:00.05"
+            };
+
+            // A crosses at 40 ms and B at 60 ms; the earlier one starts the recording.
+            Assert.True(p.mustTriggerStop(m));
             Assert.Equal(new DateTime(2024, 1, 1, 12, 0, 0).AddMilliseconds(40), m.dateTime);
         }
 
