@@ -71,6 +71,32 @@ namespace Tests.App
         }
 
         [Fact]
+        public void FrequencyChannel_ConfigSamplingPeriod_LoadsBackUnchanged()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "cbor-" + Guid.NewGuid().ToString("N") + ".sccm");
+            MeasurementList list = SmcList();
+            ((ChannelSMC)list.measurements[0].channels[0]).channelType = ChannelSMC.ChannelFormatType.Frequency;
+            SMCInputDescription description = list.measurements[0].SMCProjectProperties.InputDescriptions[0];
+            description.channelType = ChannelSMC.ChannelFormatType.Frequency;
+            description.ConfigSamplingPeriod = 0.1;
+
+            try
+            {
+                Assert.True(new CborHelper().saveMeasurementToFile(list, file, false));
+                Measurement loaded = new CborHelper().loadMeasurementDataFromFile(file).measurements[0];
+
+                Assert.Equal(0.1, loaded.SMCProjectProperties.InputDescriptions[0].ConfigSamplingPeriod);
+            }
+            finally
+            {
+                foreach (string part in new[] { "", ".index", ".preview", ".preview.index" })
+                {
+                    File.Delete(file + part);
+                }
+            }
+        }
+
+        [Fact]
         public void FileAttributes_WithoutARequiredKey_RaiseKeyNotFound()
         {
             CborObject attributes = new CborObject();
