@@ -56,6 +56,23 @@ namespace Tests.App
         }
 
         [Fact]
+        public void FileKeptOpenBySave_CanBeSavedAgainAfterAPlainLoad()
+        {
+            MeasurementList list = new MeasurementList();
+            list.measurements.Add(NewMeasurement(NewChannel("A1", 1.5, 2.5)));
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".sccm");
+
+            SerializationHelper.SerializeObject(list, file, false, false);
+            SerializationHelper.DeserializeObject(typeof(MeasurementList), file, false, true, true);
+            list.measurements[0].channels[0].actValues.Add(3.5);
+            SerializationHelper.SerializeObject(list, file, true, false);
+            MeasurementList loaded = (MeasurementList)SerializationHelper.DeserializeObject(typeof(MeasurementList), file, false, true, true);
+            File.Delete(file);
+
+            Assert.Equal(new[] { 1.5, 2.5, 3.5 }, loaded.measurements[0].channels[0].actValues);
+        }
+
+        [Fact]
         public void ViewingOptions_StoredWithoutVersion_AreReadAsOldLayout()
         {
             string xml = "<MeasurementViewingOptions><analyseFncVisible>" +
