@@ -244,13 +244,14 @@ namespace SensoWin.ViewClasses {
             exRichTextBox.InsertTextAsRtf(labelVoltage.Text + ": ", fontItemKey);
             exRichTextBox.InsertTextAsRtf(comboBoxVoltage.Text + CRLF, fontItemValue);
             // Volume and water-in-oil come before speed here, unlike the on-screen row order.
-            // Particle is never written to the report.
             exRichTextBox.InsertTextAsRtf(labelVolume.Text + ": ", fontItemKey);
             exRichTextBox.InsertTextAsRtf(comboBoxVolume.Text + CRLF, fontItemValue);
             exRichTextBox.InsertTextAsRtf(labelWaterInOil.Text + ": ", fontItemKey);
             exRichTextBox.InsertTextAsRtf(comboBoxWaterInOil.Text + CRLF, fontItemValue);
             exRichTextBox.InsertTextAsRtf(labelSpeed.Text + ": ", fontItemKey);
             exRichTextBox.InsertTextAsRtf(comboBoxSpeed.Text + CRLF, fontItemValue);
+            exRichTextBox.InsertTextAsRtf(labelParticle.Text + ": ", fontItemKey);
+            exRichTextBox.InsertTextAsRtf(comboBoxParticle.Text + CRLF, fontItemValue);
             exRichTextBox.InsertTextAsRtf(labelFrequency.Text + ": ", fontItemKey);
             exRichTextBox.InsertTextAsRtf(comboBoxFrequency.Text + CRLF, fontItemValue);
         }
