@@ -227,6 +227,40 @@ namespace Tests.App
         }
 
         /// <summary>
+        /// A measurement file on the device whose first measurement holds no settings of this kind
+        /// is refused with a message; the settings read before stay and the pages still switch.
+        /// </summary>
+        [Theory]
+        [InlineData(DeviceType.SMC, ".sccm")]
+        [InlineData(DeviceType.SMCOMPACT, ".sccm")]
+        [InlineData(DeviceType.SMP, ".scpm")]
+        public void MeasurementWithoutSettingsKeepsTheSettingsRead(DeviceType kind, string extension)
+        {
+            StartStandIn(kind, Project(kind));
+            m_pick = "Measurements/FLASH/Other" + extension;
+            MeasurementList list = new MeasurementList();
+            list.measurements.Add(new Measurement());
+            ISeldelioDevice device = DeviceManager.getConnectedDevices(CommunicationType.IP, "127.0.0.1")[0];
+            device.open();
+            ((IParameterMode)device.enterMode(DeviceMode.ParameterMode)).writeXMLFile(m_pick, SerializationHelper.SerializeObject(list));
+            device.exitMode();
+            device.close();
+            DlgDevicePropertiesBase dlg = kind == DeviceType.SMC ? new DlgDevicePropertiesSMC()
+                : kind == DeviceType.SMP ? (DlgDevicePropertiesBase)new DlgDevicePropertiesSMP() : new DlgDevicePropertiesSMCompact();
+            dlg.Show();
+            ((Button)At(dlg, 3, 0)).PerformClick();
+
+            ((ComboBox)At(dlg, 1, 0)).SelectedIndex = 2;
+            ((Button)At(dlg, 3, 0)).PerformClick();
+            dlg.Controls.OfType<TabControl>().Single().SelectedIndex = 1;
+
+            Assert.Contains(m_pick, m_offered);
+            Assert.Equal(1, m_messages);
+            Assert.Equal("Pump", ((TextBox)At(dlg, 2, 1)).Text);
+            dlg.Dispose();
+        }
+
+        /// <summary>
         /// The menu item opens the properties dialog of the kind of the device chosen, which the
         /// status strip shows.
         /// </summary>
