@@ -151,6 +151,33 @@ namespace Tests.App
         }
 
         [Fact]
+        public void Smm_AnalogRefusedWhileTheDisplayUsesSensor3_KeepsTheCounts()
+        {
+            using (DlgDevicePropertiesSMM dlg = new DlgDevicePropertiesSMM())
+            {
+                dlg.Show();
+                Read(dlg, 1);
+                Control unit = Field<Control>(dlg, "m_CtrlDevicePropSMMDeviceUnit");
+                TabControl tabs = Field<TabControl>(dlg, "tabControl");
+                // CAN with 3 sensors and 3 channels, and line 1 of the display on sensor 3
+                Field<ComboBox>(unit, "comboBoxDeviceType").SelectedIndex = 1;
+                Field<ComboBox>(unit, "comboBoxCountSensors").SelectedIndex = 1;
+                Field<ComboBox>(unit, "comboBoxCountChannels").SelectedIndex = 1;
+                tabs.SelectedIndex = 2;
+                Field<ComboBox>(Field<Control>(dlg, "m_CtrlDevicePropSMMDisplay"), "comboBoxLine1").SelectedValue = 9;
+                tabs.SelectedIndex = 0;
+
+                Field<ComboBox>(unit, "comboBoxDeviceType").SelectedIndex = 0;
+
+                SMProjectProperties properties = Field<SMProjectProperties>(dlg, "m_projectProperties");
+                Assert.Equal(1, properties.deviceVersion);
+                Assert.Equal(3, properties.maxCountSensors);
+                Assert.Equal(3, properties.maxCountChannels);
+                Assert.Equal(new[] { "KEY_ERROR_DATA_SCM_CHANNEL_SENSOR_IN_USE" }, m_messages.Values);
+            }
+        }
+
+        [Fact]
         public void WithoutTheInstrument_TheSearchFindsNone_AndTheDialogSaysSo()
         {
             using (DlgDevicePropertiesFCU dlg = new DlgDevicePropertiesFCU())
