@@ -184,6 +184,38 @@ namespace Tests.App
         }
 
         [Fact]
+        public void TableEditInAMinColumnLandsInTheMinValues()
+        {
+            Pressure.minValues = Pressure.actValues.ToList();
+            WhenShown<DlgTableView>(dlg =>
+            {
+                // column 2 is the min column under the pressure name, which spans act and min
+                TypeIntoCell(Field<Grid>(dlg, "grid"), 4, 2, "7");
+                Field<Button>(dlg, "buttonOK").PerformClick();
+            });
+            ClickMenu("KEY_MENU_VIEW_TABLE");
+
+            Assert.Equal(7.0, Pressure.minValues[1]);
+            Assert.Equal(20.0, Pressure.actValues[1]);
+        }
+
+        [Fact]
+        public void TableEditOfACoarseChannelLandsAtItsOwnIndex()
+        {
+            // sampled every 20 ms in a 10 ms measurement: value k shows in row 3 + 2k
+            Pressure.interval = 20;
+            WhenShown<DlgTableView>(dlg =>
+            {
+                TypeIntoCell(Field<Grid>(dlg, "grid"), 5, 1, "25");
+                Field<Button>(dlg, "buttonOK").PerformClick();
+            });
+            ClickMenu("KEY_MENU_VIEW_TABLE");
+
+            Assert.Equal(25.0, Pressure.actValues[1]);
+            Assert.Equal(0.0, Pressure.actValues[2]);
+        }
+
+        [Fact]
         public void NewTableChannelNeedsAllValuesAndInterpolationFillsThem()
         {
             WhenShown<DlgTableView>(dlg =>
