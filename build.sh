@@ -7,7 +7,7 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build SensoWin.slnx -c Debug -nologo -v q
 if [ "${1:-test}" = run ]; then
-  exec mono 002_SensoWin/bin/Debug/net48/SensoWin.exe "${@:2}"
+  exec mono SensoWin/bin/Debug/net48/SensoWin.exe "${@:2}"
 fi
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 rm -f tests/bin/results.xml
