@@ -33,20 +33,7 @@ namespace SensoWin.ViewClasses
       StringLoader loader = StringLoader.getInstance();
 
       // Felder der Eigenschaften ausblenden
-      // The removed controls are disposed, with the pictures they show.
-      while (tableLayoutPanelSMCRec.Controls.Count > 0)
-      {
-        Control old = tableLayoutPanelSMCRec.Controls[0];
-        tableLayoutPanelSMCRec.Controls.RemoveAt(0);
-        PictureBox oldPb = old as PictureBox;
-        if (oldPb != null && oldPb.Image != null)
-        {
-          System.Drawing.Image oldImage = oldPb.Image;
-          oldPb.Image = null;
-          oldImage.Dispose();
-        }
-        old.Dispose();
-      }
+      ControlHelper.DisposeControls(tableLayoutPanelSMCRec.Controls);
       // Column and row styles from the previous call are cleared so they do not carry over into
       // the new layout. The Trigger and TriggerLogic branches then set their own column and row
       // counts.

@@ -44,19 +44,7 @@ namespace SensoWin.ViewClasses
             StringLoader loader = StringLoader.getInstance();
             // Every call starts from an empty table, so controls and styles from the previously
             // shown mode never stay behind.
-            for (int n = tableLayoutPanelSMCRec.Controls.Count - 1; n >= 0; --n)
-            {
-                Control old = tableLayoutPanelSMCRec.Controls[n];
-                PictureBox oldPic = old as PictureBox;
-                if (oldPic != null && oldPic.Image != null)
-                {
-                    Image oldImage = oldPic.Image;
-                    oldPic.Image = null;
-                    oldImage.Dispose();
-                }
-                old.Dispose();
-            }
-            tableLayoutPanelSMCRec.Controls.Clear();
+            ControlHelper.DisposeControls(tableLayoutPanelSMCRec.Controls);
             tableLayoutPanelSMCRec.ColumnStyles.Clear();
             tableLayoutPanelSMCRec.RowStyles.Clear();
             Control c;

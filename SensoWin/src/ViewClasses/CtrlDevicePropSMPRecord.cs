@@ -54,20 +54,7 @@ namespace SensoWin.ViewClasses
       StringLoader stlo = StringLoader.getInstance();
 
 
-      while (tableLayoutPanelSMPRec.Controls.Count > 0)
-      {
-        Control old = tableLayoutPanelSMPRec.Controls[0];
-        tableLayoutPanelSMPRec.Controls.RemoveAt(0);
-        PictureBox oldPb = old as PictureBox;
-        if (oldPb != null && oldPb.Image != null)
-        {
-          Image oldImage = oldPb.Image;
-          oldPb.Image = null;
-          oldImage.Dispose();
-        }
-        old.Dispose();
-      }
-      tableLayoutPanelSMPRec.Controls.Clear();
+      ControlHelper.DisposeControls(tableLayoutPanelSMPRec.Controls);
       tableLayoutPanelSMPRec.ColumnStyles.Clear();
       tableLayoutPanelSMPRec.RowStyles.Clear();
 
