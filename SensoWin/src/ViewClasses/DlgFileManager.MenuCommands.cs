@@ -157,9 +157,10 @@ namespace SensoWin.ViewClasses
                     child.Name = labelName;
                     // The file check uses the new path. On disk, the item has already been moved
                     // by the time this runs, so the old path no longer exists.
-                    if (!child.IsSpc && File.Exists(child.Parent.Path + "\\" + labelName + child.Extension))
+                    string filePath = child.Parent.Path + "\\" + labelName + child.Extension;
+                    if (!child.IsSpc && File.Exists(filePath))
                     {
-                        child.Path = child.Parent.Path + "\\" + labelName + child.Extension;
+                        child.Path = filePath;
                     }
                     else
                     {

@@ -712,7 +712,7 @@ namespace SensoWin.ViewClasses
                     {
 						m_mdiParent.OpenLocalMeasurementFile(wantedLocalNode.Path);
 					}
-                    else if(localFileInfo.Extension.Contains(".scct"))
+                    else if(localFileInfo.Extension.Contains(".scct") || localFileInfo.Extension.Contains(".png"))
                     {
                         ProcessStartInfo startInfo = new ProcessStartInfo(wantedLocalNode.Path);
                         startInfo.Verb = "edit";
@@ -725,19 +725,6 @@ namespace SensoWin.ViewClasses
                             MessageBox.Show("Cannot open file");
                         }
 					}
-                    else if (localFileInfo.Extension.Contains(".png"))
-                    {
-                        ProcessStartInfo startInfo = new ProcessStartInfo(wantedLocalNode.Path);
-                        startInfo.Verb = "edit";
-                        try
-                        {
-                            Process.Start(startInfo);
-                        }
-                        catch (System.ComponentModel.Win32Exception)
-                        {
-                            MessageBox.Show("Cannot open file");
-                        }
-                    }
                 }
 			}
 		}
