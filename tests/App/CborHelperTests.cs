@@ -37,29 +37,16 @@ namespace Tests.App
             return list;
         }
 
-        [Fact]
-        public void SavedMeasurement_LoadsBackWithItsAttributesAndRawValues()
+        /// <summary>
+        /// Saves the list to a CBOR file and returns the first measurement loaded back from it.
+        /// </summary>
+        private static Measurement SavedAndLoaded(MeasurementList list)
         {
             string file = Path.Combine(Path.GetTempPath(), "cbor-" + Guid.NewGuid().ToString("N") + ".sccm");
-            MeasurementList list = SmcList();
-            Measurement measurement = list.measurements[0];
-            measurement.name = "Pump test";
-            measurement.dateTime = new DateTime(2024, 5, 6, 7, 8, 9);
-            measurement.SMCProjectProperties.Author = "tester";
-            measurement.SMCProjectProperties.Comment = "note";
-
             try
             {
                 Assert.True(new CborHelper().saveMeasurementToFile(list, file, false));
-                Measurement loaded = new CborHelper().loadMeasurementDataFromFile(file).measurements[0];
-
-                Assert.Equal("Pump test", loaded.name);
-                Assert.Equal("tester", loaded.SMCProjectProperties.Author);
-                Assert.Equal(SMCProjectProperties.RecProjectType.DataLogger, loaded.SMCProjectProperties.RecProject);
-                ChannelSMC loadedChannel = Assert.IsType<ChannelSMC>(Assert.Single(loaded.channels));
-                Assert.Equal(3UL, loadedChannel.Chandle);
-                Assert.Equal(0.5, loadedChannel.interval);
-                Assert.Equal(new byte[] { 1, 0, 2, 0, 3, 0 }, loadedChannel.rawActValuesSMC);
+                return new CborHelper().loadMeasurementDataFromFile(file).measurements[0];
             }
             finally
             {
@@ -71,29 +58,36 @@ namespace Tests.App
         }
 
         [Fact]
+        public void SavedMeasurement_LoadsBackWithItsAttributesAndRawValues()
+        {
+            MeasurementList list = SmcList();
+            Measurement measurement = list.measurements[0];
+            measurement.name = "Pump test";
+            measurement.dateTime = new DateTime(2024, 5, 6, 7, 8, 9);
+            measurement.SMCProjectProperties.Author = "tester";
+            measurement.SMCProjectProperties.Comment = "note";
+
+            Measurement loaded = SavedAndLoaded(list);
+
+            Assert.Equal("Pump test", loaded.name);
+            Assert.Equal("tester", loaded.SMCProjectProperties.Author);
+            Assert.Equal(SMCProjectProperties.RecProjectType.DataLogger, loaded.SMCProjectProperties.RecProject);
+            ChannelSMC loadedChannel = Assert.IsType<ChannelSMC>(Assert.Single(loaded.channels));
+            Assert.Equal(3UL, loadedChannel.Chandle);
+            Assert.Equal(0.5, loadedChannel.interval);
+            Assert.Equal(new byte[] { 1, 0, 2, 0, 3, 0 }, loadedChannel.rawActValuesSMC);
+        }
+
+        [Fact]
         public void FrequencyChannel_ConfigSamplingPeriod_LoadsBackUnchanged()
         {
-            string file = Path.Combine(Path.GetTempPath(), "cbor-" + Guid.NewGuid().ToString("N") + ".sccm");
             MeasurementList list = SmcList();
             ((ChannelSMC)list.measurements[0].channels[0]).channelType = ChannelSMC.ChannelFormatType.Frequency;
             SMCInputDescription description = list.measurements[0].SMCProjectProperties.InputDescriptions[0];
             description.channelType = ChannelSMC.ChannelFormatType.Frequency;
             description.ConfigSamplingPeriod = 0.1;
 
-            try
-            {
-                Assert.True(new CborHelper().saveMeasurementToFile(list, file, false));
-                Measurement loaded = new CborHelper().loadMeasurementDataFromFile(file).measurements[0];
-
-                Assert.Equal(0.1, loaded.SMCProjectProperties.InputDescriptions[0].ConfigSamplingPeriod);
-            }
-            finally
-            {
-                foreach (string part in new[] { "", ".index", ".preview", ".preview.index" })
-                {
-                    File.Delete(file + part);
-                }
-            }
+            Assert.Equal(0.1, SavedAndLoaded(list).SMCProjectProperties.InputDescriptions[0].ConfigSamplingPeriod);
         }
 
         [Fact]
