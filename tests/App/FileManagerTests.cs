@@ -217,6 +217,24 @@ namespace Tests.App
         }
 
         [Fact]
+        public void ProjectDroppedFromTheDeviceKeepsItsProgressUntilItHasArrived()
+        {
+            MakeProject(DeviceFolder("Projects/SD/Pump"), "manual.txt");
+            DlgFileManager dlg = OpenFromMenu();
+            Select(dlg, "treeListViewRemoteData", "Pump");
+
+            // dropped on the workspace with Ctrl held
+            FieldInfo key = typeof(DlgFileManager).GetField("m_lastPressedKey", Private);
+            key.SetValue(dlg, Enum.Parse(key.FieldType, "KEY_CTRL"));
+            TreeListView local = Tree(dlg, "treeListViewLocalData");
+            typeof(DlgFileManager).GetMethod("HandleLocalModelDropped", Private).Invoke(dlg, new object[] { local, new ModelDropEventArgs(null, null, local.GetModelObject(0)) });
+
+            Assert.NotNull(dlg.ProgressBar);
+            WaitFor(() => dlg.ProgressBar == null);
+            Assert.Equal("pump manual", File.ReadAllText(Workspace("Pump/media/manual.txt")));
+        }
+
+        [Fact]
         public void DeletedProjectLeavesTheDeviceAfterConfirmation()
         {
             MakeProject(DeviceFolder("Projects/SD/Pump"), "manual.txt");

@@ -78,6 +78,31 @@ namespace Tests.App
         }
 
         [Fact]
+        public void HidingTwoNeighbouringChannelsDropsAndDisposesBothTiles()
+        {
+            Measurement m = new Measurement();
+            m.channels.Add(Ramp("A1", 50));
+            m.channels.Add(Ramp("A2", 50));
+            m.channels.Add(Ramp("A3", 50));
+            // the per-channel tiles of the value, gauge and bar views
+            System.Func<Control, bool> tile = c => c.GetType().Name.StartsWith("CtrlChannel") && c.GetType().Name.EndsWith("View");
+            using (MDIChild child = Child(m))
+            {
+                child.OnlineMode = MDIChild.OnlineModeType.eOnlineMeasure;
+                foreach (MDIChild.ViewType view in new[] { MDIChild.ViewType.eValue, MDIChild.ViewType.eGauge, MDIChild.ViewType.eBarGraph })
+                {
+                    m.channels[0].viewingOptions.visible = m.channels[1].viewingOptions.visible = true;
+                    child.changeView(view);
+                    List<Control> tiles = All(child).Where(tile).ToList();
+                    m.channels[0].viewingOptions.visible = m.channels[1].viewingOptions.visible = false;
+                    child.updateView();
+                    Assert.Equal(2, tiles.Count(t => t.IsDisposed));
+                    Assert.Same(tiles.Single(t => !t.IsDisposed), All(child).Single(tile));
+                }
+            }
+        }
+
+        [Fact]
         public void LegendCheckBoxHidesTheChannel()
         {
             Measurement m = new Measurement();
@@ -137,6 +162,11 @@ namespace Tests.App
             Assert.Equal(30, an.getFncValue(Analyse.Type.eCursorBMinusA, out unit, out time, "bar", false, false), 6);
             Assert.Equal(50, an.getFncValue(Analyse.Type.eCursorMaxAB, out unit, out time, "bar", false, false), 6);
             Assert.Equal(35, an.getFncValue(Analyse.Type.eCursorMedian, out unit, out time, "bar", false, false), 6);
+            // the frequency is in hertz, the pulse count has no unit
+            an.getFncValue(Analyse.Type.eCursorFrq, out unit, out time, "bar", false, false);
+            Assert.NotEqual("", unit);
+            an.getFncValue(Analyse.Type.eCursorPulse, out unit, out time, "bar", false, false);
+            Assert.Equal("", unit);
         }
 
         [Fact]

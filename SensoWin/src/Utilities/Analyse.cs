@@ -327,7 +327,7 @@ namespace SensoWin.Utilities
                         // Only the pulse count is kept; the frequency and duty factor from the
                         // call are discarded.
                         res = impulse;
-                        unit = StringLoader.getInstance().LoadString("KEY_UNIT_FRQ_HZ");
+                        unit = "";
                     }
                     break;
 
@@ -349,7 +349,7 @@ namespace SensoWin.Utilities
                         double dutyfactor;
                         // Here the frequency from the call is what gets returned as res.
                         getFrqImpulseDutyFactor(out res, out impulse, out dutyfactor, xyView);
-                        unit = "";
+                        unit = StringLoader.getInstance().LoadString("KEY_UNIT_FRQ_HZ");
                     }
                     break;
 

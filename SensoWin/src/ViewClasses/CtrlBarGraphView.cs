@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace SensoWin.ViewClasses
@@ -31,11 +32,16 @@ namespace SensoWin.ViewClasses
             if (m_channels == null || m_viewingOptions == null) return;
 
             // remove channels who are not present in m_channels and whose viewing options are invisible
-            foreach (Control c in tableLayoutPanelBarGraph.Controls)
+            // (on a copy of the list, as removing shifts the controls after it)
+            foreach (Control c in tableLayoutPanelBarGraph.Controls.Cast<Control>().ToList())
             {
                 if (c is IChannelView)
                 {
-                    if (!m_channels.Contains(((IChannelView)c).channel) || ((IChannelView)c).channel.viewingOptions.visible == false) tableLayoutPanelBarGraph.Controls.Remove(c);
+                    if (!m_channels.Contains(((IChannelView)c).channel) || ((IChannelView)c).channel.viewingOptions.visible == false)
+                    {
+                        tableLayoutPanelBarGraph.Controls.Remove(c);
+                        c.Dispose();
+                    }
                 }
             }
 

@@ -37,6 +37,7 @@ namespace SensoWin.ViewClasses
                 if (v != null && (!m_channels.Contains(v.channel) || !v.channel.viewingOptions.visible))
                 {
                     flowLayoutPanelGauges.Controls.Remove(c);
+                    c.Dispose();
                 }
             }
 

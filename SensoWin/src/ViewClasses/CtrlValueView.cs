@@ -40,6 +40,7 @@ namespace SensoWin.ViewClasses
                     if (!m_channels.Contains(((IChannelView)c).channel) || !((IChannelView)c).channel.viewingOptions.visible)
                     {
                         flowLayoutPanelValues.Controls.Remove(c);
+                        c.Dispose();
                     }
                 }
             }

@@ -234,8 +234,12 @@ namespace SensoWin.ViewClasses
           handleLocalFileCommands(targetNode, selectedNode.Path, true);
          }
       }
-      ProgressBar.Close();
-      ProgressBar = null;
+      // The copies started here close the progress dialog when the last one has finished.
+      if (m_numberOfFiles == 0)
+      {
+        ProgressBar.Close();
+        ProgressBar = null;
+      }
       treeListViewRemoteData.SelectedIndex = -1;
       m_remoteSelectedNodes.Clear();
       m_DragSource = DragDropSource.None;
@@ -701,9 +705,9 @@ namespace SensoWin.ViewClasses
         // Each worker thread is kept in m_workerThreads so it can be tracked after this method
         // returns.
         m_workerThreads.Add(trans);
-        // After Start, the busy wait blocks the UI thread until the worker thread is alive.
+        // After Start, the busy wait blocks the UI thread until the worker thread has started.
         trans.Start(transferData);
-        while (!trans.IsAlive) ;
+        while ((trans.ThreadState & ThreadState.Unstarted) != 0) ;
       }
     }
 
@@ -720,9 +724,9 @@ namespace SensoWin.ViewClasses
         Thread trans = new Thread(doSpcCopyFromRemoteDevice);
         trans.Priority = ThreadPriority.AboveNormal;
         m_workerThreads.Add(trans);
-        // After Start, the busy wait blocks the UI thread until the worker thread is alive.
+        // After Start, the busy wait blocks the UI thread until the worker thread has started.
         trans.Start(transferData);
-        while (!trans.IsAlive) ;
+        while ((trans.ThreadState & ThreadState.Unstarted) != 0) ;
 
       }
     }

@@ -244,7 +244,7 @@ namespace SensoWin.ViewClasses
             workerThread.Priority = ThreadPriority.AboveNormal;
             m_workerThreads.Add(workerThread);
             workerThread.Start(arguments);
-            while(workerThread.IsAlive==false);
+            while ((workerThread.ThreadState & ThreadState.Unstarted) != 0) ;
         }
 
         private void doCopy(object oThreadParameter)
@@ -378,7 +378,7 @@ namespace SensoWin.ViewClasses
                 workerThread.Priority = ThreadPriority.AboveNormal;
                 m_workerThreads.Add(workerThread);
                 workerThread.Start(arguments);
-                while(workerThread.IsAlive==false);
+                while ((workerThread.ThreadState & ThreadState.Unstarted) != 0) ;
             }
         }
 
@@ -608,7 +608,7 @@ namespace SensoWin.ViewClasses
                 workerThread.Priority = ThreadPriority.AboveNormal;
                 m_workerThreads.Add(workerThread);
                 workerThread.Start(arguments);
-                while(workerThread.IsAlive==false);
+                while ((workerThread.ThreadState & ThreadState.Unstarted) != 0) ;
             }
             catch (Exception exc)
             {
@@ -695,7 +695,7 @@ namespace SensoWin.ViewClasses
             workerThread.Priority = ThreadPriority.AboveNormal;
             m_workerThreads.Add(workerThread);
             workerThread.Start(arguments);
-            while (workerThread.IsAlive == false) ;
+            while ((workerThread.ThreadState & ThreadState.Unstarted) != 0) ;
         }
 
         private void doCompress(object oThreadParameter)
@@ -777,7 +777,7 @@ namespace SensoWin.ViewClasses
             workerThread.Priority = ThreadPriority.AboveNormal;
             m_workerThreads.Add(workerThread);
             workerThread.Start(arguments);
-            while (workerThread.IsAlive == false);
+            while ((workerThread.ThreadState & ThreadState.Unstarted) != 0) ;
         }
 
         /// <summary>

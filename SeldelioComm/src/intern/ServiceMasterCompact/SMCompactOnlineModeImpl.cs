@@ -377,8 +377,8 @@ namespace Seldelio.Comm.intern.ServiceMasterCompact
                                     {
                                         try
                                         {
-                                            // Only the header is skipped here.
-                                            dataPosition += CHANNEL_HEADER_LENGTH;
+                                            // The header and any payload of the lost channel are skipped.
+                                            dataPosition += CHANNEL_HEADER_LENGTH + channelDataLength;
 
                                             OnlineChannelData oChannelData = new OnlineChannelData();
                                             oChannelData.Chandle = channelNumber;
@@ -472,6 +472,7 @@ namespace Seldelio.Comm.intern.ServiceMasterCompact
                                         onlineModeStats.measurementsCounter = measurementCounter;
                                         onlineModeStats.minInterval = minInterval;
                                         onlineModeStats.maxInterval = maxInterval;
+                                        ((SMCompactOnlineModeStatsDelegate)m_onlineModeDelegate)(null, onlineModeErrorCode, onlineModeStats);
                                     }
                                     continue;
                                 }

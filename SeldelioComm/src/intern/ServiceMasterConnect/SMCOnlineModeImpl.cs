@@ -291,7 +291,7 @@ namespace Seldelio.Comm.intern.ServiceMasterConnect
 
                                     // A zero-length payload, or any block on a channel already
                                     // marked invalid, is reported as sensor lost. That branch
-                                    // advances only past the header.
+                                    // skips the header and the payload.
                                     if (dataLength_i > 0 && m_invalidChannel[channelNumber] != true)
                                     {
                                         try
@@ -391,7 +391,7 @@ namespace Seldelio.Comm.intern.ServiceMasterConnect
                                     {
                                         try
                                         {
-                                            dataPosition += CHANNEL_HEADER_LENGTH;
+                                            dataPosition += CHANNEL_HEADER_LENGTH + dataLength_i;
 
                                             OnlineChannelData chan = new OnlineChannelData();
                                             chan.Chandle = channelNumber;
@@ -491,6 +491,7 @@ namespace Seldelio.Comm.intern.ServiceMasterConnect
                                         debugInformation.measurementsCounter = measurementCounterChannel;
                                         debugInformation.minInterval = MIN_INTERVAL;
                                         debugInformation.maxInterval = MAX_INTERVAL;
+                                        ((SMCOnlineModeStatsDelegate)m_onlineModeDelegate).Invoke(null, channelsStatus, debugInformation);
                                     }
                                 }
                                 catch (System.Exception e)
